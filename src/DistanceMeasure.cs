@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class DistanceMeasure : MonoBehaviour
+{
+    public GameObject target;
+    float lastDis = 0;
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,95 @@
+using UnityEngine;
+using System;
+using System.Net.Sockets;
+using System.Threading;
+
+using UnityNewBase_360.Utilities;
+
+namespace PokerCommon.Net
+{
+	/// <summary>
+	/// All state is static, so only one Connect may run at a time; concurrent calls would share the
+	/// event and result.
+	/// </summary>
+	internal class CAsyncTcpClient
+	{
+        private const string TAG = "CAsyncTcpClient ";
+
+        static bool m_bConnectOk = false;
+
+        static ManualResetEvent m_sTimeEvent = 
+            new System.Threading.ManualResetEvent(false);
+
+        static Exception m_sExceptCatched = null;
+
+        public static TcpClient Connect(string host,
+                                            int port,
+                                            int timeoutMSec)
+        {
+            // Reset before connecting so a signal left from an earlier attempt is not taken as
+            // this one's result.
+            m_sTimeEvent.Reset();
+            m_sExceptCatched = null;
+
+            string host2;
+            AddressFamily netType;
+            IPv6Support.getIPType(host, string.Empty + port, out host2, out netType);
+
+            // The client is created for the address family IPv6Support chose for this host.
+            TcpClient tcpclient = new TcpClient(netType);
+
+            tcpclient.BeginConnect(host2,
+                                    port,
+                                    new AsyncCallback(ConnectCallback),
+                                    tcpclient);
+
+            // Blocks the calling thread for up to timeoutMSec milliseconds.
+            if (m_sTimeEvent.WaitOne(timeoutMSec, false))
+            {
+                if (m_bConnectOk)
+                {
+                    return tcpclient;
+                }
+                else
+                {
+                    // The callback's exception is rethrown on the caller's thread.
+                    throw m_sExceptCatched;
+                } 
+            }
+            else
+            {
+                // On timeout the client is closed; the callback may still run later and set the
+                // event.
+                tcpclient.Close();
+                throw new TimeoutException("Connection TimeOut");
+            }
+        }
+
+        private static void ConnectCallback(IAsyncResult asyncresult)
+        {
+            try
+            {
+                // Cleared first; the finally always signals, so the waiter wakes on success and on
+                // failure.
+                m_bConnectOk = false;
+
+                TcpClient tcpclient = asyncresult.AsyncState as TcpClient;
+
+                if (tcpclient.Client != null)
+                {
+                    tcpclient.EndConnect(asyncresult);
+                    m_bConnectOk = true;
+                }
+            }
+            catch (Exception e)
+            {
+                m_bConnectOk = false;
+                m_sExceptCatched = e;
+            }
+            finally
+            {
+                m_sTimeEvent.Set();
+            }
+        }
+	}
+}
