@@ -1772,7 +1772,7 @@ public class CTools
      * \param seps separaters
      * \return list count
      */
-    public static int split_string(string s, List<string> ls, Char[] seps)
+    public static int split_string(string s, List<string> ls, params Char[] seps)
     {
         ls.Clear();
         string[] a = s.Split(seps, StringSplitOptions.RemoveEmptyEntries);
@@ -4217,7 +4217,7 @@ public class CTools
     #endregion
 
     #region== 字符串转颜色 ==
-    public static Color ParseColor(string text, int offset)
+    public static Color ParseColor(string text, int offset = 0)
     {
         int r = (CTools.HexToDecimal(text[offset]) << 4) | CTools.HexToDecimal(text[offset + 1]);
         int g = (CTools.HexToDecimal(text[offset + 2]) << 4) | CTools.HexToDecimal(text[offset + 3]);

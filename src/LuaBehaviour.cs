@@ -17,7 +17,7 @@ using System.Threading;
 /// </summary>
 #endregion
 [XLua.LuaCallCSharp(XLua.GenFlag.No)]
-public class LuaBehaviour : UnityEngine.MonoBehaviour
+public class LuaBehaviour : UnityEngine.MonoBehaviour, BundleResInterface
 {
     const string TAG = "LuaBehaviour ";
 
@@ -1081,6 +1081,33 @@ public class LuaBehaviour : UnityEngine.MonoBehaviour
 		if (luaOnPatchResult != null)
 		{
 			luaOnPatchResult(table, strResult);
+		}
+	}
+	#endregion
+
+	#region [资源下载 BundleResInterface]
+	public void OnDownloadBdResult(BundleResDownload.ErrorCode_BundleRes code)
+	{
+		CallLuaMethod("OnDownloadBdResult", code);
+	}
+	public void OnStartDownloadBd()
+	{
+		CallLuaMethod("OnStartDownloadBd");
+	}
+	public void OnBundlesReady(BundleResDownload.ErrorCode_BundleRes code)
+	{
+		CallLuaMethod("OnBundlesReady", code);
+	}
+	private void CallLuaMethod(string methodName, params object[] args)
+	{
+		LuaFunction func;
+		table.Get(methodName, out func);
+		if (func != null)
+		{
+			object[] callArgs = new object[args.Length + 1];
+			callArgs[0] = table;
+			args.CopyTo(callArgs, 1);
+			func.Call(callArgs);
 		}
 	}
 	#endregion

@@ -11,6 +11,6 @@ public class LuaManager
 
 		lb.DoFile(luaName);
 
-		return null;
+		return go;
 	}
 }

@@ -173,7 +173,7 @@ public class SocketClient2
 			Send(dosender.toByteArray());
 
 			if(readThread!=null)
-				readThread.Abort();
+				readThread.Interrupt();
 
 			//连接成功启用线程循环侦听服务器的信息
 			readThread = new Thread(new ThreadStart(Receive));

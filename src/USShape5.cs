@@ -79,7 +79,7 @@ public class USShape5 : UIWidget {
                         Rect ss = new Rect(mSprite.x, mSprite.y, mSprite.width, mSprite.height);
                         ss = NGUIMath.ConvertToTexCoords(ss, mainTexture.width, mainTexture.height);
                         // mUV is the centre of the sprite rectangle in texture coordinates; for a
-                        // 20x20 sprite at (40,60) on a 200x200 texture it is (0.25, 0.35).
+                        // 20x20 sprite at (40,60) on a 200x200 texture it is (0.25, 0.65).
                         mUV.Set(ss.x + ss.width * 0.5f, ss.y + ss.height * 0.5f);
                     }
                 }

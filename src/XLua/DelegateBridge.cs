@@ -923,6 +923,98 @@ namespace XLua
             }
         }
         
+        public void __Gen_Delegate_Imp39(System.String p0,UnityEngine.AssetBundle p1,object p2)
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                var L = luaEnv.rawL;
+                var errFunc = LuaAPI.load_error_func(L, errorFuncRef);
+                var translator = luaEnv.translator;
+          
+                LuaAPI.lua_getref(L, luaReference);
+                LuaAPI.lua_pushstring(L, p0);
+                translator.Push(L, p1);
+                translator.PushAny(L, p2);
+                
+                var err = LuaAPI.lua_pcall(L, 3 + 0, 0, errFunc);
+                if (err != 0)
+                {
+                    
+                    luaEnv.ThrowExceptionFromError(errFunc - 1);
+                }
+                
+                LuaAPI.lua_settop(L, errFunc - 1);
+            }
+        }
+        
+        public void __Gen_Delegate_Imp40(long p0,long p1)
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                var L = luaEnv.rawL;
+                var errFunc = LuaAPI.load_error_func(L, errorFuncRef);
+          
+                LuaAPI.lua_getref(L, luaReference);
+                LuaAPI.lua_pushint64(L, p0);
+                LuaAPI.lua_pushint64(L, p1);
+                
+                var err = LuaAPI.lua_pcall(L, 2 + 0, 0, errFunc);
+                if (err != 0)
+                {
+                    
+                    luaEnv.ThrowExceptionFromError(errFunc - 1);
+                }
+                
+                LuaAPI.lua_settop(L, errFunc - 1);
+            }
+        }
+        
+        public void __Gen_Delegate_Imp41(Boolean p0,System.String p1)
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                var L = luaEnv.rawL;
+                var errFunc = LuaAPI.load_error_func(L, errorFuncRef);
+          
+                LuaAPI.lua_getref(L, luaReference);
+                LuaAPI.lua_pushboolean(L, p0);
+                LuaAPI.lua_pushstring(L, p1);
+                
+                var err = LuaAPI.lua_pcall(L, 2 + 0, 0, errFunc);
+                if (err != 0)
+                {
+                    
+                    luaEnv.ThrowExceptionFromError(errFunc - 1);
+                }
+                
+                LuaAPI.lua_settop(L, errFunc - 1);
+            }
+        }
+        
+        public void __Gen_Delegate_Imp42(LuaTable p0,UnityEngine.RenderTexture p1,UnityEngine.RenderTexture p2)
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                var L = luaEnv.rawL;
+                var errFunc = LuaAPI.load_error_func(L, errorFuncRef);
+                var translator = luaEnv.translator;
+          
+                LuaAPI.lua_getref(L, luaReference);
+                translator.Push(L, p0);
+                translator.Push(L, p1);
+                translator.Push(L, p2);
+                
+                var err = LuaAPI.lua_pcall(L, 3 + 0, 0, errFunc);
+                if (err != 0)
+                {
+                    
+                    luaEnv.ThrowExceptionFromError(errFunc - 1);
+                }
+                
+                LuaAPI.lua_settop(L, errFunc - 1);
+            }
+        }
+        
 
         
 		public override Delegate GetDelegateByType(Type type)
@@ -1171,6 +1263,31 @@ namespace XLua
 			if (type == typeof(Action<UnityEngine.Font>))
 			{
 				return new Action<UnityEngine.Font>(__Gen_Delegate_Imp38);
+			}
+			
+			if (type == typeof(Callback))
+			{
+				return new Callback(__Gen_Delegate_Imp1);
+			}
+			
+			if (type == typeof(Callback<string, UnityEngine.AssetBundle, object>))
+			{
+				return new Callback<string, UnityEngine.AssetBundle, object>(__Gen_Delegate_Imp39);
+			}
+			
+			if (type == typeof(WebClientEx.DownProgress))
+			{
+				return new WebClientEx.DownProgress(__Gen_Delegate_Imp40);
+			}
+			
+			if (type == typeof(WebClientEx.DownComplete))
+			{
+				return new WebClientEx.DownComplete(__Gen_Delegate_Imp41);
+			}
+			
+			if (type == typeof(Action<LuaTable, UnityEngine.RenderTexture, UnityEngine.RenderTexture>))
+			{
+				return new Action<LuaTable, UnityEngine.RenderTexture, UnityEngine.RenderTexture>(__Gen_Delegate_Imp42);
 			}
 			
 			return null;

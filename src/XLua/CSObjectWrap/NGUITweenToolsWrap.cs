@@ -86,7 +86,7 @@ namespace XLua.CSObjectWrap
                         // Lua arguments map by stack index: 1 GameObject, 2 from, 3 to, 4 delay, 5
                         // duration, 6 callback, 7 callback value. An absent or non-numeric delay
                         // or duration becomes 0.
-                        TweenPosition gen_ret = NGUITweenTools.DOLocalMove( _go, _from, _to, _delay, _dur, _cb, _cbPara );
+                        TweenPosition gen_ret = NGUITweenTools.DOLocalMove( _go, _from, _to, _dur, _delay, _cb, _cbPara );
                         translator.Push(L, gen_ret);
                     
                     

@@ -23,12 +23,12 @@ namespace XLua.CSObjectWrap
             ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
             System.Type type = typeof(Slot_Main);
             Utils.BeginObjectRegister(type, L, translator, 0, 6, 11, 11, -1);
-            Utils.RegisterFunc(L, Utils.CLS_IDX, "InitSlotInfo", _m_InitSlotInfo);
-            Utils.RegisterFunc(L, Utils.CLS_IDX, "GetPrize", _m_GetPrize);
-            Utils.RegisterFunc(L, Utils.CLS_IDX, "SlotStart", _m_SlotStart);
-            Utils.RegisterFunc(L, Utils.CLS_IDX, "orderStart", _m_orderStart);
-            Utils.RegisterFunc(L, Utils.CLS_IDX, "RollStop", _m_RollStop);
-            Utils.RegisterFunc(L, Utils.CLS_IDX, "SingleRollerStop", _m_SingleRollerStop);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "InitSlotInfo", _m_InitSlotInfo);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "GetPrize", _m_GetPrize);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "SlotStart", _m_SlotStart);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "orderStart", _m_orderStart);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "RollStop", _m_RollStop);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "SingleRollerStop", _m_SingleRollerStop);
 
             Utils.RegisterFunc(L, Utils.GETTER_IDX, "startIndex", _g_get_startIndex);
             Utils.RegisterFunc(L, Utils.GETTER_IDX, "stopIndex", _g_get_stopIndex);
