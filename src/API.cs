@@ -54,16 +54,18 @@ public static class API
         }
     }
 
-    // require 'Game2/TestEnter.lua': SD卡资源优先, 然后包内资源
+    // require 'Game2/TestEnter.lua' 或 'LuaBase/ChannelBase/LSdkHelper': SD卡资源优先, 然后包内资源
     static byte[] LoadLua(ref string filepath)
     {
-        string[] paths = { FullPath_SDCardRes + filepath, Path.Combine(Application.streamingAssetsPath, filepath) };
-        foreach (string path in paths)
+        foreach (string dir in new string[] { FullPath_SDCardRes, Application.streamingAssetsPath + "/" })
         {
-            if (File.Exists(path))
+            foreach (string path in new string[] { dir + filepath, dir + filepath + ".lua" })
             {
-                filepath = path;
-                return File.ReadAllBytes(path);
+                if (File.Exists(path))
+                {
+                    filepath = path;
+                    return File.ReadAllBytes(path);
+                }
             }
         }
         return null;

@@ -45,6 +45,8 @@ namespace UnityEngine
 		}
 
 		public T AddComponent<T>() where T : Component => (T)EngineLoop.AddComponent(this, typeof(T));
+		public Component AddComponent(Type componentType) => EngineLoop.AddComponent(this, componentType);
+		public Component GetComponent(Type type) => m_components.FirstOrDefault(c => !c.m_destroyed && type.IsInstanceOfType(c));
 
 		public T GetComponent<T>()
 		{

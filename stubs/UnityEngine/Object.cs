@@ -53,6 +53,8 @@ namespace UnityEngine
 			if (go != null) go.m_dontDestroy = true;
 		}
 
+		public static Object Instantiate(Object original) => Instantiate<Object>(original);
+
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");

@@ -200,7 +200,7 @@ namespace XLua
 					if (l.IsInteger(index))
 					{
 						long v = l.ToInteger(index);
-						if (u == typeof(object)) return v >= int.MinValue && v <= int.MaxValue ? (object)(int)v : v;
+						if (u == typeof(object)) return v;
 						n = v;
 					}
 					else

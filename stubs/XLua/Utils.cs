@@ -209,12 +209,12 @@ namespace XLua
 			if (f != null ? !f.IsInitOnly && !f.IsLiteral : p.GetSetMethod() != null) RegisterFunc(L, setterIdx, m.Name, acc.Set);
 		}
 
-		static readonly Dictionary<string, ReflectMethod> methods = new Dictionary<string, ReflectMethod>();
-		static readonly Dictionary<string, ReflectMember> members = new Dictionary<string, ReflectMember>();
+		static readonly Dictionary<(Type, string, bool), ReflectMethod> methods = new Dictionary<(Type, string, bool), ReflectMethod>();
+		static readonly Dictionary<(Type, string), ReflectMember> members = new Dictionary<(Type, string), ReflectMember>();
 
 		static ReflectMethod Method(Type type, string name, bool isStatic)
 		{
-			string key = type.AssemblyQualifiedName + (isStatic ? "::" : ":") + name;
+			var key = (type, name, isStatic);
 			lock (methods)
 			{
 				ReflectMethod m;
@@ -225,7 +225,7 @@ namespace XLua
 
 		static ReflectMember Member(Type type, string name)
 		{
-			string key = type.AssemblyQualifiedName + ":" + name;
+			var key = (type, name);
 			lock (members)
 			{
 				ReflectMember m;
@@ -282,6 +282,7 @@ namespace XLua
 		readonly string name;
 		readonly bool inst, ctor;
 		readonly MethodBase[] ms;
+		readonly ParameterInfo[][] ps;
 		readonly bool[] ext;
 
 		internal ReflectMethod(Type type, string name, bool isStatic)
@@ -295,6 +296,7 @@ namespace XLua
 			int own = list.Count;
 			if (inst) list.AddRange(Utils.Extensions().Where(m => m.Name == name && m.GetParameters()[0].ParameterType.IsAssignableFrom(type)));
 			ms = list.ToArray();
+			ps = ms.Select(m => m.GetParameters()).ToArray();
 			ext = ms.Select((m, i) => i >= own).ToArray();
 		}
 
@@ -381,7 +383,7 @@ namespace XLua
 			for (int i = 0; i < ms.Length; i++)
 			{
 				if (inst && !ext[i] && self == null) continue;
-				int s = Match(tr, L, ms[i].GetParameters(), ext[i] ? 1 : start, top);
+				int s = Match(tr, L, ps[i], ext[i] ? 1 : start, top);
 				if (s > bestScore)
 				{
 					best = i;
@@ -390,8 +392,7 @@ namespace XLua
 			}
 			if (best < 0) return LuaDLL.Lua.luaL_error(L, "invalid arguments to " + type.Name + "." + (ctor ? "constructor" : name) + "!");
 			MethodBase m = ms[best];
-			ParameterInfo[] ps = m.GetParameters();
-			object[] args = Args(tr, L, ps, ext[best] ? 1 : start, top);
+			object[] args = Args(tr, L, ps[best], ext[best] ? 1 : start, top);
 			object ret = ctor ? ((ConstructorInfo)m).Invoke(args) : m.Invoke(m.IsStatic ? null : self, args);
 			int n = 0;
 			if (ctor || ((MethodInfo)m).ReturnType != typeof(void))
@@ -399,8 +400,8 @@ namespace XLua
 				tr.PushAny(L, ret);
 				n++;
 			}
-			for (int i = 0; i < ps.Length; i++)
-				if (ps[i].ParameterType.IsByRef)
+			for (int i = 0; i < args.Length; i++)
+				if (ps[best][i].ParameterType.IsByRef)
 				{
 					tr.PushAny(L, args[i]);
 					n++;
