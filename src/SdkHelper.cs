@@ -26,8 +26,9 @@ public class SdkHelper : LuaBehaviour
     {
         if (null == self)
         {
-            go_SdkHelper = new GameObject("GO_SdkHelper");
-            self = go_SdkHelper.AddComponent<SdkHelper>();
+            GameObject go = new GameObject("GO_SdkHelper");
+            self = go.AddComponent<SdkHelper>();
+            go_SdkHelper = go;
             GameObject.DontDestroyOnLoad(go_SdkHelper);
         }
         return self;

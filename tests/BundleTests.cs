@@ -27,6 +27,7 @@ public class BundleTests
 	{
 		TestHost.Reset();
 		API.CleanLuaEnv();
+		CTools.UnLoadAllBundle(true, true);
 		string dir = TestHost.SdCardRes + "AssetBundles/";
 		Directory.CreateDirectory(dir);
 		WriteBundle(dir, "AssetBundles", "AssetBundleManifest", "ui.ab: common.ab\n");
