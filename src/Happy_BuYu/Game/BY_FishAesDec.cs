@@ -8,7 +8,16 @@ namespace Happy_BuYu.Game
     /// </summary>
     public class BY_FishAesDec : IAesDec
     {
-        private byte[] key = API.GetKey("fishAesKey");
+        private byte[] key;
+
+        public BY_FishAesDec() : this(API.GetKey("fishAesKey"))
+        {
+        }
+
+        protected BY_FishAesDec(byte[] key)
+        {
+            this.key = key;
+        }
 
         public byte[] Encrypt(byte[] data)
         {
