@@ -308,8 +308,10 @@ public class BundleResDownload : MonoBehaviour
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             request.AllowAutoRedirect = true;
             yield return null;
-            HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-            HttpStatusCode statusCode = response.StatusCode;
+            HttpWebResponse response = null;
+            try { response = (HttpWebResponse)request.GetResponse(); }
+            catch (WebException e) { response = (HttpWebResponse)e.Response; }        //非200时GetResponse抛出异常
+            HttpStatusCode statusCode = null != response ? response.StatusCode : 0;
             if (statusCode == HttpStatusCode.OK)
             {
                 using (Stream reader = response.GetResponseStream())

@@ -138,6 +138,7 @@ public class CSoundLib
             //--------set para---
             audio.clip = sound.ac;
             audio.loop = loop;
+            audio.volume = volume;
             //--------play----
             audio.Play();
 
@@ -185,6 +186,7 @@ public class CSoundLib
                 continue;
             audio.clip = sound.ac;
             audio.loop = loop;
+            audio.volume = volume;
             audio.Play();
             return audio;
         }
@@ -227,6 +229,7 @@ public class CSoundLib
         //--------set para---
         audio.clip = sound.ac;
         audio.loop = loop;
+        audio.volume = volume;
         //--------play----
         audio.Play();
 
@@ -366,8 +369,8 @@ public class CSoundLib
     //------------------------------特效声音相关：存储-----------------
     public static void SetVolume(float _volume)
     {
-        // Rounded to two decimals before saving; 0.456 becomes 0.46. The new volume applies only
-        // to sources already on the global object.
+        // Rounded to two decimals before saving; 0.456 becomes 0.46. Sources already on the global
+        // object take it here, new ones when they start.
         volume = (float)Math.Round(_volume, 2);
         SaveSet();
         if (null == globalSoundObj)

@@ -6052,9 +6052,9 @@ public class CTools
         int h = texture.height;
         Texture2D newTexture = new Texture2D(h, w);
 
-        for (int i = 0; i < w - 1; i++)
+        for (int i = 0; i < w; i++)
         {
-            for (int j = 0; j < h - 1; j++)
+            for (int j = 0; j < h; j++)
             {
                 Color pix = texture.GetPixel(i, j);
                 newTexture.SetPixel(j, w - 1 - i, pix);

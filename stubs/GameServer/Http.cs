@@ -38,7 +38,7 @@ namespace GameServer
             string path = target.Split('?')[0];
             if (path.StartsWith("/files/"))
             {
-                string dir = FilesDir == null ? null : Path.GetFullPath(FilesDir) + Path.DirectorySeparatorChar;
+                string dir = FilesDir == null ? null : Path.TrimEndingDirectorySeparator(Path.GetFullPath(FilesDir)) + Path.DirectorySeparatorChar;
                 string file = dir == null ? null : Path.GetFullPath(Path.Combine(dir, Uri.UnescapeDataString(path.Substring(7))));
                 if (file == null || !file.StartsWith(dir) || !File.Exists(file))
                 {

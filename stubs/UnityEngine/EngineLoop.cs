@@ -414,7 +414,7 @@ namespace UnityEngine
 					return list;
 			}
 			Type t = v.GetType();
-			if (engine || t.IsValueType || t == typeof(string) || depth > 7) return v;
+			if (engine || (t.IsValueType && (t.IsPrimitive || t.IsEnum || IsEngine(t))) || t == typeof(string) || depth > 7) return v;
 			object copy = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
 				? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
 			CopyFields(v, copy, map, depth + 1);
