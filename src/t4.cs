@@ -478,6 +478,7 @@ public class TweenToTargetEffect : MonoBehaviour
     {
         speed = initSpeed;
         duration = durationInit;
+        mStarted = false;
         mStartTime = 0;
         mDuration = 0;
         mFactor = 0;
