@@ -11,8 +11,6 @@ public class TweenAndUiTests
 		public int Count => points.Count;
 	}
 
-	static void Frames(int n, float dt) { for (int i = 0; i < n; i++) EngineLoop.RunFrame(dt); }
-
 	static void Near(Vector3 want, Vector3 got) { Assert.True(Vector3.Distance(want, got) < 1e-3f, "want " + want + ", got " + got); }
 
 	[Fact]
@@ -23,13 +21,13 @@ public class TweenAndUiTests
 		DG.Tweening.Sequence seq = DoTweenTools.CreateSequence(null, null, go);
 		DoTweenTools.SeAppendTw(seq, DoTweenTools.DOLocalMove(go, new Vector3(4, 0, 0), 1, null, null, (int)DG.Tweening.Ease.Linear, 1, 0, true, 0));
 		DoTweenTools.SeAppendTw(seq, DoTweenTools.DOScale(go, new Vector3(3, 3, 3), 1, null, null, (int)DG.Tweening.Ease.InQuad, 1, 0, true, 0));
-		Frames(1, 0.5f);
+		TestHost.Frames(1, 0.5f);
 		Near(new Vector3(2, 0, 0), go.transform.localPosition);
 		Near(Vector3.one, go.transform.localScale);
-		Frames(2, 0.5f);
+		TestHost.Frames(2, 0.5f);
 		Near(new Vector3(4, 0, 0), go.transform.localPosition);
 		Near(new Vector3(1.5f, 1.5f, 1.5f), go.transform.localScale);
-		Frames(2, 0.5f);
+		TestHost.Frames(2, 0.5f);
 		Near(new Vector3(3, 3, 3), go.transform.localScale);
 	}
 
@@ -51,7 +49,7 @@ public class TweenAndUiTests
 		main.SlotStart(4726);
 		for (int i = 0; i < 1500 && over == 0; i++) EngineLoop.RunFrame(0.02f);
 		Assert.Equal(1, over);
-		Frames(150, 0.02f);
+		TestHost.Frames(150, 0.02f);
 		// The UITexture strip runs in reverse: digit d shows at offset 0.(9 - d), reel i showing decimal digit i.
 		int[] digits = { 6, 2, 7, 4 };
 		for (int i = 0; i < 4; i++)
@@ -112,7 +110,7 @@ public class TweenAndUiTests
 		EngineLoop.Reset();
 		Follow follow = new GameObject("follow").AddComponent<Follow>();
 		follow.SetPosTarget(new Vector3(8, 0, 0));
-		Frames(4, 0.02f);
+		TestHost.Frames(4, 0.02f);
 		Near(new Vector3(8, 0, 0), follow.transform.localPosition);
 
 		CurveMoveBird bird = new GameObject("bird").AddComponent<CurveMoveBird>();
@@ -121,7 +119,7 @@ public class TweenAndUiTests
 		bird.SetMoveTotalTime(1);
 		int finished = 0;
 		bird.SetFinishCallBack(() => finished++);
-		Frames(60, 0.02f);
+		TestHost.Frames(60, 0.02f);
 		Assert.Equal(1, finished);
 		Assert.True(bird.GetIsFinish());
 		Assert.True(Vector3.Distance(new Vector3(4, 0, 0), bird.transform.position) < 0.2f);

@@ -6,10 +6,6 @@ using Xunit;
 // Lua scripts calling C# through the xLua stand-in: wrappers, reflection, delegates, LuaBehaviour (J2, J22, J34).
 public class XLuaTests
 {
-	static object[] Run(string lua) { return TestHost.Lua(lua); }
-
-	static void Frames(int n) { TestHost.Frames(n); }
-
 	public XLuaTests()
 	{
 		TestHost.Reset();
@@ -20,7 +16,7 @@ public class XLuaTests
 	public void LuaCallsCSharpThroughWrappers()
 	{
 		bool https = CTools.isUseHttps;
-		object[] r = Run("local v = CS.CTools.isUseHttps CS.CTools.isUseHttps = not v " +
+		object[] r = TestHost.Lua("local v = CS.CTools.isUseHttps CS.CTools.isUseHttps = not v " +
 			"return CS.CTools.getStrProperty('a=1\\r\\nb=two', 'b'), CS.CTools.MillionSecondsOneDay, v");
 		Assert.Equal("two", r[0]);
 		Assert.Equal(86400000L, r[1]);
@@ -32,7 +28,7 @@ public class XLuaTests
 	[Fact]
 	public void LuaCallsCSharpByReflection()
 	{
-		object[] r = Run("local go = CS.UnityEngine.GameObject('x') local slot = go:AddComponent(typeof(CS.Slot_Main)) " +
+		object[] r = TestHost.Lua("local go = CS.UnityEngine.GameObject('x') local slot = go:AddComponent(typeof(CS.Slot_Main)) " +
 			"local ok, n = CS.System.Int32.TryParse('42') return go, slot, ok, n, slot.gameObject == go");
 		GameObject go = Assert.IsType<GameObject>(r[0]);
 		Assert.Equal("x", go.name);
@@ -43,12 +39,12 @@ public class XLuaTests
 	[Fact]
 	public void WrongArgumentsComeBackAsLuaErrorAndLuaGoesOn()
 	{
-		object[] r = Run("local slot = CS.UnityEngine.GameObject('s'):AddComponent(typeof(CS.Slot_Main)) " +
+		object[] r = TestHost.Lua("local slot = CS.UnityEngine.GameObject('s'):AddComponent(typeof(CS.Slot_Main)) " +
 			"local ok, err = pcall(slot.InitSlotInfo, slot, 'bad') return ok, err, CS.CTools.getStrProperty('k=v', 'k')");
 		Assert.False((bool)r[0]);
 		Assert.Contains("invalid arguments to Slot_Main.InitSlotInfo!", (string)r[1]);
 		Assert.Equal("v", r[2]);
-		var e = Assert.Throws<LuaException>(() => Run("CS.UnityEngine.GameObject('t'):AddComponent(typeof(CS.Slot_Main)):InitSlotInfo(1)"));
+		var e = Assert.Throws<LuaException>(() => TestHost.Lua("CS.UnityEngine.GameObject('t'):AddComponent(typeof(CS.Slot_Main)):InitSlotInfo(1)"));
 		Assert.Contains("invalid arguments to Slot_Main.InitSlotInfo!", e.Message);
 	}
 
@@ -56,12 +52,12 @@ public class XLuaTests
 	[Fact]
 	public void EventBusCallsLuaListeners()
 	{
-		Run("n = 0 local function onPing() n = n + 1 end " +
+		TestHost.Lua("n = 0 local function onPing() n = n + 1 end " +
 			"CS.Messenger.AddListener('ping', onPing) CS.Messenger.Broadcast('ping') " +
 			"lb = CS.UnityEngine.GameObject('bus'):AddComponent(typeof(CS.LuaBehaviour)) " +
 			"lb:AddListener('pong', function() n = n + 10 end) lb:Broadcast('pong') " +
 			"CS.Messenger.RemoveListener('ping', onPing) CS.Messenger.Broadcast('ping')");
-		Assert.Equal(11L, Run("return n")[0]);
+		Assert.Equal(11L, TestHost.Lua("return n")[0]);
 		Messenger.Cleanup();
 	}
 
@@ -77,40 +73,40 @@ public class XLuaTests
 			"function M.Later() M.later = M.later + 1 end\n" +
 			"function M.OnDestroy(self) self.destroyed = self.destroyed + 1 end\n" +
 			"return M");
-		object[] r = Run("go = CS.LuaManager.createLuaObject('XLuaTests/Mod.lua') " +
+		object[] r = TestHost.Lua("go = CS.LuaManager.createLuaObject('XLuaTests/Mod.lua') " +
 			"linked = {Start = function(self) self.name = self.gameObject.name end} " +
 			"CS.UnityGameObjectLinkLua.CreateLinkByLuaTable(CS.UnityEngine.GameObject('linked'), linked) " +
 			"return go, M.gameObject == go, linked.name");
 		Assert.IsType<GameObject>(r[0]);
 		Assert.Equal(new object[] { true, "linked" }, r[1..]);
-		Frames(3);
-		Assert.Equal(new object[] { 1L, 0L }, Run("return M.starts, M.later"));
-		Frames(3);
-		Run("CS.UnityEngine.Object.Destroy(go)");
-		Frames(1);
-		Assert.Equal(new object[] { 1L, 7L, 1L, 1L }, Run("return M.starts, M.updates, M.later, M.destroyed"));
+		TestHost.Frames(3);
+		Assert.Equal(new object[] { 1L, 0L }, TestHost.Lua("return M.starts, M.later"));
+		TestHost.Frames(3);
+		TestHost.Lua("CS.UnityEngine.Object.Destroy(go)");
+		TestHost.Frames(1);
+		Assert.Equal(new object[] { 1L, 7L, 1L, 1L }, TestHost.Lua("return M.starts, M.updates, M.later, M.destroyed"));
 	}
 
 	// J34: number reels driven from Lua through Slot_MainWrap.
 	[Fact]
 	public void SlotReelsRunFromLua()
 	{
-		Run("over = false local go = CS.UnityEngine.GameObject('slot') " +
+		TestHost.Lua("over = false local go = CS.UnityEngine.GameObject('slot') " +
 			"local wheel = CS.UnityEngine.GameObject('num0') wheel:AddComponent(typeof(CS.UnityEngine.MeshRenderer)).material = CS.UnityEngine.Material(CS.UnityEngine.Shader.Find('Unlit/Texture')) wheel.transform.parent = go.transform " +
 			"slot = go:AddComponent(typeof(CS.Slot_Main)) " +
 			"slot:InitSlotInfo(function() over = true end, 'num', 1, 1, {true}, 1, 0, {0}, 1, {0}, {0}, {1}, {1}) " +
 			"slot:SlotStart(7)");
-		Frames(2);
-		Assert.Equal(new object[] { true, false }, Run("return slot.slotStatus == CS.Slot_Main.Slot_MainStatus.Running, over"));
-		Frames(120);
-		Assert.Equal(new object[] { true, true, 7L }, Run("return over, slot.slotStatus == CS.Slot_Main.Slot_MainStatus.Idle, slot:GetPrize()"));
+		TestHost.Frames(2);
+		Assert.Equal(new object[] { true, false }, TestHost.Lua("return slot.slotStatus == CS.Slot_Main.Slot_MainStatus.Running, over"));
+		TestHost.Frames(120);
+		Assert.Equal(new object[] { true, true, 7L }, TestHost.Lua("return over, slot.slotStatus == CS.Slot_Main.Slot_MainStatus.Idle, slot:GetPrize()"));
 	}
 
 	// NGUITweenToolsWrap hands Lua's delay (argument 4) and duration (argument 5) to DOLocalMove in that order.
 	[Fact]
 	public void DOLocalMoveTakesDelayThenDuration()
 	{
-		object[] r = Run("done = nil local go = CS.UnityEngine.GameObject('tw') " +
+		object[] r = TestHost.Lua("done = nil local go = CS.UnityEngine.GameObject('tw') " +
 			"local tw = CS.NGUITweenTools.DOLocalMove(go, CS.UnityEngine.Vector3(0, 0, 0), CS.UnityEngine.Vector3(1, 0, 0), 0.5, 2, function(g, p) done = p end, 'end') " +
 			"return tw.delay, tw.duration");
 		Assert.Equal(0.5, (double)r[0], 3);
