@@ -10,7 +10,7 @@ using XLua;
 /// 资源读取、加密与LUA环境
 /// SD卡资源目录: getSDRootPath() + subPath_SDCardRes, bundle 在其 AssetBundles/ 下;
 /// 包内资源目录: StreamingAssets/, bundle 在 StreamingAssets/AssetBundles/ 下.
-/// 密钥来自设置文件 keys.txt (name=value), 环境变量 GAME_&lt;NAME&gt; 优先.
+/// 密钥来自设置文件 StreamingAssets/keys.txt (name=value).
 /// </summary>
 public static class API
 {
@@ -132,13 +132,13 @@ public static class API
     }
 
     /// <summary>
-    /// 密钥设置: 环境变量 GAME_NAME, 否则 StreamingAssets/keys.txt 里的 name=value
+    /// 密钥设置: StreamingAssets/keys.txt 里的 name=value
     /// </summary>
     public static byte[] GetKey(string name)
     {
-        string value = Environment.GetEnvironmentVariable("GAME_" + name.ToUpperInvariant());
+        string value = null;
         string file = Path.Combine(Application.streamingAssetsPath, "keys.txt");
-        if (string.IsNullOrEmpty(value) && File.Exists(file))
+        if (File.Exists(file))
         {
             foreach (string line in File.ReadAllLines(file))
             {

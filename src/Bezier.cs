@@ -7,9 +7,7 @@ public static class Bezier
 {
     public static Vector3 GetPoint(Vector3 p0, Vector3 p1, Vector3 p2, Vector3 p3, float t)
     {
-        t = Mathf.Clamp01(t);
-        float u = 1f - t;
-        return u * u * u * p0 + 3f * u * u * t * p1 + 3f * u * t * t * p2 + t * t * t * p3;
+        return TweenBezierCurve.calcBezierPoint3(Mathf.Clamp01(t), p0, p1, p2, p3);
     }
 
     public static Vector3 GetFirstDerivative(Vector3 p0, Vector3 p1, Vector3 p2, Vector3 p3, float t)

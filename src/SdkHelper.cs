@@ -43,8 +43,8 @@ public class SdkHelper : LuaBehaviour
         // The native side calls back by GameObject name and method name, so renaming either this
         // object or CallBack_Sdk breaks every SDK reply.
         PlatformAPI.SetCallBack(name, "CallBack_Sdk");
-        // go_SdkHelper is only set by GetInstance after AddComponent returns, so this branch runs
-        // for every instance that is created.
+        // go_SdkHelper is only set by GetInstance after AddComponent returns, so the first instance
+        // loads the Lua script.
         if (null == go_SdkHelper)
         {
             //加载Lua

@@ -15,6 +15,8 @@ public class WebClientEx : WebClient
 	public int Timeout { get; set; }
 	public DownProgress progress;
 	public DownComplete complete;
+	// 完成后不再回调进度(线程池上的进度通知可能晚于完成通知)
+	private bool isCompleted;
 
 	public WebClientEx() : this(30000)
 	{
@@ -24,7 +26,7 @@ public class WebClientEx : WebClient
 	{
 		Timeout = timeout;
 		DownloadProgressChanged += (sender, e) => RunOnMainThread(delegate {
-			if (progress != null) progress(e.BytesReceived, e.TotalBytesToReceive);
+			if (progress != null && !isCompleted) progress(e.BytesReceived, e.TotalBytesToReceive);
 		});
 		DownloadFileCompleted += (sender, e) => OnComplete(e.Error == null && !e.Cancelled, e.Error != null ? e.Error.Message : null);
 	}
@@ -39,6 +41,7 @@ public class WebClientEx : WebClient
 	public void downFile(string url, string dlFileName)
 	{
 		MyTaskRunner.checkAndInit();
+		isCompleted = false;
 		try
 		{
 			DownloadFileAsync(new Uri(url), dlFileName);
@@ -58,6 +61,7 @@ public class WebClientEx : WebClient
 	private void OnComplete(bool success, string error)
 	{
 		RunOnMainThread(delegate {
+			isCompleted = true;
 			if (complete != null) complete(success, error);
 		});
 	}

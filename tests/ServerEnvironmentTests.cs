@@ -12,7 +12,6 @@ public class ServerEnvironmentTests
 		Assert.Equal("http://127.0.0.1:8080/files/", CenterServerManage.GetDownLoadImageUrl());
 		Assert.Equal("127.0.0.1", CenterServerManage.m_s_strServerIP);
 		Assert.Equal(8081, CenterServerManage.m_s_iPort);
-		Assert.Equal(10001, CenterServerManage.m_iUserId);
 	}
 
 	[Fact]

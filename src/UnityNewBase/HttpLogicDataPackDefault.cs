@@ -1,13 +1,14 @@
 using System.Text;
+using PokerCommon.Net.Defaultimpl;
 using PokerCommon.Net.Interface;
 
 namespace UnityNewBase
 {
     /// <summary>
-    /// http消息头: the act in the first 2 bytes (little-endian); a reply then carries a result
-    /// byte and UTF-8 text, which UnPack keeps in result and dataStr.
+    /// http消息头: the act in the first 2 bytes (little-endian), as LogicDataPackDefault; a reply
+    /// then carries a result byte and UTF-8 text, which UnPack keeps in result and dataStr.
     /// </summary>
-    public class HttpLogicDataPackDefault : ILogicDataPack
+    public class HttpLogicDataPackDefault : LogicDataPackDefault, ILogicDataPack
     {
         public int result;
         public string dataStr;
@@ -22,17 +23,11 @@ namespace UnityNewBase
             this.dataStr = dataStr;
         }
 
-        public void Pack(byte[] data, int act)
-        {
-            data[0] = (byte)act;
-            data[1] = (byte)(act >> 8);
-        }
-
-        public int UnPack(byte[] data)
+        public new int UnPack(byte[] data)
         {
             result = data[2];
             dataStr = Encoding.UTF8.GetString(data, 3, data.Length - 3);
-            return data[0] | data[1] << 8;
+            return base.UnPack(data);
         }
     }
 }

@@ -24,6 +24,7 @@ namespace GameServer
 
         readonly List<TcpListener> listeners = new List<TcpListener>();
         readonly ConcurrentDictionary<Socket, bool> open = new ConcurrentDictionary<Socket, bool>();
+        volatile bool stopped;
         readonly ConcurrentDictionary<string, NetworkStream> sessions = new ConcurrentDictionary<string, NetworkStream>();
         readonly ConcurrentDictionary<string, short> marks = new ConcurrentDictionary<string, short>();
 
@@ -38,6 +39,7 @@ namespace GameServer
 
         public void Stop()
         {
+            stopped = true;
             foreach (TcpListener l in listeners) l.Stop();
             listeners.Clear();
             foreach (Socket s in open.Keys) s.Close();
@@ -55,6 +57,7 @@ namespace GameServer
                     Socket s;
                     try { s = await listener.AcceptSocketAsync(); } catch (Exception) { return; }
                     open[s] = true;
+                    if (stopped) { s.Close(); return; }
                     _ = Task.Run(async () =>
                     {
                         using (NetworkStream ns = new NetworkStream(s, true))

@@ -21,7 +21,6 @@ namespace UnityEngine
 		static bool quitSent;
 
 		// Run at the end of Reset, for other parts of the engine that keep state.
-		internal static event Action OnReset;
 
 		sealed class Invocation
 		{
@@ -73,7 +72,12 @@ namespace UnityEngine
 			sceneLoads.Clear();
 			QuitRequested = quitSent = false;
 			Time.Reset();
-			OnReset?.Invoke();
+			// The media part's global state: loaded Resources, the active RenderTexture, lightmaps, the device.
+			Resources.UnloadUnusedAssets();
+			RenderTexture.active = null;
+			LightmapSettings.lightmaps = null;
+			lock (AndroidJavaObject.Calls) AndroidJavaObject.Calls.Clear();
+			lock (AndroidJavaObject.Answers) AndroidJavaObject.Answers.Clear();
 		}
 
 		// Components of type T on the active scene GameObjects (prefab assets and inactive objects left out).

@@ -42,7 +42,7 @@ namespace UnityEngine
 		public static AsyncOperation UnloadUnusedAssets()
 		{
 			cache.Clear();
-			return AssetFile.Done();
+			return new AsyncOperation();
 		}
 
 		static Object[] Assets(string file)
@@ -78,7 +78,6 @@ namespace UnityEngine
 	// Typing of asset files by extension, shared by Resources and AssetBundle: the main asset first, then its sub-assets.
 	internal static class AssetFile
 	{
-		internal static AsyncOperation Done() => new AsyncOperation();
 
 		internal static Object[] Make(string fileName, byte[] data, Func<string, byte[]> sidecar)
 		{
@@ -96,6 +95,7 @@ namespace UnityEngine
 					else foreach (var line in Lines(Text(sheet)))
 					{
 						int c = line.IndexOf(':');
+						if (c < 0) continue;
 						var n = line.Substring(c + 1).Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
 						list.Add(new Sprite(line.Substring(0, c).Trim(), tex, new Rect(n[0], n[1], n[2], n[3])));
 					}

@@ -40,6 +40,13 @@ namespace PokerCommon.Net
             m_iMsgType = msgType;
         }
 
+        //URL中主机地址部分
+        internal static string GetUrlInit(string url)
+        {
+            int iPos = url.IndexOf('/', url.IndexOf("//") + 2);
+            return iPos < 0 ? url : url.Substring(0, iPos);
+        }
+
         /// <summary>
         /// url's scheme and host part is replaced by urlInit when given; with DplusIP the request
         /// goes to that IP carrying hostInitUrl as its Host.
@@ -49,8 +56,7 @@ namespace PokerCommon.Net
             string target = url;
             if (!string.IsNullOrEmpty(urlInit))
             {
-                int iPos = url.IndexOf('/', url.IndexOf("//") + 2);
-                target = urlInit + (iPos < 0 ? string.Empty : url.Substring(iPos));
+                target = urlInit + url.Substring(GetUrlInit(url).Length);
             }
             HttpRequestMessage req = new HttpRequestMessage(Connection == ConnectionType.POST ? HttpMethod.Post : HttpMethod.Get, target);
             if (!string.IsNullOrEmpty(DplusIP))
@@ -77,6 +83,7 @@ namespace PokerCommon.Net
         {
             try
             {
+                using (req)
                 using (HttpResponseMessage resp = await client.SendAsync(req, m_cts.Token))
                 {
                     bytes = await resp.Content.ReadAsByteArrayAsync(m_cts.Token);

@@ -69,17 +69,10 @@ namespace PokerCommon.Net.HttpImpl
             m_lReqID++;
             // CHttpRequest cuts the request at '?' and posts msg as the body.
             CHttpRequest req = new CHttpRequest(m_strURL + "?", m_strBakURL + "?", msg, m_lReqID, act, string.Empty, timeOut, maxCount_TryConnect,
-                null, GetUrlInit(m_strURL), new Uri(m_strURL).Host, GetUrlInit(m_strBakURL), new Uri(m_strBakURL).Host);
+                null, CSimpleHttp.GetUrlInit(m_strURL), new Uri(m_strURL).Host, CSimpleHttp.GetUrlInit(m_strBakURL), new Uri(m_strBakURL).Host);
             req.resultObj_Http = resultObj;
             list_Request.Add(req);
             return (int)m_lReqID;
-        }
-
-        //URL中主机地址部分
-        private static string GetUrlInit(string url)
-        {
-            int iPos = url.IndexOf('/', url.IndexOf("//") + 2);
-            return iPos < 0 ? url : url.Substring(0, iPos);
         }
 
         void Update()
