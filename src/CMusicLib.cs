@@ -308,10 +308,10 @@ public class CMusicLib
 				AudioSource audio = audios[i];
 				audio.volume = volume;
 				// A volume of zero stops sources instead of just muting them, and any positive
-				// volume restarts stopped ones, even if isAllowPlay is false.
+				// volume restarts stopped ones while isAllowPlay is true.
 				if (volume > 0)
 				{
-					if (!audio.isPlaying)
+					if (!audio.isPlaying && isAllowPlay)
 					{
 						audio.Play();
 					}

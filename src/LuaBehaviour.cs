@@ -936,7 +936,7 @@ public class LuaBehaviour : UnityEngine.MonoBehaviour, BundleResInterface
 			t = x;
 		}, fTo, fDuration);
 		// 设置渐变类型
-		tweener.SetEase((Ease)easeType).SetRelative();
+		tweener.SetEase((Ease)easeType);
 		// 设置及时性
 		tweener.SetUpdate(true);
 		// 绑定动态过程中的回调方法

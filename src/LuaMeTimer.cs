@@ -67,6 +67,7 @@ public class LuaMeTimer : MonoBehaviour
                     if (meTimer.count < meTimer.loop)
                     {
                         meTimer.count++;
+                        meTimer.deltaTime = 0;
                         continue;
                     }
                     else

@@ -166,14 +166,14 @@ public class MyTimeManager : MonoBehaviour
             dt_Start = MyTimeManager.GetServerDateTime();//获取服务器时间
 
             //小于半小时的话
-            if (dt_Start.Minute >= 0 && dt_Start.Minute <= 30)
+            if (dt_Start.Minute >= 0 && dt_Start.Minute < 30)
             {
                 this.dt_End = new DateTime(dt_Start.Year, dt_Start.Month, dt_Start.Day, dt_Start.Hour, 30, 0);
             }
             //大于半小时
-            else if (dt_Start.Minute > 30 && dt_Start.Minute <= 60)
+            else if (dt_Start.Minute >= 30 && dt_Start.Minute <= 60)
             {
-                // Minute is never 60, so this branch covers minutes 31 to 59; for example 12:45
+                // Minute is never 60, so this branch covers minutes 30 to 59; for example 12:45
                 // gives 13:00.
                 this.dt_End = new DateTime(dt_Start.Year, dt_Start.Month, dt_Start.Day, dt_Start.Hour, 0, 0).AddHours(1);
             }

@@ -36,10 +36,6 @@ public class TweenEffect : MonoBehaviour {
             tweener.Kill(true);
         }
 
-        // DOTween.Clear(true) kills every tween in the app, not just this one, so switching an
-        // effect here also stops tweens owned elsewhere.
-        DOTween.Clear(true);
-
         if (type_TweenEff == Type_TweenEffect.T_Rotate_LeftRight) {
             tweener = transform.DORotate(new Vector3(0, 0, 30), 1, RotateMode.Fast).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.InOutQuad);
             // Moves the start to -30 so the yoyo swings symmetrically, -30 to +30 degrees, each

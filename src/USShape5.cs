@@ -26,9 +26,9 @@ public class USShape5 : UIWidget {
     /// USShape shape
     /// </summary>
     public void SetColors(string[] colors) {
-        // Only colors[0] is read, and only indices 0 to 4 are written; index 5, the last outer
-        // point, keeps its previous colour.
-        for (int i = 0; i < 5; i++) {
+        // Only colors[0] is read; it is written to all six entries, the centre and the five outer
+        // points.
+        for (int i = 0; i < 6; i++) {
             mShapeColors[i] = NGUIText.ParseColor(colors[0]);
         }
     }

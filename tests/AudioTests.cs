@@ -35,6 +35,8 @@ public class AudioTests
 			Assert.True(click == null && (AudioSource)r[4] == null && ((GameObject)r[5]).GetComponent<AutoDestroyAudio>() == null);
 			Assert.True(voice.isPlaying);
 
+			// Music switched off stays off when its volume is raised.
+			Assert.Equal(false, TestHost.Lua("CS.CMusicLib.SetIsAllowPlay(false) CS.CMusicLib.SetVolume(0.8) return bgm.isPlaying")[0]);
 			r = TestHost.Lua("local looped = CS.CSoundLib.PlaySound('1', true) CS.CSoundLib.SetIsAllowPlay(false) CS.CMusicLib.SetVolume(0) " +
 				"return CS.CSoundLib.PlaySound('1'), looped.isPlaying, bgm.isPlaying");
 			Assert.Equal(new object[] { null, false, false }, r);

@@ -1,3 +1,6 @@
+using System;
+using System.Buffers.Binary;
+using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -19,6 +22,37 @@ public class TimerTests
 		EngineLoop.RunFrame(0.02f);
 		Assert.Equal(1, fired);
 		Assert.Equal("param", got);
+	}
+
+	[Fact]
+	public void HalfHourTimerAtMinuteThirtyWaitsForTheHour()
+	{
+		// The "server time" is the local clock; a zone file (TZif, one local time type) shifts it to minute 30.
+		byte[] zone = new byte[54];
+		"TZif"u8.CopyTo(zone);
+		zone[39] = 1;
+		zone[43] = 4;
+		BinaryPrimitives.WriteInt32BigEndian(zone.AsSpan(44), (90 - DateTime.UtcNow.Minute) % 60 * 60);
+		string path = Path.GetTempFileName(), tz = Environment.GetEnvironmentVariable("TZ");
+		File.WriteAllBytes(path, zone);
+		Environment.SetEnvironmentVariable("TZ", path);
+		TimeZoneInfo.ClearCachedData();
+		try
+		{
+			EngineLoop.Reset();
+			bool fired = false;
+			MyTimeManager.MyTime myTime = MyTimeManager.AddTime3((t, o) => fired = true, null);
+			EngineLoop.RunFrame(0.02f);
+			Assert.False(fired);
+			Assert.Equal(0, myTime.Dt_End.Minute);
+			MyTimeManager.RemoveTime(myTime);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("TZ", tz);
+			TimeZoneInfo.ClearCachedData();
+			File.Delete(path);
+		}
 	}
 
 	[Fact]
@@ -51,6 +85,9 @@ public class TimerTests
 
 		EngineLoop.RunFrame(0.05f);
 		Assert.Equal(0, fired);
+		// One interval apart: at 0.1 s and 0.2 s.
+		TestHost.Frames(3, 0.05f);
+		Assert.Equal(2, fired);
 		for (int i = 0; i < 20; i++) EngineLoop.RunFrame(0.05f);
 		Assert.Equal(3, fired);
 		Assert.True(completed);

@@ -69,6 +69,7 @@ public class TweenAndUiTests
 		UIAtlas atlas = new UIAtlas { spriteMaterial = mat };
 		atlas.spriteList.Add(new UISpriteData { name = "dot", x = 40, y = 60, width = 20, height = 20 });
 		shape.atlas = atlas;
+		shape.SetColors(new[] { "FF0000", "FF0000", "FF0000", "FF0000", "FF0000", "FF0000" });
 		shape.BuildShape(new float[] { 1, 0.5f, 1, 0.5f, 1 });
 		UITools.SetUIGray(root.transform);
 		EngineLoop.RunFrame(0.02f);
@@ -82,6 +83,7 @@ public class TweenAndUiTests
 		Assert.Equal(0.25f, g.uvs[0].x, 4);
 		Assert.Equal(0.65f, g.uvs[0].y, 4);
 		Assert.Equal(0.5f, g.cols[1].r, 4);
+		Assert.All(g.cols, c => Assert.Equal(0f, c.g));
 	}
 
 	[Fact]
@@ -131,11 +133,13 @@ public class TweenAndUiTests
 	public void TweenEffectLoopsRunAsLuaSetsThem()
 	{
 		TestHost.Reset();
-		TestHost.Lua("fx = CS.UnityEngine.GameObject('fx'):AddComponent(typeof(CS.TweenEffect))");
+		// A move elsewhere, also starting DOTween's driver, must run on to its Lua completion.
+		TestHost.Lua("fx = CS.UnityEngine.GameObject('fx'):AddComponent(typeof(CS.TweenEffect)) " +
+			"CS.DoTweenTools.DOLocalMove(CS.UnityEngine.GameObject('mover'), CS.UnityEngine.Vector3(4, 0, 0), 1, function(go, p) moved = p end, 'done', 1, 1, 0, false, 0)");
 		TweenEffect fx = (TweenEffect)TestHost.Lua("return fx")[0];
 		Transform t = fx.transform;
-		// Each type is set as Lua sets it; the tween is built on the next Update and steps from the frame after.
-		void Run(string type, float seconds) { TestHost.Lua("fx.type_TweenEff = CS.TweenEffect.Type_TweenEffect." + type); TestHost.Frames(1 + (int)Math.Round(seconds / 0.05f), 0.05f); }
+		// Each type is set as Lua sets it; the tween is built on the next Update and steps in that frame.
+		void Run(string type, float seconds) { TestHost.Lua("fx.type_TweenEff = CS.TweenEffect.Type_TweenEffect." + type); TestHost.Frames((int)Math.Round(seconds / 0.05f), 0.05f); }
 		Run("T_Rotate_LeftRight", 1);
 		Assert.Equal(30, t.localRotation.eulerAngles.z, 2);
 		TestHost.Frames(20, 0.05f);
@@ -157,6 +161,7 @@ public class TweenAndUiTests
 		Assert.Equal(held, t.localScale);
 		Assert.Null(t.GetComponent<TweenEffect>());
 		Assert.Equal("box", TestHost.Lua("return boxShook")[0]);
+		Assert.Equal("done", TestHost.Lua("return moved")[0]);
 	}
 
 	[Fact]
@@ -180,10 +185,10 @@ public class TweenAndUiTests
 			lb:Tof(2, 4, 1, 'Count', 1)");
 		Transform flyer = GameObject.Find("flyer").transform;
 		TestHost.Frames(10, 0.05f);
-		// Cubic Bezier at t 0.5: weights 1/8, 3/8, 3/8, 1/8. Tof is relative: 2 plus half of 4.
+		// Cubic Bezier at t 0.5: weights 1/8, 3/8, 3/8, 1/8. Tof runs from 2 to 4: 3 halfway.
 		Near(new Vector3(2, 3, 0), flyer.position);
 		Assert.Equal(0.5f, Num("Flyer.t"), 4);
-		Assert.Equal(4f, Num("Flyer.v"), 4);
+		Assert.Equal(3f, Num("Flyer.v"), 4);
 		Assert.Equal(0f, Num("Flyer.final"));
 		TestHost.Frames(12, 0.05f);
 		Near(new Vector3(4, 0, 0), flyer.position);
