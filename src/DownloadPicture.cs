@@ -409,6 +409,7 @@ public class DownloadPicture : MonoBehaviour
             {
                 CallBack(callBack_CurDownload, url_CurDownload, null);
             }
+            StopAllCoroutines();
             DownloadNextPic();
         }
     }

@@ -31,7 +31,6 @@ public class MessageCenter : MonoBehaviour
     {
         MessageCenter msgCenter = null;
         // Reusing a key closes the existing dispatcher and builds a new one on the same object.
-        // The stored dispatcherInfo stays the one from the first call.
         if (MessageCenterManager.GetMessageCenter(dispatcherInfo.msgCenterKey) == false )
         {
             string goName = "GO_MsgCenter_" + dispatcherInfo.msgCenterKey;
@@ -44,7 +43,6 @@ public class MessageCenter : MonoBehaviour
 
             msgCenter = goTemp.AddComponent<MessageCenter>();
             msgCenter.key = dispatcherInfo.msgCenterKey;
-            msgCenter.dispatcherInfo = dispatcherInfo;
         }
         else
         {
@@ -52,6 +50,7 @@ public class MessageCenter : MonoBehaviour
             msgCenter.dispatcher_SendMsg.Close();
             msgCenter.dispatcher_SendMsg = null;
         }
+        msgCenter.dispatcherInfo = dispatcherInfo;
         
         switch (dispatcherInfo.m_type)
         {

@@ -95,11 +95,10 @@ public class MyTaskRunner : MonoBehaviour
             {
                 MyTask tkk = tasks[0];
                 // Callbacks run while the lock is held, so a callback that queues a new task on
-                // this thread re-enters the lock and that task is also drained in this pass. A
-                // null callback or one that throws leaves the task at the head, and it is retried
-                // on every tick.
-                tkk.callback(tkk.act, tkk.result, tkk.dataStr, tkk.dataBytes, tkk.objEx_Debug);
+                // this thread re-enters the lock and that task is also drained in this pass. The
+                // task is removed first, so a callback that throws is not called again.
                 tasks.RemoveAt(0);
+                tkk.callback(tkk.act, tkk.result, tkk.dataStr, tkk.dataBytes, tkk.objEx_Debug);
             }
         }
     }

@@ -189,18 +189,13 @@ public class NetSender
                     string errStr = "NetSender 联网异常，第" + tryAmount + "次联网失败，异常信息=" + e + "，act=" + act + "，address=" + address;
                     Debug.LogError(errStr);
 
-                    // A throw here would bypass the dequeue below and stall the queue.
-                    if (!SocketClient2.getInstance().isInitiativeDisconnect)
-                    {
-                        reConnect = true;//继续重新连接
-                    }
+                    reConnect = true;//继续重新连接
                 }
-                // When retries are not wanted, for example during an initiated disconnect,
-                // reConnect stays false, the loop goes round again, and the request is sent once
-                // more without waiting.
                 if (reConnect)
                 {
-                    if (tryAmount < tryMaxAmount)
+                    // No retry during an initiated disconnect; the handler gets NET_FAIL. A throw
+                    // here would bypass the dequeue below and stall the queue.
+                    if (tryAmount < tryMaxAmount && !SocketClient2.getInstance().isInitiativeDisconnect)
                     {
                         tryAmount++;
                         Debug.LogWarning("NetSender 1500毫秒后第" + tryAmount + "次重新联网");

@@ -2,6 +2,10 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -159,7 +163,7 @@ public class DownloadTests : IDisposable
 		TestHost.Lua(@"
 			pics = {}
 			function Pic(url, path, tex)
-				CS.DownloadPicture.DownloadPic(url, path, false, tex, false, function(u, data) pics[#pics + 1] = u .. '=' .. #data return true end)
+				CS.DownloadPicture.DownloadPic(url, path, false, tex, false, function(u, data) pics[#pics + 1] = u .. '=' .. (data and #data or 'nil') return true end)
 			end");
 		var pic = API.env.Global.Get<Action<string, string, UITexture>>("Pic");
 		UITexture[] tex = Enumerable.Range(0, 5).Select(i => new GameObject("pic" + i).AddComponent<UITexture>()).ToArray();
@@ -177,5 +181,20 @@ public class DownloadTests : IDisposable
 		Assert.Equal(new object[] { p, g, p, g }, TestHost.Lua("return table.unpack(pics)"));
 		Assert.Equal(new[] { 3, 2, 1, 1, 3, 2, 1, 1 }, new[] { 0, 2, 3, 4 }.SelectMany(i => new[] { tex[i].mainTexture.width, tex[i].mainTexture.height }));
 		Assert.Equal(Color.red, ((Texture2D)tex[3].mainTexture).GetPixel(0, 0));
+
+		// A stalled picture fails at the 5 s watchdog and the next one loads; its late answer calls back no more.
+		TcpListener stalled = new TcpListener(IPAddress.Loopback, 0);
+		stalled.Start();
+		string late = "http://127.0.0.1:" + ((IPEndPoint)stalled.LocalEndpoint).Port + "/late.png";
+		pic(late, saved + "late.png", null);
+		pic(Url("pic.png"), saved + "a.png", null);
+		TestHost.Frames(110);
+		byte[] bytes = File.ReadAllBytes(dir + "pic.png");
+		using (Socket s = stalled.AcceptSocket())
+			s.Send(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: image/png\r\nContent-Length: " + bytes.Length + "\r\n\r\n").Concat(bytes).ToArray());
+		stalled.Stop();
+		Thread.Sleep(500);
+		TestHost.Frames(3);
+		Assert.Equal(new object[] { late + "=nil", p }, TestHost.Lua("return table.unpack(pics, 5)"));
 	}
 }

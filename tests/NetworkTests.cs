@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
 using Xunit;
@@ -78,6 +79,19 @@ public class NetworkTests : IDisposable
 		Await(() => Log().Length == 3);
 		Assert.Equal(new[] { "101|1|echo:a|d1", "102|1|echo:bb|d2", "103|1|echo:ccc|d3" }, Log());
 		Assert.Equal(new[] { "POST /q1", "POST /q2", "POST /q3" }, server.Requests);
+
+		// A handler that raises is called once; after an initiated disconnect a refused request fails at once (NET_FAIL).
+		Lua($$"""
+			local function cb(act, result, text, bytes, dbg) log[#log + 1] = act .. '|' .. result .. '|' .. dbg if act == 104 then error('bad handler') end end
+			local ns = CS.NetSender.getInstance()
+			ns:HttpSend('http://127.0.0.1:{{server.HttpPort}}/q4', 104, nil, cb, 'd4')
+			CS.SocketClient2.getInstance():Disconnect()
+			ns:HttpSend('http://127.0.0.1:{{ClosedPort()}}/q5', 105, nil, cb, 'd5')
+			ns:HttpSend('http://127.0.0.1:{{server.HttpPort}}/q6', 106, nil, cb, 'd6')
+			""");
+		Await(() => Log().Length >= 6, 5);
+		TestHost.Frames(3);
+		Assert.Equal(new[] { "104|1|d4", "105|2|d5", "106|1|d6" }, Log().Skip(3));
 	}
 
 	// J7: HTTP message centers: ByBytes/ByObj replies decoded into Callback5_V_Http, a repeated act refused while
@@ -159,6 +173,8 @@ public class NetworkTests : IDisposable
 		Assert.Equal(-1L, Convert.ToInt64(Lua("M.CloseMessageCenter('Socket_MainPort') return M.SendMsg_SocketByBytes('Socket_MainPort', 0x201, 'x')")[0]));
 
 		int closed = ClosedPort();
+		// Created first for another server; the proxies must use the intranet address of the latest creation.
+		Lua($"M.CreateMsgCenter_Socket('Socket_CenterPort', '127.0.0.1', {closed}, '127.0.0.1', {closed}, false)");
 		Lua($"M.CreateMsgCenter_Socket('Socket_CenterPort', '127.0.0.1', {closed}, '127.0.0.1', {server.TcpPort}, false)");
 		Await(() => Log().Any(s => s.StartsWith("Socket_CenterPort|socketNotLink|")));
 		Lua($"M.SetProxyServerInfo('Socket_CenterPort', {{'127.0.0.1', '127.0.0.1'}}, {{{closed}, {server.ProxyPort}}}, 1)");
@@ -209,9 +225,12 @@ public class NetworkTests : IDisposable
 			Await(() => { Lua("sc:Broadcast()"); return Logged("15|true|p5"); });
 			Assert.Equal(new[] { "1|true|", "10|true|p0", "11|true|p1", "14|true|p4", "15|true|p5" }, Log());
 			Assert.Equal(2L, Convert.ToInt64(Lua("return sc.clientPushMark")[0]));
+			// A push asked for over the server's HTTP port.
+			Assert.Equal("true", new HttpClient().GetStringAsync($"http://127.0.0.1:{server.HttpPort}/push?session=session-7&act=16&mark=2&text=p%206").Result);
+			Await(() => { Lua("sc:Broadcast()"); return Logged("16|true|p 6"); });
 			object[] r = Lua("sc:Disconnect() sc:Broadcast() return sc.clientPushMark, sc.isInitiativeDisconnect");
 			Assert.Equal(new object[] { -1L, true }, new[] { Convert.ToInt64(r[0]), r[1] });
-			Assert.Equal(5, Log().Length);
+			Assert.Equal(6, Log().Length);
 		}
 		finally
 		{

@@ -1,10 +1,12 @@
-// Stand-in for the game's server: HTTP (LuaBehaviour RC4, NetSender plain, message center hex+AES, statistics GETs, files).
+// Stand-in for the game's server: HTTP (LuaBehaviour RC4, NetSender plain, message center hex+AES, statistics GETs, files, pushes).
 using System;
+using System.Collections.Specialized;
 using System.IO;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
+using System.Web;
 
 namespace GameServer
 {
@@ -12,7 +14,8 @@ namespace GameServer
     {
         // One request per connection. Routes by path: /files/<name> a file of FilesDir (404 if missing);
         // /rc4... RC4 body, reply RC4(1 + "echo:" + text); /center... hex of AES(act + body), reply hex of
-        // AES(act + 1 + "echo:" + body); anything else 1 + "echo:" + text. text: the body, or the target if empty.
+        // AES(act + 1 + "echo:" + body); /push?session=ID&act=N&mark=N&text=T calls Push, reply "true" or "false";
+        // anything else 1 + "echo:" + text. text: the body, or the target if empty.
         async Task HandleHttp(NetworkStream s)
         {
             string[] lines = (await ReadHead(s)).Split("\r\n");
@@ -48,6 +51,12 @@ namespace GameServer
                 string ext = Path.GetExtension(file).ToLowerInvariant();
                 type = ext == ".png" ? "image/png" : ext == ".gif" ? "image/gif" : ext == ".jpg" || ext == ".jpeg" ? "image/jpeg" : type;
                 return File.ReadAllBytes(file);
+            }
+            if (path == "/push")
+            {
+                NameValueCollection q = HttpUtility.ParseQueryString(target.Substring(path.Length));
+                type = "text/plain";
+                return Utf(Push(q["session"], short.Parse(q["act"]), short.Parse(q["mark"]), q["text"]) ? "true" : "false");
             }
             if (path.StartsWith("/rc4"))
             {
