@@ -1593,7 +1593,7 @@ public class CTools
     /// <returns></returns>
     public static byte[] getBytesFromFile(string path)
     {
-        return System.IO.File.ReadAllBytes(path);
+        return System.IO.File.Exists(path) ? System.IO.File.ReadAllBytes(path) : null;
     }
     /// <summary>
     /// 创建文件并写入字节
@@ -5020,6 +5020,7 @@ public class CTools
         {
             return;
         }
+        fname = fname.ToLowerInvariant();
         if (!fname.EndsWith(API.assetbundle_extension))
         {
             fname += API.assetbundle_extension;
@@ -5222,7 +5223,7 @@ public class CTools
     }
     public static bool RegexIsMatch2(string restr, string str)
     {
-        return Regex.IsMatch(restr, str);
+        return Regex.IsMatch(str, restr);
     }
 
     /// <summary>
@@ -5294,7 +5295,7 @@ public class CTools
         string birth = Id.Substring(6, 6).Insert(4, "-").Insert(2, "-");
 
         DateTime time = new DateTime();
-        if (DateTime.TryParse(birth, out time) == false)
+        if (DateTime.TryParseExact(birth, "yy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out time) == false)
             return false;// 生日验证
 
         return true;

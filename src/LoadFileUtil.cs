@@ -10,9 +10,7 @@ public class LoadFileUtil : MonoBehaviour
     /// </summary>
     static public string LoadTxtData(string txtFileName)
     {
-        // isEncrypt is true on every path here, so this method always returns null; the
-        // file-reading branch below never runs.
-        bool isEncrypt = true;
+        bool isEncrypt = false;
         if (API.isHaveDownloadBundle)
         {
             isEncrypt = true;

@@ -572,6 +572,7 @@ public class PlatformAPI
     }
     public static void RegistNetWorkListener()
     {
+        PlatformAPI_Android.RegistNetWorkListener();
     }
     /// <summary>
     /// 执行ping命令

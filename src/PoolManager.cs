@@ -242,7 +242,7 @@ public class PoolManager : MonoBehaviour
             {
                 List<GameObject> prefabPools = new List<GameObject>();
                 prefabPools.Add(go);
-                poolPrefabs.Add(tempName, prefabPools);
+                poolPrefabs[tempName] = prefabPools;
             }
         }
         if (isCaches)

@@ -58,6 +58,8 @@ public class BundleTests
 			Assert.Equal("font!", API.env.Global.Get<string>("loaded"));
 			TestHost.Lua("CS.MeLoadBundle.GetInstance():UnLoadAllBundle()");
 			Assert.Empty(API.BundleTable.Keys);
+			TestHost.Lua("local m = CS.MeLoadBundle.GetInstance() m:LoadBundle('UI', nil, nil) m:UnLoadBundle('UI')");
+			Assert.Equal(new[] { "common.ab" }, API.BundleTable.Keys.Cast<string>());
 		}
 		finally
 		{

@@ -16,6 +16,7 @@ public class CToolsLuaTests
 			"C.intArrContain(a, 7), C.splitStr('a||b|', '|'), C.removeOneFromIntArr(C.addToIntArr(nil, 1), 0)");
 		Assert.Equal(new[] { new[] { 1, 2 }, new[] { 3, 31 } }, r[0]);
 		Assert.Equal(new object[] { "5,9", true, new[] { "a", "b" }, null }, r[1..]);
+		Assert.Equal(new object[] { true, false }, Lua("return C.RegexIsMatch2('^\\\\d+$', '123'), C.RegexIsMatch2('^\\\\d+$', '12a')"));
 	}
 
 	[Fact]
@@ -72,5 +73,9 @@ public class CToolsLuaTests
 			"local function order() return items[0].v .. items[1].v .. items[2].v end " +
 			"C.sort(items, 0) local up = order() C.sort(items, 0, 2) local strUp = order() C.sort(items, 1, 3) return up, strUp, order()");
 		Assert.Equal(new object[] { "123", "321", "123" }, r);
+		r = Lua("local function S(v, s) return {v = v, s = s, getSortValue = function(t) return t.v end, getSortStrValue = function(t) return t.s end, " +
+			"getSortFloatValue = function(t) return t.v end} end local a = CS.System.Array.CreateInstance(typeof(CS.Sdk.Sortable), 3) " +
+			"a[0] = S(2, 'k2') a[1] = S(3, 'k1') a[2] = S(1, 'k3') C.sort(a, 0) local up = a[0].v .. a[1].v .. a[2].v C.sort(a, 1, 2) return up, a[0].s .. a[1].s .. a[2].s");
+		Assert.Equal(new object[] { "123", "k3k2k1" }, r);
 	}
 }

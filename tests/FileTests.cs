@@ -20,11 +20,26 @@ public class FileTests
 			return CS.CTools.ReadTxtFile(t), CS.CTools.GetFileCrcString(t), CS.CTools.GetMD5FromFilePath(t),
 				CS.CTools.CheckIsTextFile(t), CS.CTools.CheckIsTextFile(dir .. 'pic.png'),
 				CS.CTools.CheckFileExtension(dir .. 'pic.png') == CS.CTools.FileExtension.PNG,
-				CS.CTools.replaceFileNameSuffix('x/pic.png'), CS.CTools.findFile(t)");
-		Assert.Equal(new object[] { "123456789", "CBF43926", "25f9e794323b453885f5181f1b624d0b", true, false, true, "x/pic.gf", true }, r);
+				CS.CTools.replaceFileNameSuffix('x/pic.png'), CS.CTools.findFile(t), CS.CTools.readUTFFile(dir .. 'a/b/t.bin')");
+		Assert.Equal(new object[] { "123456789", "CBF43926", "25f9e794323b453885f5181f1b624d0b", true, false, true, "x/pic.gf", true, "123456789" }, r);
 
 		Assert.True(CTools.DeleteDirectory(dir, false, true, true));
 		Assert.Empty(Directory.GetFileSystemEntries(dir));
+	}
+
+	[Fact]
+	public void DataTextIsReadFromBuildsTxt()
+	{
+		TestHost.Reset();
+		string dataPath = Application.dataPath;
+		Application.dataPath = TestHost.SdCard + "data";
+		try
+		{
+			Directory.CreateDirectory(Application.dataPath + "/Builds/Txt");
+			File.WriteAllText(Application.dataPath + "/Builds/Txt/levels.txt", "1,2,3");
+			Assert.Equal(new object[] { "1,2,3", null }, TestHost.Lua("return CS.LoadFileUtil.LoadTxtData('levels.txt'), CS.LoadFileUtil.LoadTxtData('none.txt')"));
+		}
+		finally { Application.dataPath = dataPath; }
 	}
 
 	[Fact]

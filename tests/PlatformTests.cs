@@ -93,7 +93,7 @@ public class PlatformTests
 			"P.OpenWebView('http://127.0.0.1/ad', 'Ad', true, '#1') P.OpenBrowser('http://127.0.0.1/') local sms = P.OpenSendSMSView('hi', '10086') " +
 			"P.StartVibrator(300) P.HideKeyboard() A.TakePhoto('head', '/sd/pic', 'GO_SdkHelper', 'OnPhoto', 'me.jpg', 128, 96) A.callPhone('10086') " +
 			"A.startNotifyService('cfg') A.startNotifyService_Local('cfg', true, false, 3600, 'Title') " +
-			"P.UpdateApkByUrl('http://127.0.0.1/new.apk') P.InstallApp('/sd/new.apk') CS.HideSplash.Hide() return sms")[0]);
+			"P.UpdateApkByUrl('http://127.0.0.1/new.apk') P.InstallApp('/sd/new.apk') CS.HideSplash.Hide() P.RegistNetWorkListener() return sms")[0]);
 		Application.platform = RuntimePlatform.WindowsPlayer;
 		try { TestHost.Lua("CS.PlatformAPI.UpdateApkByUrl('http://127.0.0.1/new.apk')"); }
 		finally { Application.platform = RuntimePlatform.Android; }
@@ -103,7 +103,7 @@ public class PlatformTests
 			"com.jalbero.PhoneUtil.getInstance.CallPhone(10086)", "com.notifyFromServer.NotifyMgr.getInstance()", "com.notifyFromServer.NotifyMgr.getInstance.startService(cfg)",
 			"com.notifyLocal.NotifyMgr.getInstance()", "com.notifyLocal.NotifyMgr.getInstance.startService(cfg,true,false,3600,Title)",
 			"com.base.AndroidApi.UpdateApkByUrl(http://127.0.0.1/new.apk)", "com.base.AndroidApi.InstallApp(/sd/new.apk)",
-			"com.jalbero.UnitySplashSDK.getInstance()", "com.jalbero.UnitySplashSDK.getInstance.onHideSplash()" }, CallsFrom(n));
+			"com.jalbero.UnitySplashSDK.getInstance()", "com.jalbero.UnitySplashSDK.getInstance.onHideSplash()", "com.base.AndroidApi.RegistNetWorkListener()" }, CallsFrom(n));
 	}
 
 	// J12: the game ping is built for the device only for a plain host and when pinging is on; the device's answer is parsed into its 7 fields.

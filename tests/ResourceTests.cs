@@ -30,6 +30,9 @@ public class ResourceTests
 		Transform c = (Transform)r[4];
 		Assert.Equal(("Panel(Clone)", new Vector3(5, 0, 0), 90.0, new Vector3(3, 3, 3)), (c.name, c.position, Math.Round(c.eulerAngles.y, 3), c.localScale));
 		Assert.Same(r[3], r[5]);
+		Assert.Equal(true, TestHost.Lua(@"local P, V = CS.PoolManager, CS.UnityEngine.Vector3.zero P.ClearPool()
+			local a = P.loadGameOject('Prefabs/Blank', nil, V, true) P.loadGameOject('Prefabs/Blank', nil, V, false)
+			local c = P.loadGameOject('Prefabs/Blank', nil, V, true) return c ~= a and P.loadGameOject('Prefabs/Blank', nil, V, true) == c")[0]);
 	}
 }
 

@@ -48,6 +48,22 @@ public class XLuaTests
 		Assert.Contains("invalid arguments to Slot_Main.InitSlotInfo!", e.Message);
 	}
 
+	// An IntObject stays itself in Lua and reaches C# as its Int32 where an object is wanted.
+	[Fact]
+	public void IntObjectReachesCSharpAsInt32()
+	{
+		Assert.Equal(new object[] { "userdata", 5L }, TestHost.Lua("local o = CS.IntObject(5) " +
+			"CS.UnityEngine.AndroidJavaObject.Answers:Add('com.base.AndroidApi.getVerCode', o) return type(o), CS.PlatformAPI.GetVer_Code()"));
+	}
+
+	// A C# event from Lua: obj:Event('+', f) adds the handler, obj:Event('-', f) removes it.
+	[Fact]
+	public void LuaFunctionsAddAndRemoveEventHandlers()
+	{
+		Assert.Equal(1L, TestHost.Lua("local d = CS.UnityEngine.GameObject('fx'):AddComponent(typeof(CS.PokerUtil.ParticleDirector)) local n = 0 " +
+			"local f = function(sender) n = n + 1 end d:ParticleFinish('+', f) d:OnParticleFinish() d:ParticleFinish('-', f) d:OnParticleFinish() return n")[0]);
+	}
+
 	// J22: Lua listeners on the event bus, through the Messenger wrapper and LuaBehaviour.
 	[Fact]
 	public void EventBusCallsLuaListeners()

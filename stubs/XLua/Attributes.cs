@@ -19,7 +19,7 @@ namespace XLua
 		public MonoPInvokeCallbackAttribute(Type t) { }
 	}
 
-	// Pushed to Lua as its Target.
+	// Kept as it is in Lua; handed to C# as its Target where an object is wanted.
 	public interface RawObject
 	{
 		object Target { get; }

@@ -1,4 +1,4 @@
-// Stand-in for the xLua runtime: LuaBase, LuaTable, LuaFunction and DelegateBridgeBase (Lua values held from C#).
+// Stand-in for the xLua runtime: LuaBase, LuaTable, LuaFunction, DelegateBridgeBase and LuaInterface (Lua values held from C#).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -150,6 +150,21 @@ namespace XLua
 		{
 			object[] r = CallRaw(args, ret);
 			return r == null ? null : r[0];
+		}
+	}
+
+	// A Lua table as a [CSharpCallLua] interface: each method calls the table's function of that name as table:name(...).
+	public class LuaInterface : DispatchProxy
+	{
+		internal LuaTable table;
+
+		protected override object Invoke(MethodInfo method, object[] args)
+		{
+			using (LuaFunction f = table.Get<LuaFunction>(method.Name))
+			{
+				object[] r = f.CallRaw(new object[] { table }.Concat(args).ToArray(), method.ReturnType);
+				return r == null ? null : r[0];
+			}
 		}
 	}
 }

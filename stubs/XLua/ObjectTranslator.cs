@@ -104,13 +104,12 @@ namespace XLua
 		public void Push(IntPtr L, object o)
 		{
 			KLua l = KLua.FromIntPtr(L);
-			RawObject raw = o as RawObject;
-			if (raw != null) o = raw.Target;
 			if (o == null) { l.PushNil(); return; }
 			Type t = o.GetType();
 			if (o is string) Lua.lua_pushstring(L, (string)o);
 			else if (o is byte[]) l.PushBuffer((byte[])o);
 			else if (o is LuaBase) Lua.lua_getref(L, ((LuaBase)o).Ref);
+			else if (o is LuaInterface) Lua.lua_getref(L, ((LuaInterface)o).table.Ref);
 			else if (o is bool) l.PushBoolean((bool)o);
 			else if (o is double || o is float || o is decimal) l.PushNumber(Convert.ToDouble(o));
 			else if (o is ulong) l.PushInteger(unchecked((long)(ulong)o));
@@ -224,6 +223,7 @@ namespace XLua
 					break;
 				case LuaType.UserData:
 					object o = FastGetCSObj(L, index);
+					if (u == typeof(object) && o is RawObject) return ((RawObject)o).Target;
 					if (o == null || u.IsInstanceOfType(o)) return o;
 					if (o is IConvertible && (u.IsPrimitive || u.IsEnum)) return u.IsEnum ? Enum.ToObject(u, o) : Convert.ChangeType(o, u);
 					break;
@@ -292,8 +292,16 @@ namespace XLua
 				}
 				return o;
 			}
+			if (IsLuaInterface(type))
+			{
+				LuaInterface p = (LuaInterface)DispatchProxy.Create(type, typeof(LuaInterface));
+				p.table = new LuaTable(NewRef(l, index), luaEnv);
+				return p;
+			}
 			throw new InvalidCastException("Lua table can not be converted to " + type);
 		}
+
+		static bool IsLuaInterface(Type t) { return t.IsInterface && t.IsDefined(typeof(CSharpCallLuaAttribute), false); }
 
 		public bool Assignable<T>(IntPtr L, int index) { return Assignable(L, index, typeof(T)); }
 
@@ -322,7 +330,7 @@ namespace XLua
 				case LuaType.Table:
 					if (type.IsAssignableFrom(typeof(LuaTable))) return type == typeof(LuaTable) ? 3 : 1;
 					bool coll = type.IsGenericType && (typeof(IList).IsAssignableFrom(type) || typeof(IDictionary).IsAssignableFrom(type)) && !type.IsAbstract;
-					return type.IsArray || coll || (u.IsValueType && !u.IsPrimitive && !u.IsEnum) ? 2 : 0;
+					return type.IsArray || coll || (u.IsValueType && !u.IsPrimitive && !u.IsEnum) || IsLuaInterface(type) ? 2 : 0;
 				case LuaType.Function:
 					if (type.IsAssignableFrom(typeof(LuaFunction))) return type == typeof(LuaFunction) ? 3 : 1;
 					return typeof(Delegate).IsAssignableFrom(u) && u != typeof(Delegate) && u != typeof(MulticastDelegate) ? 2 : 0;

@@ -181,6 +181,7 @@ namespace XLua
 			var names = new HashSet<string>(type.GetMethods(inst).Where(m => !m.ContainsGenericParameters).Select(m => m.Name));
 			names.UnionWith(Extensions().Where(m => m.GetParameters()[0].ParameterType == type).Select(m => m.Name));
 			foreach (string name in names) RegisterFunc(L, METHOD_IDX, name, Method(type, name, false).Call);
+			foreach (EventInfo e in type.GetEvents(inst)) RegisterFunc(L, METHOD_IDX, e.Name, Event(e));
 			foreach (MemberInfo m in type.GetFields(inst).Where(f => !f.IsSpecialName).Concat<MemberInfo>(type.GetProperties(inst).Where(p => p.GetIndexParameters().Length == 0)))
 				RegisterMember(L, m, GETTER_IDX, SETTER_IDX);
 			if (typeof(Delegate).IsAssignableFrom(type) && type != typeof(Delegate) && type != typeof(MulticastDelegate))
@@ -198,6 +199,21 @@ namespace XLua
 			foreach (PropertyInfo p in type.GetProperties(stat).Where(p => p.GetIndexParameters().Length == 0))
 				RegisterMember(L, p, CLS_GETTER_IDX, CLS_SETTER_IDX);
 			EndClassRegister(type, L, translator);
+		}
+
+		// An instance event as xLua binds it: obj:Event('+', f) adds f, obj:Event('-', f) removes it.
+		static lua_CSFunction Event(EventInfo e)
+		{
+			return L =>
+			{
+				ObjectTranslator tr = ObjectTranslatorPool.Instance.Find(L);
+				string op = LuaDLL.Lua.lua_tostring(L, 2);
+				if (op != "+" && op != "-") return LuaDLL.Lua.luaL_error(L, "invalid arguments to " + e.DeclaringType.Name + "." + e.Name + "!");
+				Delegate d = (Delegate)tr.GetObject(L, 3, e.EventHandlerType);
+				if (op == "+") e.AddEventHandler(tr.FastGetCSObj(L, 1), d);
+				else e.RemoveEventHandler(tr.FastGetCSObj(L, 1), d);
+				return 0;
+			};
 		}
 
 		static void RegisterMember(IntPtr L, MemberInfo m, int getterIdx, int setterIdx)
