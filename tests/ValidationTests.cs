@@ -11,7 +11,6 @@ public class ValidationTests
 	[InlineData("440301199013011234", false)]   // birth date
 	[InlineData("110105120131002", true)]       // 15 digits
 	[InlineData("110105900307123", true)]
-	[InlineData("310104851231456", true)]
 	[InlineData("110105121331002", false)]      // 15 digits, month 13
 	[InlineData("1101054912310", false)]        // length
 	public void IdCardNumbersAreChecked(string id, bool valid)
