@@ -1,6 +1,6 @@
 // The host's part (plays the Unity player): points the device's SD card at a folder (and answers its
 // free space in MB), creates the boot GameObject with EnterGame2 and runs frames until
-// Application.Quit or the frame count.
+// Application.Quit or the frame count, then ends the process as the player does.
 // Usage: dotnet run --project example -- <sdcard-folder> [frames]
 using System;
 using System.Diagnostics;
@@ -29,5 +29,6 @@ class Program
 			last = now;
 			if (EngineLoop.QuitRequested) break;
 		}
+		Environment.Exit(0);
 	}
 }
