@@ -38,7 +38,7 @@ public class Obstacle2transparente : MonoBehaviour {
 
             // The ray starts at the target and points at this object, so anything in between is
             // faded.
-            RaycastHit[] hit = Physics.RaycastAll(go.transform.position, transform.position - go.transform.position);
+            RaycastHit[] hit = Physics.RaycastAll(go.transform.position, transform.position - go.transform.position, Vector3.Distance(go.transform.position, transform.position));
 
             if (hit.Length > 0)
             {
@@ -52,6 +52,16 @@ public class Obstacle2transparente : MonoBehaviour {
                     {
                         _ObstacleList.Add(_tempRenderer);
                         SetMaterialsAlpha(_tempRenderer, 0.15f);
+                    }
+                }
+
+                // A faded renderer no longer hit gets its alpha back while others are still hit.
+                for (int m = _ObstacleList.Count - 1; m >= 0; m--)
+                {
+                    if (Array.FindIndex(hit, h => h.collider.gameObject.GetComponent<Renderer>() == _ObstacleList[m]) < 0)
+                    {
+                        SetMaterialsAlpha(_ObstacleList[m], 1);
+                        _ObstacleList.RemoveAt(m);
                     }
                 }
             }
@@ -72,6 +82,9 @@ public class Obstacle2transparente : MonoBehaviour {
 
     private void SetMaterialsAlpha(Renderer _renderer, float transpa)
     {
+        // A faded obstacle destroyed since has nothing left to restore.
+        if (_renderer == null)
+            return;
         // Renderer.materials gives this renderer its own material instances, so the fade does not
         // change materials shared with other objects.
         int len = _renderer.materials.Length;

@@ -60,9 +60,10 @@ public class EffectTests
 		TestHost.Reset();
 		var director = new GameObject("fx").AddComponent<ParticleDirector>();
 		var parts = new[] { Add<ParticleEmitter>("a", director.transform), Add<ParticleEmitter>("b", director.transform) };
-		director.parts = new[] { parts[0].gameObject, parts[1].gameObject };
-		director.beginTimes = new[] { 0.05f, 0.5f };
-		director.lifeTimes = new[] { 0.3f, 0.3f };
+		// An unset part in between is passed over.
+		director.parts = new[] { parts[0].gameObject, null, parts[1].gameObject };
+		director.beginTimes = new[] { 0.05f, 0.1f, 0.5f };
+		director.lifeTimes = new[] { 0.3f, 0.3f, 0.3f };
 		director.destroyTime = 1.2f;
 		GameObject finished = null;
 		director.ParticleFinish += sender => finished = sender;
@@ -83,11 +84,13 @@ public class EffectTests
 		var ps = Add<ParticleSystem>("spark", root.transform);
 		var emitter = ps.gameObject.AddComponent<ParticleEmitter>();
 		ps.gameObject.SetActive(false);
+		// A particle system without a legacy emitter is scaled too.
+		var modern = Add<ParticleSystem>("modern", root.transform);
 		var player = root.AddComponent<ParticlePlayer>();
 		player.setScale(2);
 		player.reset();
 		player.play();
-		Assert.Equal((2f, 10f, 0.2f, 6f), (ps.startSize, ps.startSpeed, emitter.maxSize, emitter.maxEnergy));
+		Assert.Equal((2f, 10f, 0.2f, 6f, 2f), (ps.startSize, ps.startSpeed, emitter.maxSize, emitter.maxEnergy, modern.startSize));
 	}
 
 	// Rendering: render queues, fading what stands between a target and the viewer, a post effect's own material.
@@ -116,16 +119,27 @@ public class EffectTests
 		wallMaterial.color = Color.white;
 		var wallRenderer = wall.gameObject.AddComponent<MeshRenderer>();
 		wallRenderer.sharedMaterial = wallMaterial;
+		// A second wall nearer the target, and a box beyond the viewer that is not in between.
+		MeshRenderer Box(string name, float z)
+		{
+			var box = Add<BoxCollider>(name);
+			box.transform.position = new Vector3(0, 0, z);
+			var r = box.gameObject.AddComponent<MeshRenderer>();
+			r.sharedMaterial = new Material(shared.shader) { color = Color.white };
+			return r;
+		}
+		var inner = Box("inner", -3);
+		var beyond = Box("beyond", -15);
 
 		TestHost.Frames(2);
 		Assert.Equal((3100, false, 3000), (shared.renderQueue, control.enabled, change.material.renderQueue));
 		change.queueValue = 3200;
 		Assert.Equal(3200, change.material.renderQueue);
-		Assert.Equal(0.15f, wallRenderer.sharedMaterial.color.a);
+		Assert.Equal((0.15f, 0.15f, 1f), (wallRenderer.sharedMaterial.color.a, inner.sharedMaterial.color.a, beyond.sharedMaterial.color.a));
 		Assert.Equal(1f, wallMaterial.color.a);
 		wall.transform.position = new Vector3(5, 0, -5);
 		TestHost.Frames(1);
-		Assert.Equal(1f, wallRenderer.sharedMaterial.color.a);
+		Assert.Equal((1f, 0.15f), (wallRenderer.sharedMaterial.color.a, inner.sharedMaterial.color.a));
 
 		var post = new GameObject("camera").AddComponent<PostEffectBase>();
 		post.shader = Shader.Find("Hidden/Blur");

@@ -46,17 +46,19 @@ namespace PokerUtil
             {
                 intensityMax = pointLight.intensity;
             }
-            // The three arrays must be non-null and of equal length; a mismatch is only logged and
-            // Start carries on.
+            // The three arrays must be non-null and of equal length; a mismatch is logged and only the
+            // parts that have both times are played.
             if ((parts == null) || (beginTimes == null) || (lifeTimes == null) || (parts.Length != beginTimes.Length) || (beginTimes.Length != lifeTimes.Length))
             {
                 Debug.LogError("ParticleDirector setup particle error.\n");
             }
-            states = new int[parts.Length];
-            for (int i = 0; i < parts.Length; i++)
+            states = new int[(parts == null || beginTimes == null || lifeTimes == null) ? 0 : Math.Min(parts.Length, Math.Min(beginTimes.Length, lifeTimes.Length))];
+            for (int i = 0; i < states.Length; i++)
             {
                 // Every part starts hidden and not emitting, so nothing shows before its begin
                 // time.
+                if (parts[i] == null)
+                    continue;
                 parts[i].active = false;
                 ParticleEmitter component = parts[i].GetComponent<ParticleEmitter>();
                 if (null != component)
@@ -72,7 +74,7 @@ namespace PokerUtil
 
         void Update()
         {
-            for (int i = 0; i < parts.Length; i++)
+            for (int i = 0; i < states.Length; i++)
             {
                 // A null part still advances its state, so the sequence is not held up by it.
                 if ((states[i] == 0) && (Time.realtimeSinceStartup > (startTime + beginTimes[i])))

@@ -22,8 +22,10 @@ namespace Utilities
                 m_pParticles[i].startSize *= fScale;
                 m_pParticles[i].startSpeed *= fScale;
 
-                // Expects a ParticleEmitter on each particle object; without one GetComponent
-                // returns null and this throws NullReferenceException.
+                // A legacy ParticleEmitter on the same object is scaled too; objects without one
+                // (the modern particle system alone) are skipped.
+                if (m_pParticles[i].GetComponent<ParticleEmitter>() == null)
+                    continue;
                 m_pParticles[i].GetComponent<ParticleEmitter>().minSize *= fScale;
                 m_pParticles[i].GetComponent<ParticleEmitter>().maxSize *= fScale;
                 m_pParticles[i].GetComponent<ParticleEmitter>().minEnergy *= fScale;
@@ -38,7 +40,8 @@ namespace Utilities
                 // Stop then Clear removes live particles, so a following play starts empty.
                 m_pParticles[i].Stop();
                 m_pParticles[i].Clear();
-                m_pParticles[i].GetComponent<ParticleEmitter>().ClearParticles();
+                if (m_pParticles[i].GetComponent<ParticleEmitter>() != null)
+                    m_pParticles[i].GetComponent<ParticleEmitter>().ClearParticles();
             }
             for (int i = 0; i < m_pAnimation.Length; i++)
             {

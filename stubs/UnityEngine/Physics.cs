@@ -25,8 +25,8 @@ namespace UnityEngine
 			return hitInfo.collider != null;
 		}
 
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction) =>
-			Hits(origin, direction, float.PositiveInfinity, DefaultRaycastLayers).ToArray();
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity) =>
+			Hits(origin, direction, maxDistance, DefaultRaycastLayers).ToArray();
 
 		static IEnumerable<RaycastHit> Hits(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
 		{
