@@ -31,12 +31,14 @@ public class PickableObject : MonoBehaviour
         }
 
         private Dictionary<MeshRenderer, string> _Renderers = new Dictionary<MeshRenderer, string>();
+        private Dictionary<MeshRenderer, Color> _Colors = new Dictionary<MeshRenderer, Color>();
         private void Awake()
         {
                 MeshRenderer[] mrs = GetComponentsInChildren<MeshRenderer>();
                 foreach (MeshRenderer mr in mrs)
                 {
                         _Renderers[mr] = mr.material.shader.name;
+                        _Colors[mr] = mr.material.HasProperty("_Color") ? mr.material.color : _Color;
                 }
         }
 
@@ -89,6 +91,7 @@ public class PickableObject : MonoBehaviour
                                 shaderName = pair.Value;
                                 shader = CTools.FindShader(shaderName, ab_Shaders);
                                 pair.Key.material.shader = shader;
+                                pair.Key.material.color = _Colors[pair.Key];
                         }
                 }
                 else if (_State == PickableState.kPSDisabled)
@@ -111,6 +114,7 @@ public class PickableObject : MonoBehaviour
 
                                 shader = CTools.FindShader(shaderName, ab_Shaders);
                                 pair.Key.material.shader = shader;
+                                pair.Key.material.color = _Colors[pair.Key];
                         }
                         EnableAnimation(false);
                 }

@@ -54,7 +54,9 @@ public class ScrollViewAnim : MonoBehaviour {
 		
 		PlayAnim();
 		
-		// Disables the animation and Delay half a second after this entry's start time.
+		// Disables the animation and Delay half a second after this entry's start time; a finish
+		// still pending from an earlier call is dropped.
+		this.CancelInvoke("SetPlayFinish");
 		this.Invoke("SetPlayFinish", time + 0.5f);
 		
 	}

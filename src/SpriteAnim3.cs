@@ -57,7 +57,8 @@ public class SpriteAnim3 : MonoBehaviour {
 	void Start () {
 		_curFrame=0;
 		_timer=Time.time;
-		// Zero rows or columns would divide by zero below; Update also returns early for them.
+		// Zero rows or columns would divide by zero below; Update also returns early for them and
+		// for a negative loop count.
 		if(lie==0||han==0)
 		{
 			Debug.LogError("lie和han不能为0");
@@ -75,11 +76,12 @@ public class SpriteAnim3 : MonoBehaviour {
 		
 		if(isReverse)
 		{
-			_curFrame = 0;
+			_curFrame = -1;
 		}
 		else
 		{
-			// Non-reverse play counts down from the last frame; reverse play counts up from 0.
+			// Non-reverse play counts down from the last frame; reverse play counts up from 0. Update
+			// steps before it shows, so each starts one step outside the sheet.
 			_curFrame = _totalFrame;
 		}
 
@@ -98,7 +100,7 @@ public class SpriteAnim3 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if((lie==0||han==0))
+		if((lie==0||han==0||iLoopTimes<0))
 		{
 			return;
 		}
@@ -129,9 +131,9 @@ public class SpriteAnim3 : MonoBehaviour {
 			else
 			{
 				_curFrame--;
-				if(_curFrame<=0)
+				if(_curFrame<0)
 				{
-					_curFrame = _totalFrame;
+					_curFrame = _totalFrame-1;
 					// 0是循环播放
 					if(iLoopTimes>0)
 					{

@@ -26,10 +26,9 @@ public class USShape5 : UIWidget {
     /// USShape shape
     /// </summary>
     public void SetColors(string[] colors) {
-        // Only colors[0] is read; it is written to all six entries, the centre and the five outer
-        // points.
+        // colors[0] is the centre and colors[1] to colors[5] the five outer points.
         for (int i = 0; i < 6; i++) {
-            mShapeColors[i] = NGUIText.ParseColor(colors[0]);
+            mShapeColors[i] = NGUIText.ParseColor(colors[i]);
         }
     }
 

@@ -234,7 +234,7 @@ public class Slot_Roller : MonoBehaviour
             mat = gameObject.GetComponent<MeshRenderer>().material;
             v2_Offset = mat.mainTextureOffset;
             // Digit d maps to offset 0.d, so 7 gives 0.7.
-            _yOffset = Convert.ToSingle("0." + defaultNum.ToString());
+            _yOffset = Convert.ToSingle("0." + defaultNum.ToString(), System.Globalization.CultureInfo.InvariantCulture);
             v2_Offset.y = _yOffset;
             mat.mainTextureOffset = v2_Offset;
         }
@@ -243,7 +243,7 @@ public class Slot_Roller : MonoBehaviour
             numberTex = gameObject.GetComponent<UITexture>();
             v2_OffsetRect = numberTex.uvRect;
             // The UITexture strip runs in reverse order, so 7 is placed at 9 - 7 = 2, offset 0.2.
-            _yOffset = Convert.ToSingle("0." + (9 - defaultNum).ToString());
+            _yOffset = Convert.ToSingle("0." + (9 - defaultNum).ToString(), System.Globalization.CultureInfo.InvariantCulture);
             v2_OffsetRect.y = _yOffset;
             numberTex.uvRect = v2_OffsetRect;
         }
@@ -279,6 +279,9 @@ public class Slot_Roller : MonoBehaviour
         }
 
         speed = startSpeed;
+        // Each spin overshoots afresh: the last spin's overshoot and bounce distance are dropped.
+        m_fMoveValue = 0.0f;
+        m_fOutDistance = 0.05f;
         m_bUpdateRolling = true;
         rollerState = RollerState.ROLLING;
     }

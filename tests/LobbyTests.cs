@@ -19,6 +19,7 @@ public class LobbyTests
 			local scene, house = CS.UnityEngine.GameObject('lobby'), CS.UnityEngine.GameObject('house')
 			house.transform.parent = scene.transform
 			house:AddComponent(typeof(CS.UnityEngine.MeshRenderer)).material = CS.UnityEngine.Material(CS.UnityEngine.Shader.Find('Mobile/Diffuse'))
+			house:GetComponent(typeof(CS.UnityEngine.MeshRenderer)).material.color = CS.UnityEngine.Color(1, 0.5, 0.5, 1)
 			anim = house:AddComponent(typeof(CS.UnityEngine.Animation))
 			cam = CS.UnityEngine.GameObject('cam'):AddComponent(typeof(CS.UnityEngine.Camera))
 			local pickables = CS.PickableObject.LoadInRun(scene, CS.CTools.LoadBundleSync('lobby_map'), CS.CTools.LoadBundleSync('lobby_shaders'))
@@ -35,10 +36,11 @@ public class LobbyTests
 		TestHost.Frames(2, 0.125f);
 		Assert.True(house.sharedMaterial.HasProperty("_RimPower"));
 
-		r = TestHost.Lua("picked.state = CS.PickableObject.PickableState.kPSDisabled local s, a = picked.gameObject:GetComponent(typeof(CS.UnityEngine.MeshRenderer)).material.shader.name, anim.enabled " +
-			"picked.state = CS.PickableObject.PickableState.kPSNormal return s, a, anim.enabled");
-		Assert.Equal(new object[] { "FixedShader/Tex/TexOnly", false, true }, r);
-		Assert.Equal("Mobile/Diffuse", house.sharedMaterial.shader.name);
+		// Leaving the selection, to disabled or to normal, gives the material its own colour back.
+		r = TestHost.Lua("local S = CS.PickableObject.PickableState picked.state = S.kPSDisabled local m = picked.gameObject:GetComponent(typeof(CS.UnityEngine.MeshRenderer)).material " +
+			"local s, a, c = m.shader.name, anim.enabled, m.color picked.state = S.kPSNormal local a2 = anim.enabled picked.state = S.kPSSelected picked.state = S.kPSNormal return s, a, a2, c");
+		Assert.Equal(new object[] { "FixedShader/Tex/TexOnly", false, true, new Color(1, 0.5f, 0.5f, 1) }, r);
+		Assert.Equal(("Mobile/Diffuse", new Color(1, 0.5f, 0.5f, 1)), (house.sharedMaterial.shader.name, house.sharedMaterial.color));
 		Input.mousePosition = Vector3.zero;
 		Assert.Equal(new object[] { null, null }, TestHost.Lua("local lobby = CS.CLobby() lobby.camera_LobbyMap = cam return lobby:ClickBuilding(), CS.CLobby3D.ClickGameObject(cam)"));
 	}

@@ -45,7 +45,12 @@ public class TweenAndUiTests
 		}
 		Slot_Main main = slot.AddComponent<Slot_Main>();
 		int over = 0;
-		main.InitSlotInfo(() => over++, slotMatType: 2);
+		// On a device whose culture writes a decimal comma, digit 0 still starts at offset 0.9.
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try { main.InitSlotInfo(() => over++, slotMatType: 2); }
+		finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+		Assert.All(reels, r => Assert.Equal(0.9f, r.uvRect.y, 4));
 		main.SlotStart(4726);
 		for (int i = 0; i < 1500 && over == 0; i++) EngineLoop.RunFrame(0.02f);
 		Assert.Equal(1, over);
@@ -54,6 +59,25 @@ public class TweenAndUiTests
 		int[] digits = { 6, 2, 7, 4 };
 		for (int i = 0; i < 4; i++)
 			Assert.Equal(9 - digits[i], (int)Math.Round(reels[i].uvRect.y * 10) % 10);
+
+		// A second spin overshoots its digit by half a digit again, so each reel bounces back about that far
+		// (less the bounce's first step, taken in the frame the overshoot ends).
+		float[] peak = new float[4];
+		void Frame()
+		{
+			EngineLoop.RunFrame(0.02f);
+			for (int i = 0; i < 4; i++) peak[i] = Math.Max(peak[i], reels[i].uvRect.y);
+		}
+		main.SlotStart(1358);
+		for (int f = 0; f < 1500 && over == 1; f++) Frame();
+		for (int f = 0; f < 150; f++) Frame();
+		Assert.Equal(2, over);
+		int[] second = { 8, 5, 3, 1 };
+		for (int i = 0; i < 4; i++)
+		{
+			Assert.Equal(9 - second[i], (int)Math.Round(reels[i].uvRect.y * 10) % 10);
+			Assert.True(peak[i] - reels[i].uvRect.y > 0.04f, "bounce " + (peak[i] - reels[i].uvRect.y));
+		}
 	}
 
 	[Fact]
@@ -69,7 +93,7 @@ public class TweenAndUiTests
 		UIAtlas atlas = new UIAtlas { spriteMaterial = mat };
 		atlas.spriteList.Add(new UISpriteData { name = "dot", x = 40, y = 60, width = 20, height = 20 });
 		shape.atlas = atlas;
-		shape.SetColors(new[] { "FF0000", "FF0000", "FF0000", "FF0000", "FF0000", "FF0000" });
+		shape.SetColors(new[] { "FF0000", "FF0000", "FF0000", "FF0000", "FF0000", "0000FF" });
 		shape.BuildShape(new float[] { 1, 0.5f, 1, 0.5f, 1 });
 		UITools.SetUIGray(root.transform);
 		EngineLoop.RunFrame(0.02f);
@@ -83,6 +107,8 @@ public class TweenAndUiTests
 		Assert.Equal(0.25f, g.uvs[0].x, 4);
 		Assert.Equal(0.65f, g.uvs[0].y, 4);
 		Assert.Equal(0.5f, g.cols[1].r, 4);
+		// The last outer point takes its own colour.
+		Assert.Equal((0f, 0.5f), (g.cols[7].r, g.cols[7].b));
 		Assert.All(g.cols, c => Assert.Equal(0f, c.g));
 	}
 
@@ -242,17 +268,28 @@ public class TweenAndUiTests
 		anim.han = 2;
 		anim.interval = 0.05f;
 		anim.iLoopTimes = 1;
+		// A reversed 2x1 sheet counts up from frame 0.
+		GameObject rev = new GameObject("reversed");
+		UITexture revTex = rev.AddComponent<UITexture>();
+		SpriteAnim3 revAnim = rev.AddComponent<SpriteAnim3>();
+		revAnim.lie = 2;
+		revAnim.han = 1;
+		revAnim.interval = 0.05f;
+		revAnim.isReverse = true;
 		// Started in the first frame; from the next one a frame each 0.1 s, from the last (7: bottom right) down.
 		TestHost.Frames(2, 0.1f);
 		Assert.Equal(new Rect(0.75f, 0, 0.25f, 0.5f), tex.uvRect);
+		Assert.Equal(new Rect(0, 0, 0.5f, 1), revTex.uvRect);
 		TestHost.Frames(4, 0.1f);
 		Assert.Equal(new Rect(0.75f, 0.5f, 0.25f, 0.5f), tex.uvRect);
 		TestHost.Frames(2, 0.1f);
 		Assert.Equal(new Rect(0.25f, 0.5f, 0.25f, 0.5f), tex.uvRect);
+		TestHost.Frames(1, 0.1f);
+		Assert.Equal(new Rect(0, 0.5f, 0.25f, 0.5f), tex.uvRect);
 		Assert.False(anim.GetPlayeStatus());
-		TestHost.Frames(3, 0.1f);
+		TestHost.Frames(2, 0.1f);
 		Assert.True(anim.GetPlayeStatus());
-		Assert.Equal(new Rect(0.25f, 0.5f, 0.25f, 0.5f), tex.uvRect);
+		Assert.Equal(new Rect(0, 0.5f, 0.25f, 0.5f), tex.uvRect);
 	}
 
 	[Fact]
