@@ -132,7 +132,7 @@ public class PlatformTests
 	}
 
 	// J26: the borderless-window hook needs user32 (absent here): off the Windows player it does nothing; on it, it reaches user32.
-	// Frame messages it swallows are handled without the OS; the others go to user32.
+	// Frame messages it swallows are handled without the OS; the others (a press on the border too) go to user32.
 	[Fact]
 	public void WindowHookIsGuardedAndRoutesMessages()
 	{
@@ -140,10 +140,12 @@ public class PlatformTests
 		Application.platform = RuntimePlatform.WindowsPlayer;
 		try { Assert.Contains("user32", Assert.ThrowsAny<Exception>(() => TestHost.Lua("CS.PokerUtil.UnityWindowMsg.HookWndProc(function(h, m, w, l) return 0 end)")).Message); }
 		finally { Application.platform = RuntimePlatform.Android; }
-		Assert.Equal(0, UnityWindowMsg.WindowProc2(IntPtr.Zero, UnityWindowMsg.WM_NCLBUTTONUP, UnityWindowMsg.HTMINBUTTON, 0));
-		Assert.Equal(0, UnityWindowMsg.WindowProc2(IntPtr.Zero, UnityWindowMsg.WM_NCRBUTTONDOWN, 0, 0));
-		Assert.Equal(0, UnityWindowMsg.WindowProc2(IntPtr.Zero, UnityWindowMsg.WM_NCLBUTTONDOWN, UnityWindowMsg.HTMINBUTTON, 0));
-		Assert.Contains("ReleaseCapture", Assert.Throws<DllNotFoundException>(() => UnityWindowMsg.WindowProc2(IntPtr.Zero, UnityWindowMsg.WM_NCLBUTTONUP, UnityWindowMsg.HTMINBUTTON, 0)).StackTrace);
-		Assert.Contains("CallWindowProc", Assert.Throws<DllNotFoundException>(() => UnityWindowMsg.WindowProc2(IntPtr.Zero, UnityWindowMsg.WM_MOUSEMOVE, 0, 0)).StackTrace);
+		IntPtr min = (IntPtr)UnityWindowMsg.HTMINBUTTON, leftBorder = (IntPtr)10;
+		Assert.Equal(IntPtr.Zero, UnityWindowMsg.WindowProc2(IntPtr.Zero, UnityWindowMsg.WM_NCLBUTTONUP, min, IntPtr.Zero));
+		Assert.Equal(IntPtr.Zero, UnityWindowMsg.WindowProc2(IntPtr.Zero, UnityWindowMsg.WM_NCRBUTTONDOWN, IntPtr.Zero, IntPtr.Zero));
+		Assert.Equal(IntPtr.Zero, UnityWindowMsg.WindowProc2(IntPtr.Zero, UnityWindowMsg.WM_NCLBUTTONDOWN, min, IntPtr.Zero));
+		Assert.Contains("ReleaseCapture", Assert.Throws<DllNotFoundException>(() => UnityWindowMsg.WindowProc2(IntPtr.Zero, UnityWindowMsg.WM_NCLBUTTONUP, min, IntPtr.Zero)).StackTrace);
+		Assert.Contains("CallWindowProc", Assert.Throws<DllNotFoundException>(() => UnityWindowMsg.WindowProc2(IntPtr.Zero, UnityWindowMsg.WM_MOUSEMOVE, IntPtr.Zero, IntPtr.Zero)).StackTrace);
+		Assert.Contains("CallWindowProc", Assert.Throws<DllNotFoundException>(() => UnityWindowMsg.WindowProc2(IntPtr.Zero, UnityWindowMsg.WM_NCLBUTTONDOWN, leftBorder, IntPtr.Zero)).StackTrace);
 	}
 }

@@ -324,37 +324,49 @@ namespace PokerUtil
 			System.IntPtr point);		// 获取窗口大小
 		
 		/// <summary>
-		/// These signatures use long returns and uint/int message parameters; the pointer-sized
-		/// values go through IntPtr casts.
+		/// The window procedure is pointer-sized: a 32-bit player reads and writes it with
+		/// GetWindowLong and SetWindowLong, a 64-bit player with their Ptr forms.
 		/// </summary>
 		[DllImport("user32.dll")]
-		public static extern long GetWindowLong(
+		public static extern System.IntPtr GetWindowLong(
 			System.IntPtr hWnd,
 			int index);					// 获取GWL
 		
 		[DllImport("user32.dll")]
-		public static extern long SetWindowLong(
+		public static extern System.IntPtr GetWindowLongPtr(
+			System.IntPtr hWnd,
+			int index);
+		
+		[DllImport("user32.dll")]
+		public static extern System.IntPtr SetWindowLong(
 			System.IntPtr hWnd,
 			int index,
 			System.IntPtr dwNewLong);	// 设置GWL
 		
+		[DllImport("user32.dll")]
+		public static extern System.IntPtr SetWindowLongPtr(
+			System.IntPtr hWnd,
+			int index,
+			System.IntPtr dwNewLong);
+		
 		/// <summary>
-		/// Passes the message on to the window procedure that was replaced by the hook.
+		/// Passes the message on to the window procedure that was replaced by the hook; wParam,
+		/// lParam and the result are pointer-sized.
 		/// </summary>
 		[DllImport("user32.dll")]
-		public static extern int CallWindowProc(
+		public static extern System.IntPtr CallWindowProc(
 			System.IntPtr oldWndProc,
 			System.IntPtr hwnd,
 			uint msg,
-			uint wParam,
-			int lParam);				// 执行回调
+			System.IntPtr wParam,
+			System.IntPtr lParam);		// 执行回调
 		
 		[DllImport("user32.dll")]
-		public static extern int DefWindowProc(
+		public static extern System.IntPtr DefWindowProc(
 			System.IntPtr hwnd,
 			uint msg,
-			uint wParam,
-			int lParam);				// 默认执行回调
+			System.IntPtr wParam,
+			System.IntPtr lParam);		// 默认执行回调
 		
 		[DllImport("user32.dll")]
 		public static extern bool PostMessage(
@@ -387,7 +399,7 @@ namespace PokerUtil
 		/// <summary>
 		/// Signature shared by the installed hook and the callback supplied to HookWndProc.
 		/// </summary>
-		public delegate int WindowProc(IntPtr hwnd, uint msg, uint wParam, int lParam);
+		public delegate IntPtr WindowProc(IntPtr hwnd, uint msg, IntPtr wParam, IntPtr lParam);
 
        /// <summary>
        /// Sets the window title.
@@ -476,9 +488,10 @@ namespace PokerUtil
 			{
 					// The previous procedure must be saved before it is replaced, because every
 					// message not handled here goes on to it.
-					oldWndProc = (System.IntPtr) GetWindowLong(GetCurrentWindowHandle(), GWL_WNDPROC);
+					oldWndProc = IntPtr.Size == 8 ? GetWindowLongPtr(GetCurrentWindowHandle(), GWL_WNDPROC) : GetWindowLong(GetCurrentWindowHandle(), GWL_WNDPROC);
 					g_pHookProc = new WindowProc(WindowProc2);
-					SetWindowLong(GetCurrentWindowHandle(), GWL_WNDPROC, Marshal.GetFunctionPointerForDelegate(g_pHookProc));				
+					if (IntPtr.Size == 8) SetWindowLongPtr(GetCurrentWindowHandle(), GWL_WNDPROC, Marshal.GetFunctionPointerForDelegate(g_pHookProc));
+					else SetWindowLong(GetCurrentWindowHandle(), GWL_WNDPROC, Marshal.GetFunctionPointerForDelegate(g_pHookProc));
 					g_pWinProc = proc;
 					IsWndHooked = true;
 			}
@@ -491,7 +504,8 @@ namespace PokerUtil
 			if (IsWndHooked)
 			{
 				IsWndHooked = false;
-				SetWindowLong(GetCurrentWindowHandle(), GWL_WNDPROC, oldWndProc);
+				if (IntPtr.Size == 8) SetWindowLongPtr(GetCurrentWindowHandle(), GWL_WNDPROC, oldWndProc);
+				else SetWindowLong(GetCurrentWindowHandle(), GWL_WNDPROC, oldWndProc);
 			}
 		}
 
@@ -503,7 +517,7 @@ namespace PokerUtil
 		/// <param name="msg">Message.</param>
 		/// <param name="wParam">w param.</param>
 		/// <param name="lParam">l param.</param>
-		public static int WindowProc2(IntPtr hWnd, uint msg, uint wParam, int lParam) 
+		public static IntPtr WindowProc2(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam) 
 		{
 			// Handles the borderless window's own caption drag and its minimise and close buttons;
 			// every message not listed goes to the saved procedure.
@@ -524,17 +538,17 @@ namespace PokerUtil
 				case WM_NCLBUTTONDOWN:
 				{
 						// 最小化按钮
-						if(wParam == HTMINBUTTON)
+						if(wParam == (IntPtr)HTMINBUTTON)
 						{
 							mouse_down = MOUSE_STATUS.MIN;
 						}
 						// 关闭按钮
-						else if(wParam == HTCLOSE)
+						else if(wParam == (IntPtr)HTCLOSE)
 						{
 							mouse_down = MOUSE_STATUS.CLOSE;
 						}
 						// 标题栏（caption）
-						else if(wParam == HTCAPTION)
+						else if(wParam == (IntPtr)HTCAPTION)
 						{
 							POINT point;
 							// The buffer is sized for RECT because GetWindowRect later writes four
@@ -561,6 +575,12 @@ namespace PokerUtil
 							SetCapture(hWnd);
 							
 							Marshal.FreeHGlobal(p);
+						}
+						// Other frame areas, such as borders and the maximise button, keep their
+						// own handling.
+						else
+						{
+							CallWindowProc(oldWndProc, hWnd, msg, wParam, lParam);
 						}
 				}
 					break;
@@ -635,12 +655,12 @@ namespace PokerUtil
 						ReleaseCapture();
 						
 						// 点击关闭按钮.
-						if(mouse_down == MOUSE_STATUS.CLOSE && wParam == HTCLOSE)
+						if(mouse_down == MOUSE_STATUS.CLOSE && wParam == (IntPtr)HTCLOSE)
 						{
 								PostMessage(hWnd, WM_SYSCOMMAND, SC_CLOSE, 0);
 						}
 						// 点击最小化按钮
-						else if(mouse_down == MOUSE_STATUS.MIN && wParam == HTMINBUTTON)
+						else if(mouse_down == MOUSE_STATUS.MIN && wParam == (IntPtr)HTMINBUTTON)
 						{
 							PostMessage(hWnd, WM_SYSCOMMAND, SC_MINIMIZE, 0);
 						}
@@ -659,14 +679,14 @@ namespace PokerUtil
 					}
 			}
 			// Handled messages return 0 and discard any result from the original procedure.
-			return 0;
+			return IntPtr.Zero;
 		}
 
 		/// <summary>
 		/// Lets the registered callback pass messages to the original procedure; this is only valid
 		/// after HookWndProc has stored it.
 		/// </summary>
-		public static int CallNextWndProc(IntPtr hwnd, uint msg, uint wParam, int lParam )
+		public static IntPtr CallNextWndProc(IntPtr hwnd, uint msg, IntPtr wParam, IntPtr lParam )
 		{
 			return CallWindowProc(oldWndProc, hwnd, msg,wParam, lParam);
 		}
