@@ -16,9 +16,10 @@ namespace MeltaRa.Utillities
         /// <param name="divisions">How smooth does the circle need to be</param>
         public static void GizmosDrawCircle(Vector3 position, Vector3 up, float size, int divisions)
         {
-            // Start point is the up vector scaled to the radius and turned 90 degrees about world
-            // X; it is then stepped around the up axis.
-            var pA = Quaternion.Euler(90, 0, 0) * (up * size);
+            // Start point is a radius at right angles to up, as long as up scaled by size (for an up
+            // in the YZ plane, up turned 90 degrees about world X); it is then stepped around the up
+            // axis.
+            var pA = Vector3.Cross(Mathf.Abs(up.normalized.x) < 0.9f ? Vector3.right : Vector3.up, up).normalized * (up.magnitude * size);
 
             for (var i = 0; i < divisions; i++)
             {
@@ -42,9 +43,10 @@ namespace MeltaRa.Utillities
             var delta = to - @from;
             delta = delta.normalized * arrowSize;
             // Each wing is the shaft direction, arrowSize long, turned 45 degrees either way about
-            // world Z and pulled back from the tip.
-            Gizmos.DrawLine(to, to - Quaternion.Euler(0, 0, 45) * delta);
-            Gizmos.DrawLine(to, to - Quaternion.Euler(0, 0, -45) * delta);
+            // world Z (about world Y for a shaft along Z) and pulled back from the tip.
+            var axis = Mathf.Abs(delta.normalized.z) < 0.9f ? Vector3.forward : Vector3.up;
+            Gizmos.DrawLine(to, to - Quaternion.AngleAxis(45, axis) * delta);
+            Gizmos.DrawLine(to, to - Quaternion.AngleAxis(-45, axis) * delta);
         }
     }
 }
