@@ -1,6 +1,6 @@
-// Stand-in for the Unity engine: Camera. Nothing renders (Render draws nothing); the screen/world conversions use a real
-// perspective projection from the camera's transform (looking along its forward, +z), a 60 degree vertical field of view,
-// a near clip plane at 0.3 and the pixel size of its targetTexture, else of the Screen.
+// Stand-in for the Unity engine: Camera. Nothing renders (Render only clears its targetTexture to backgroundColor); the
+// screen/world conversions use a real perspective projection from the camera's transform (looking along its forward, +z),
+// a 60 degree vertical field of view, a near clip plane at 0.3 and the pixel size of its targetTexture, else of the Screen.
 using System;
 
 namespace UnityEngine
@@ -21,8 +21,12 @@ namespace UnityEngine
 		}
 
 		public RenderTexture targetTexture { get; set; }
+		public Color backgroundColor { get; set; }
 
-		public void Render() { }
+		public void Render()
+		{
+			if (targetTexture != null) Array.Fill(targetTexture.pixels, backgroundColor);
+		}
 
 		float PixelWidth => targetTexture != null ? targetTexture.width : Screen.width;
 		float PixelHeight => targetTexture != null ? targetTexture.height : Screen.height;

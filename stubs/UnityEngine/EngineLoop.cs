@@ -72,8 +72,9 @@ namespace UnityEngine
 			sceneLoads.Clear();
 			QuitRequested = quitSent = false;
 			Time.Reset();
-			// The media part's global state: loaded Resources, the active RenderTexture, lightmaps, the device.
+			// The media part's global state: loaded Resources, textures, the active RenderTexture, lightmaps, the device.
 			Resources.UnloadUnusedAssets();
+			lock (Texture.made) Texture.made.Clear();
 			RenderTexture.active = null;
 			LightmapSettings.lightmaps = null;
 			lock (AndroidJavaObject.Calls) AndroidJavaObject.Calls.Clear();

@@ -5,7 +5,7 @@
 // the whole image); .wav .mp3 .ogg -> AudioClip (length from a WAV header, else 0); .prefab -> a prefab asset GameObject
 // (the file's content is not read: a placeholder stands for the art); .mat -> Material (lines "shader: Name",
 // "_Prop: r, g, b, a" or "_Prop: number"); .shader -> Shader (named by its `Shader "Name"` line, else by the file);
-// .anim -> AnimationClip. Other files are not assets.
+// .anim -> AnimationClip. Other files are not assets. FindObjectsOfTypeAll finds the textures not yet destroyed.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -37,6 +37,11 @@ namespace UnityEngine
 		public static void UnloadAsset(Object assetToUnload)
 		{
 			foreach (var key in cache.Where(kv => kv.Value.Contains(assetToUnload)).Select(kv => kv.Key).ToList()) cache.Remove(key);
+		}
+
+		public static T[] FindObjectsOfTypeAll<T>() where T : Object
+		{
+			lock (Texture.made) return Texture.made.Where(t => !t.m_destroyed).OfType<T>().ToArray();
 		}
 
 		public static AsyncOperation UnloadUnusedAssets()

@@ -1,6 +1,9 @@
 // Stand-in for the Unity engine: Texture, Texture2D (RGBA pixels, PNG/JPG through StbImageSharp/StbImageWriteSharp),
-// RenderTexture (a pixel buffer nothing draws into), Sprite and the texture enums. Pixel (0,0) is the bottom left, as in Unity.
+// RenderTexture (a pixel buffer nothing draws into but a Camera's clear; created from its construction until Release), Sprite
+// and the texture enums. Pixel (0,0) is the bottom left, as in Unity. Textures not yet destroyed are kept, as the engine keeps
+// them, for Resources.FindObjectsOfTypeAll.
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -15,7 +18,12 @@ namespace UnityEngine
 		internal int w, h;
 		internal Color[] pixels = new Color[0];
 
-		internal Texture() { }
+		internal static readonly List<Texture> made = new List<Texture>();
+
+		internal Texture()
+		{
+			lock (made) { made.RemoveAll(t => t.m_destroyed); made.Add(this); }
+		}
 
 		public virtual int width { get => w; set => w = value; }
 		public virtual int height { get => h; set => h = value; }
@@ -137,6 +145,10 @@ namespace UnityEngine
 		public RenderTextureFormat format { get; set; }
 
 		public void DiscardContents() => Array.Clear(pixels, 0, pixels.Length);
+
+		bool released;
+		public bool IsCreated() => !released;
+		public void Release() => released = true;
 	}
 
 	public sealed class Sprite : Object
