@@ -39,9 +39,9 @@ namespace UnityEngine
 			foreach (var key in cache.Where(kv => kv.Value.Contains(assetToUnload)).Select(kv => kv.Key).ToList()) cache.Remove(key);
 		}
 
-		public static T[] FindObjectsOfTypeAll<T>() where T : Object
+		public static Object[] FindObjectsOfTypeAll(Type type)
 		{
-			lock (Texture.made) return Texture.made.Where(t => !t.m_destroyed).OfType<T>().ToArray();
+			lock (Texture.made) return Texture.made.Where(t => !t.m_destroyed && type.IsInstanceOfType(t)).ToArray();
 		}
 
 		public static AsyncOperation UnloadUnusedAssets()
