@@ -274,7 +274,8 @@ public class BundleResManage
                     string dep = deps[i];
                     if (null != bundles_Dir && bundles_Dir.ContainsKey(dep))
                     {
-                        bundles_Dir[dep].bundle.Unload(unloadAllLoaderObjects);
+                        if (null != bundles_Dir[dep].bundle)
+                            bundles_Dir[dep].bundle.Unload(unloadAllLoaderObjects);
                         bundles_Dir.Remove(dep);
                     }
                 }
@@ -283,7 +284,8 @@ public class BundleResManage
 
         if (null != bundles_Dir && bundles_Dir.ContainsKey(bundleId))
         {
-            bundles_Dir[bundleId].bundle.Unload(unloadAllLoaderObjects);
+            if (null != bundles_Dir[bundleId].bundle)
+                bundles_Dir[bundleId].bundle.Unload(unloadAllLoaderObjects);
             bundles_Dir.Remove(bundleId);
         }
 

@@ -8,8 +8,8 @@ using Xunit;
 // J14: encrypted bundles with dependencies and groups, loaded from Lua through CToolsWrap and MeLoadBundle.
 public class BundleTests
 {
-	// A bundle as the engine stand-in reads it (a zip of assets, named by its comment), encrypted by API.Encrypt.
-	static void WriteBundle(string dir, string name, string entry, string text)
+	// A bundle as the engine stand-in reads it (a zip of assets, named by its comment), encrypted by API.Encrypt unless plain.
+	static void WriteBundle(string dir, string name, string entry, string text, bool plain = false)
 	{
 		MemoryStream ms = new MemoryStream();
 		using (ZipArchive zip = new ZipArchive(ms, ZipArchiveMode.Create, true))
@@ -18,7 +18,7 @@ public class BundleTests
 			using (StreamWriter w = new StreamWriter(zip.CreateEntry(entry).Open())) w.Write(text);
 		}
 		byte[] bytes = ms.ToArray();
-		API.Encrypt(ref bytes);
+		if (!plain) API.Encrypt(ref bytes);
 		File.WriteAllBytes(dir + name, bytes);
 	}
 
@@ -65,6 +65,35 @@ public class BundleTests
 		{
 			CTools.UnLoadAllBundle(true, true);
 			AssetFileManager.LoadBundleVersions_ClearCache();
+			Directory.Delete(dir, true);
+		}
+	}
+
+	// J15's downloaded bundles (plain <id>.dat): a resource whose dependency or own bundle failed to load still unloads, with the rest.
+	[Fact]
+	public void DownloadedBundlesUnloadWhenOneFailedToLoad()
+	{
+		TestHost.Reset();
+		API.CleanLuaEnv();
+		string dir = TestHost.SdCard + "bdResFiles26/";
+		Directory.CreateDirectory(dir);
+		WriteBundle(dir, "shaders.dat", "Unlit.shader", "Shader \"Game/Unlit\" {}", true);
+		WriteBundle(dir, "ui`main.dat", "ui`main.txt", "main", true);
+		BundleResManage.bundleResList.AddRange(new[] { "UI/Main.prefab", "UI/Gone.prefab" });
+		try
+		{
+			Assert.True(BundleResManage.Init(dir, new[] { "ui`main:ui`font" }));
+			object[] r = TestHost.Lua(@"local main, gone = CS.CTools.Load('UI/Main'), CS.CTools.Load('UI/Gone')
+				local text = main.text
+				CS.BundleResManage.UnloadBundle('UI/Main', true)
+				CS.BundleResManage.UnloadBundle('UI/Gone', true)
+				return text, main, gone, CS.BundleResManage.GetCachedObj('UI/Main')");
+			Assert.Equal(("main", true, null, null), (r[0], (Object)r[1] == null, r[2], r[3]));
+		}
+		finally
+		{
+			BundleResManage.Clear();
+			BundleResManage.bundleResList.Clear();
 			Directory.Delete(dir, true);
 		}
 	}
