@@ -128,8 +128,7 @@ public class CMusicLib
 					}
 				}
 			}
-			// The source is added before the clip loads; on a failed load it stays attached with
-			// no clip.
+			// The source is added before the clip loads; on a failed load it is destroyed again.
 			AudioSource audio = musicObj.AddComponent<AudioSource>();
 			if (!string.IsNullOrEmpty(music.bundleName) && !"0".Equals(music.bundleName))
 			{
@@ -138,6 +137,7 @@ public class CMusicLib
 				if (null == audio.clip)
 				{
 					Debug.LogError("CMusicLib 音乐文件" + music.fileName + "不存在");
+					GameObject.Destroy(audio);
 					return null;
 				}
 			}
@@ -149,6 +149,7 @@ public class CMusicLib
 				if (null == audio.clip)
 				{
 					Debug.LogError("CMusicLib 音乐文件" + _path + "不存在");
+					GameObject.Destroy(audio);
 					return null;
 				}
 			}

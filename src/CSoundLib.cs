@@ -105,7 +105,8 @@ public class CSoundLib
     /// <summary>
     /// Finds the first table entry with a matching number and plays it on a new AudioSource added
     /// to soundObj, or to the shared global object when soundObj is null. Returns null when
-    /// playback is off, the volume is 0 or below, the number is empty or "0", or no entry matches.
+    /// playback is off, the volume is 0 or below, the number is empty or "0", no entry matches, or
+    /// the first match has no clip.
     /// </summary>
     private static AudioSource PlaySound(GameObject soundObj, string soundNum, bool loop = false, float timeLimit = 0)
     {
@@ -133,6 +134,8 @@ public class CSoundLib
             Sound sound = soundLib[i];
             if (sound.num != soundNum)
                 continue;
+            if (null == sound.ac)
+                return null;
             // Every call adds a new AudioSource, so overlapping effects do not cut each other off.
             AudioSource audio = soundObj.AddComponent<AudioSource>();
             //--------set para---
@@ -207,8 +210,9 @@ public class CSoundLib
         Sound sound = new Sound(); //直接从文件里加载，不存储
         //只加载声音
         sound.ac = (Resources.Load(filepath)) as AudioClip;
-        // Unlike PlaySound, there is no check on the path or on the sound table here.
-        if (!isAllowPlay || volume <= 0)
+        // Unlike PlaySound, there is no check on the path string or on the sound table here, but a
+        // path that loads no clip returns null.
+        if (!isAllowPlay || volume <= 0 || null == sound.ac)
         {
             return null;
         }

@@ -14,7 +14,7 @@ public class AudioTests
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "audio-tests-" + Guid.NewGuid().ToString("N"));
 		try
 		{
-			TestBundles.Write("audio_tables", "sound.txt", "data:\r\n1\tclick\t0\taudio_sfx\r\ndataEnd",
+			TestBundles.Write("audio_tables", "sound.txt", "data:\r\n1\tclick\t0\taudio_sfx\r\n2\tgone\t0\taudio_sfx\r\ndataEnd",
 				"music.txt", "data:\r\n1\tbgm\tMusic\t0\r\ndataEnd");
 			TestBundles.Write("audio_sfx", "click.wav", TestBundles.Wav(1));
 			PlayerPrefs.SetFloat("musicVolume", 0.5f);
@@ -29,6 +29,10 @@ public class AudioTests
 					CS.CSoundLib.playSoundByFile(holder, 'Music/bgm', true, 0.5), holder");
 			AudioSource click = (AudioSource)r[0], voice = (AudioSource)r[1], bgm = (AudioSource)r[2];
 			Assert.Equal(("click", "GO_Sound", 0.46f, true), (click.clip.name, click.gameObject.name, click.volume, click.isPlaying));
+			Assert.Equal((0.46f, 0.46f), (voice.volume, ((AudioSource)r[4]).volume));
+			// A row whose clip failed to load and a path that loads no clip play nothing and add no source.
+			Assert.Equal(new object[] { null, null, null }, TestHost.Lua("local h = CS.UnityEngine.GameObject('h') return CS.CSoundLib.PlaySound('2'), " +
+				"CS.CSoundLib.playSoundByFile(h, 'Music/none'), h:GetComponent(typeof(CS.UnityEngine.AudioSource))"));
 			Assert.Equal(("bgm", true, 0.5f), (bgm.clip.name, bgm.isPlaying, bgm.volume));
 			Assert.Same(bgm, r[3]);
 			TestHost.Frames(12, 0.1f);
