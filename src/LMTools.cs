@@ -230,10 +230,10 @@ public class LMTools
 					mode = FogMode.ExponentialSquared;
 				}
 				RenderSettings.fogMode = mode;
-				// float.Parse follows the current culture's decimal separator.
-				RenderSettings.fogDensity = float.Parse(temp[3]);
-				RenderSettings.fogStartDistance = float.Parse(temp[4]);
-				RenderSettings.fogEndDistance = float.Parse(temp[5]);
+				// The file writes decimal points whatever the device's locale.
+				RenderSettings.fogDensity = float.Parse(temp[3], System.Globalization.CultureInfo.InvariantCulture);
+				RenderSettings.fogStartDistance = float.Parse(temp[4], System.Globalization.CultureInfo.InvariantCulture);
+				RenderSettings.fogEndDistance = float.Parse(temp[5], System.Globalization.CultureInfo.InvariantCulture);
 				newBgColor = RenderSettings.fogColor;
 			}
 		}
@@ -369,13 +369,13 @@ public class LMTools
 				curLMName = folder + listLMName[i];
 			}
 
-			temp.lightmapDir = Resources.Load(curLMName) as Texture2D;
+			temp.lightmapLight = Resources.Load(curLMName) as Texture2D;
 			temp.lightmapDir = null;
 			data[i] = temp;
 		}
 		LightmapSettings.lightmaps = data;
 
-		TextAsset uvTxt = null;
+		TextAsset uvTxt = Resources.Load(folder+"uv") as TextAsset;
 		if(!uvTxt){
 			Debug.LogWarning("没有找到uv.txt文件在路径"+folder + "uv.txt");
 			return false;

@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -81,6 +83,34 @@ public class LobbyTests
 		Renderer towerRenderer = tower.transform.FindChild("tower").GetComponent<Renderer>();
 		Assert.Equal((2, FogMode.ExponentialSquared, 0.05f, 1, new Vector4(2, 2, 0, 0)),
 			(LightmapSettings.lightmaps.Length, RenderSettings.fogMode, RenderSettings.fogDensity, towerRenderer.lightmapIndex, towerRenderer.lightmapScaleOffset));
+	}
+
+	// J31 in the editor preview: lightmap.txt, its lightmaps and uv.txt beside a scene under Resources/; the fog numbers keep
+	// their decimal points under a comma locale.
+	[Fact]
+	public void LightmapsForTheEditorPreviewUnderACommaLocale()
+	{
+		TestHost.Reset();
+		string dir = Path.Combine(AppContext.BaseDirectory, "Resources", "PreviewLake") + "/";
+		Directory.CreateDirectory(dir);
+		File.WriteAllText(dir + "lightmap.txt", "lightmap=LightmapFar-0\r\nfog=336699,Linear,0.5,2.5,300\r\n");
+		File.WriteAllText(dir + "uv.txt", "uv=ground,0,2,2,1,1\r\n");
+		File.WriteAllBytes(dir + "LightmapFar-0.png", new Texture2D(2, 2).EncodeToPNG());
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			var map = new GameObject("lake");
+			Renderer ground = Art(map, "ground");
+			Assert.True(LMTools.LoadLightmapInEditor("PreviewLake/lake", map));
+			Assert.Equal(("LightmapFar-0", 0.5f, 2.5f), (LightmapSettings.lightmaps[0].lightmapLight.name, RenderSettings.fogDensity, RenderSettings.fogStartDistance));
+			Assert.Equal((0, new Vector4(2, 2, 1, 1)), (ground.lightmapIndex, ground.lightmapScaleOffset));
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+			Directory.Delete(dir, true);
+		}
 	}
 
 	// The art a placeholder prefab stands for: a child with a renderer.
