@@ -434,6 +434,11 @@ public class PoolManager : MonoBehaviour
                 return;
             }
         }
+        else if (prefabCount <= 0)
+        {
+            Destroy(obj);
+            return;
+        }
         else
         {
             prefabPools = new List<GameObject>();
