@@ -32,7 +32,7 @@ public class CLobby3DCamCapture : MonoBehaviour {
         }
 
         dCL3DCC.showCapture = showCapture;
-        // Init runs on every call, so each call allocates a new render texture.
+        // Init runs on every call, so each call allocates a new render texture and releases the old.
         dCL3DCC.Init();
     }
 
@@ -49,9 +49,8 @@ public class CLobby3DCamCapture : MonoBehaviour {
         captureHeightRate = (captureHeight * 1.0f / screenHeight);
 
         if (shotCamera.targetTexture != null) {
-            // DiscardContents only drops the old texture's contents; the texture itself is not
-            // released.
-            shotCamera.targetTexture.DiscardContents();
+            // The old texture is released before a new one replaces it.
+            shotCamera.targetTexture.Release();
         }
 
         // Depth bits of 0 mean the texture has no depth buffer.

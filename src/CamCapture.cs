@@ -97,8 +97,9 @@ public class CamCapture : MonoBehaviour
 
             //resume to default
             shotCamera.enabled = false;
-            // With the target texture cleared, the guard above fails on any later call, so the
-            // capture runs once.
+            // With the target texture released and cleared, the guard above fails on any later call,
+            // so the capture runs once.
+            shotCamera.targetTexture.Release();
             shotCamera.targetTexture = null;
         }
     }
@@ -128,6 +129,7 @@ public class CamCapture : MonoBehaviour
                 gameObject.SetActive(false);
                 showCapture.SetActive(false);
                 startRotate = false;
+                Destroy(mr.sharedMaterial.mainTexture);
                 mr.sharedMaterial.mainTexture = null;
 
                 if (callback != null)

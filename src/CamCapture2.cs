@@ -84,6 +84,9 @@ public class CamCapture2 : MonoBehaviour
                 snapshot.ReadPixels(new Rect((int)(fromXRate * shotCamera.targetTexture.width), (int)(fromYRate * shotCamera.targetTexture.height), w, h), 0, 0);
                 snapshot.Apply();
 
+                // Once a snapshot is shown (mr is set), it is destroyed as the new one replaces it.
+                if (mr != null)
+                    Destroy(mr.sharedMaterial.mainTexture);
                 mr = showCapture.GetComponent<MeshRenderer>();
                 mr.sharedMaterial.mainTexture = snapshot;                
             }

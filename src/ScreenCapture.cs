@@ -63,7 +63,9 @@ public class ScreenCapture
         {
             // Rotation runs before scaling, so the size check below still compares the unrotated
             // capture size with the save size.
+            Texture2D unrotated = mTexture;
             mTexture = CTools.RotateTexture(mTexture, rotateAngle);
+            GameObject.Destroy(unrotated);
         }
 
         // This step only shrinks. If either side exceeds the save size, both sides are resampled
@@ -75,7 +77,7 @@ public class ScreenCapture
         }
 
         // This holds only the extension until a file name is known. Type 1 encodes PNG, type 2
-        // encodes JPG at quality 75, and any other value leaves bytes null.
+        // encodes JPG at quality 75, and any other value leaves bytes null and writes no file.
         string fileSavePath = ".png";
         byte[] bytes = null;
 
@@ -89,7 +91,7 @@ public class ScreenCapture
             fileSavePath = ".jpg";
         }
         // A null or empty file name skips the disk write, but the callback still gets the bytes.
-        if (!string.IsNullOrEmpty(saveFileName))
+        if (!string.IsNullOrEmpty(saveFileName) && null != bytes)
         {
             fileSavePath = ScreenCapture.GetScreenCaptureSavePath() + saveFileName + fileSavePath;
             CTools.EnsureFolders(fileSavePath);
@@ -98,6 +100,10 @@ public class ScreenCapture
         if (uiTex != null)
         {
             uiTex.mainTexture = mTexture;
+        }
+        else
+        {
+            GameObject.Destroy(mTexture);
         }
         if (callBack != null)
         {
@@ -179,9 +185,10 @@ public class ScreenCapture
 
         yield return new WaitForEndOfFrame();
 
-        // Renders the camera into a temporary target instead of reading the screen. Depth 0
-        // allocates no depth buffer, and RGB24 below drops alpha.
-        RenderTexture mRender = new RenderTexture(w_Capture, h_Capture, 0);
+        // Renders the camera into a temporary screen-sized target instead of reading the screen, so
+        // the rect is read where it lies on the screen. Depth 0 allocates no depth buffer, and RGB24
+        // below drops alpha.
+        RenderTexture mRender = new RenderTexture(Screen.width, Screen.height, 0);
         mCamera.targetTexture = mRender;
 
         mCamera.Render();
@@ -194,7 +201,9 @@ public class ScreenCapture
 
         if(rotateAngle != 0)
         {
+            Texture2D unrotated = mTexture;
             mTexture = CTools.RotateTexture(mTexture, rotateAngle);
+            GameObject.Destroy(unrotated);
         }
 
         if (w_Capture > w_Save || h_Capture > h_Save)
@@ -221,8 +230,9 @@ public class ScreenCapture
             bytes = mTexture.EncodeToJPG(75);
             fileSavePath = ".jpg";
         }
+        GameObject.Destroy(mTexture);
 
-        if (!string.IsNullOrEmpty(saveFileName))
+        if (!string.IsNullOrEmpty(saveFileName) && null != bytes)
         {
             fileSavePath = ScreenCapture.GetScreenCaptureSavePath() + saveFileName + fileSavePath;
             CTools.EnsureFolders(fileSavePath);
@@ -236,7 +246,7 @@ public class ScreenCapture
 
     /// <summary>
     /// Bilinear resample to the target size, with source UVs stepping by 1/target. For example, a
-    /// target width of 4 samples u = 0, 0.25, 0.5, 0.75.
+    /// target width of 4 samples u = 0, 0.25, 0.5, 0.75. The source texture is destroyed.
     /// </summary>
     private static Texture2D ScaleTexture(Texture2D source, int targetWidth, int targetHeight)
     {
@@ -254,6 +264,7 @@ public class ScreenCapture
         }
 
         result.Apply();
+        GameObject.Destroy(source);
         return result;
     }
 }

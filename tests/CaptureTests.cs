@@ -15,6 +15,7 @@ public class CaptureTests
 	}
 
 	// J29: a 200x100 rect saved as a 50x50 PNG under ScreenCapture/, its bytes handed to Lua and the texture to a UITexture.
+	// Another save type encodes and writes nothing but still calls back; no texture is left but the one shown.
 	[Fact]
 	public void CaptureByRectWritesPng()
 	{
@@ -25,12 +26,29 @@ public class CaptureTests
 			CS.ScreenCapture.StartCaptureByRect(tex, CS.UnityEngine.Rect(10, 20, 200, 100), 1, 50, 50, 'shot', function(name, bytes) shot = name .. '=' .. #bytes end)
 		end");
 		API.env.Global.Get<Action<UITexture>>("Shot")(tex);
+		TestHost.Lua("CS.ScreenCapture.StartCaptureByRect(nil, CS.UnityEngine.Rect(0, 0, 40, 20), 0, 10, 10, 'raw', function(name, bytes) raw = name .. tostring(bytes) end, false, 90)");
 		TestHost.Frames(2);
 		Assert.True(File.Exists(file));
 		Assert.Equal("shot=" + new FileInfo(file).Length, TestHost.Lua("return shot")[0]);
+		Assert.Equal(("rawnil", false), (TestHost.Lua("return raw")[0], File.Exists(ScreenCapture.GetScreenCaptureSavePath() + "raw.png")));
+		Assert.Same(tex.mainTexture, Assert.Single(Resources.FindObjectsOfTypeAll(typeof(Texture))));
 		var png = new Texture2D(1, 1);
 		Assert.True(png.LoadImage(File.ReadAllBytes(file)));
 		Assert.Equal(new[] { 50, 50, 50, 50 }, new[] { png.width, png.height, tex.mainTexture.width, tex.mainTexture.height });
+	}
+
+	// J29 by camera: the rect is read where it lies on the screen, and no texture is left behind.
+	[Fact]
+	public void CaptureByCameraReadsTheRectOnTheScreen()
+	{
+		TestHost.Lua(@"local cam = CS.UnityEngine.GameObject('cam'):AddComponent(typeof(CS.UnityEngine.Camera))
+			cam.backgroundColor = CS.UnityEngine.Color.red
+			CS.ScreenCapture.StartCaptureByCamera(cam, CS.UnityEngine.Rect(100, 50, 64, 32), 1, 64, 32, nil, function(name, bytes) shot = bytes end)");
+		TestHost.Frames(2);
+		Assert.Empty(Resources.FindObjectsOfTypeAll(typeof(Texture)));
+		var png = new Texture2D(1, 1);
+		Assert.True(png.LoadImage(API.env.Global.Get<byte[]>("shot")));
+		Assert.Equal((64, 32, Color.red, Color.red), (png.width, png.height, png.GetPixel(0, 0), png.GetPixel(63, 31)));
 	}
 
 	// J30: the snapshot goes onto showCapture, hiddenUI hides, the copy twists for half a second, shrinks, and the callback gets hiddenUI.
@@ -58,6 +76,31 @@ public class CaptureTests
 		Assert.True(show.transform.localScale.x < 10);
 		Assert.False(show.activeSelf || camGo.activeSelf || camGo.GetComponent<Camera>().enabled);
 		Assert.Null(mr.sharedMaterial.mainTexture);
+	}
+
+	// J30's live captures: CamCapture2 destroys each snapshot it replaces; CLobby3DCamCapture added again releases the render texture it replaces.
+	[Fact]
+	public void LiveCapturesFreeWhatTheyReplace()
+	{
+		var show = new GameObject("show");
+		Material mat = show.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Capture"));
+		var camGo = new GameObject("cam");
+		camGo.AddComponent<Camera>();
+		camGo.AddComponent<CamCapture2>().showCapture = show;
+		TestHost.Frames(50);
+		Texture first = mat.mainTexture;
+		Assert.NotNull(first);
+		TestHost.Frames(50);
+		Assert.True(first == null && mat.mainTexture != null);
+
+		object[] r = TestHost.Lua(@"local cam, quad = CS.UnityEngine.GameObject('lobbycam'):AddComponent(typeof(CS.UnityEngine.Camera)), CS.UnityEngine.GameObject('quad')
+			quad:AddComponent(typeof(CS.UnityEngine.MeshRenderer)).sharedMaterial = CS.UnityEngine.Material(CS.UnityEngine.Shader.Find('Capture'))
+			CS.CLobby3DCamCapture.AddCLobby3DCamCapture(cam.gameObject, quad)
+			local first = cam.targetTexture
+			CS.CLobby3DCamCapture.AddCLobby3DCamCapture(cam.gameObject, quad)
+			return first, cam.targetTexture, quad:GetComponent(typeof(CS.UnityEngine.MeshRenderer)).sharedMaterial.mainTexture");
+		Assert.Equal((false, true), (((RenderTexture)r[0]).IsCreated(), ((RenderTexture)r[1]).IsCreated()));
+		Assert.Same(r[1], r[2]);
 	}
 
 	// The capture's rotate option: CTools.RotateTexture turns a w x h texture a quarter, edges included.
