@@ -67,7 +67,7 @@ public class CGameSet
             CTools.EnsureFolders(resFullPath);
             if (!File.Exists(resFullPath + ".nomedia"))
             {
-                File.Create(resFullPath + ".nomedia");
+                File.Create(resFullPath + ".nomedia").Dispose();
             }
             
             //创建SDKHelper

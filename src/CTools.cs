@@ -1090,7 +1090,7 @@ public class CTools
             }
             else if (str.IndexOf('.') != -1)
             {
-                num = (int)System.Convert.ToDouble(str);
+                num = (int)System.Convert.ToDouble(str, CultureInfo.InvariantCulture);
             }
             else
             {
@@ -1121,7 +1121,7 @@ public class CTools
         }
         else if (str.IndexOf('.') != -1)
         {
-            num = (int)System.Convert.ToDouble(str);
+            num = (int)System.Convert.ToDouble(str, CultureInfo.InvariantCulture);
         }
         else
         {
@@ -1277,7 +1277,7 @@ public class CTools
             }
             else if (str.IndexOf(".") != -1)
             {
-                num = (short)System.Convert.ToDouble(str);
+                num = (short)System.Convert.ToDouble(str, CultureInfo.InvariantCulture);
             }
             else
             {
@@ -1325,7 +1325,7 @@ public class CTools
             }
             else if (str.IndexOf(".") != -1)
             {
-                num = (byte)System.Convert.ToDouble(str);
+                num = (byte)System.Convert.ToDouble(str, CultureInfo.InvariantCulture);
             }
             else
             {
@@ -1359,11 +1359,11 @@ public class CTools
             }
             else if (str.IndexOf(".") != -1)
             {
-                num = (float)System.Convert.ToDouble(str);
+                num = (float)System.Convert.ToDouble(str, CultureInfo.InvariantCulture);
             }
             else
             {
-                num = (float)System.Convert.ToDouble(str);
+                num = (float)System.Convert.ToDouble(str, CultureInfo.InvariantCulture);
             }
         }
         catch (Exception)
@@ -1417,11 +1417,11 @@ public class CTools
             }
             else if (str.IndexOf(".") != -1)
             {
-                longValue = (long)System.Convert.ToDouble(str);
+                longValue = (long)System.Convert.ToDouble(str, CultureInfo.InvariantCulture);
             }
             else
             {
-                longValue = (long)System.Convert.ToDouble(str);
+                longValue = (long)System.Convert.ToDouble(str, CultureInfo.InvariantCulture);
             }
         }
         catch (Exception)
@@ -3782,7 +3782,7 @@ public class CTools
     public static string Base64ToStr(string str)
     {
         byte[] orininalByte = System.Convert.FromBase64String(str);
-        str = System.Text.Encoding.Default.GetString(orininalByte);
+        str = System.Text.Encoding.UTF8.GetString(orininalByte);
         return str;
     }
 
@@ -3793,7 +3793,7 @@ public class CTools
     /// <returns></returns>
     public static string StrToBase64(string str)
     {
-        System.Text.Encoding encode = System.Text.Encoding.ASCII;
+        System.Text.Encoding encode = System.Text.Encoding.UTF8;
         byte[] bytestr = encode.GetBytes(str);
         str = System.Convert.ToBase64String(bytestr, 0, bytestr.Length);
         return str;
@@ -3808,7 +3808,7 @@ public class CTools
         byte[] arrB = UTF8Encoding.UTF8.GetBytes(str);
         for (int i = 0; i < arrB.Length; i++)
         {
-            strBuilder.Append("%" + System.Convert.ToString(arrB[i], 16));
+            strBuilder.Append("%" + arrB[i].ToString("x2"));
         }
         return strBuilder.ToString();
     }
@@ -4008,6 +4008,10 @@ public class CTools
             try
             {
                 info = (FileExtension)Enum.Parse(typeof(FileExtension), fileclass);
+                if (!Enum.IsDefined(typeof(FileExtension), info))
+                {
+                    info = FileExtension.VALIDFILE;
+                }
             }
             catch
             {
@@ -4533,7 +4537,7 @@ public class CTools
 
     public static void CreateFile(string path)
     {
-        File.Create(path);
+        File.Create(path).Dispose();
     }
 
     public static bool FileIsExists(string filePath)

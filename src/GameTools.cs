@@ -36,13 +36,13 @@ public class GameTools : System.Object {
     /// 矩形边线中心到圆心的边线
     /// <returns>True：相交，False：不相交</returns>
     public static bool IsCircleIntersectRectangle (float x, float y, float r, float x0, float y0, float x1, float y1, float x2, float y2) {
-        //  矩形两条边的长度
-        float a = DistanceBetweenTwoPoints (x0, y0, x2, y2);
-        float b = DistanceBetweenTwoPoints (x0, y0, x1, y1);
-        //  矩形中心到圆形的距离
-        float c = DistanceFromPointToLine (x, y, x0, y0, x1, y1);
-        //  矩形边线中心到圆心的距离
-        float d = DistanceFromPointToLine (x, y, x0, y0, x2, y2);
+        //  矩形两条边的半长
+        float a = DistanceBetweenTwoPoints (x0, y0, x1, y0);
+        float b = DistanceBetweenTwoPoints (x0, y0, x0, y2);
+        //  圆心到矩形竖直中线的距离
+        float c = DistanceFromPointToLine (x, y, x0, y0, x0, y1);
+        //  圆心到矩形水平中线的距离
+        float d = DistanceFromPointToLine (x, y, x0, y0, x2, y0);
 
         //  圆心在矩形外    
         if (c > a + r) {

@@ -94,6 +94,8 @@ public class LuaBehaviour : UnityEngine.MonoBehaviour, BundleResInterface
         while (true)
         {
             bool needWaitAndRetry = false;
+            // 在线程池中等待应答，主线程不被阻塞
+            System.Threading.Tasks.Task<WebResponse> responseTask = null;
             try
             {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(address);
@@ -113,7 +115,22 @@ public class LuaBehaviour : UnityEngine.MonoBehaviour, BundleResInterface
                     request.Method = "GET";
                 }
                 Debug.Log("使用HttpWebRequest发送异步请求act=" + act + "，address=" + address);
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                responseTask = System.Threading.Tasks.Task.Run(() => request.GetResponse());
+            }
+            catch (Exception ex)
+            {
+                logStr = "联网异常，第" + tryAmount + "次联网失败，异常信息=" + ex.ToString();
+                Debug.LogError(logStr);
+                needWaitAndRetry = true;
+            }
+            while (responseTask != null && !responseTask.IsCompleted)
+            {
+                yield return null;
+            }
+            if (responseTask != null)
+            try
+            {
+                HttpWebResponse response = (HttpWebResponse)responseTask.GetAwaiter().GetResult();
                 HttpStatusCode statusCode = response.StatusCode;
                 if (statusCode == HttpStatusCode.OK)
                 {
@@ -558,8 +575,8 @@ public class LuaBehaviour : UnityEngine.MonoBehaviour, BundleResInterface
 				while (tasks.Count > 0)
 				{
 					Task t2 = tasks[0];
-					t2.mhandler(t2.mact, t2.mresult, t2.mStrData, t2.mObject);
 					tasks.RemoveAt(0);
+					t2.mhandler(t2.mact, t2.mresult, t2.mStrData, t2.mObject);
 				}
 			}
 		}
@@ -798,17 +815,32 @@ public class LuaBehaviour : UnityEngine.MonoBehaviour, BundleResInterface
 	}
 	#endregion
 	#region [等待指定指令后调用]
+	// 按等待指令记录正在运行的协程，供CancelCoroutine停止
+	private Dictionary<YieldInstruction, Coroutine> coroutineDict = new Dictionary<YieldInstruction, Coroutine>();
 	public void RunCoroutine(YieldInstruction ins, LuaFunction func, params object[] args)
 	{
-		StartCoroutine(doCoroutine(ins, func, args));
+		Coroutine coroutine = StartCoroutine(doCoroutine(ins, func, args));
+		if (ins != null && coroutine != null)
+		{
+			coroutineDict[ins] = coroutine;
+		}
 	}
 	public void CancelCoroutine(YieldInstruction ins, LuaFunction func, params object[] args)
 	{
-		StopCoroutine(doCoroutine(ins, func, args));
+		Coroutine coroutine;
+		if (ins != null && coroutineDict.TryGetValue(ins, out coroutine))
+		{
+			StopCoroutine(coroutine);
+			coroutineDict.Remove(ins);
+		}
 	}
 	private IEnumerator doCoroutine(YieldInstruction ins, LuaFunction func, params object[] args)
 	{
 		yield return ins;
+		if (ins != null)
+		{
+			coroutineDict.Remove(ins);
+		}
 		if (args != null)
 		{
 			func.Call(args);
@@ -826,6 +858,7 @@ public class LuaBehaviour : UnityEngine.MonoBehaviour, BundleResInterface
 		if (func == null)
 		{
 			Debug.LogError(TAG+"LuaInvoke() 未获得到调用方法："+methodName);
+			return;
 		}
 		AddInvokeToDictionary(methodName,StartCoroutine(doInvoke(delaytime, func, args)));
 	}
@@ -836,6 +869,7 @@ public class LuaBehaviour : UnityEngine.MonoBehaviour, BundleResInterface
 		if (func == null)
 		{
 			Debug.LogError(TAG+"LuaInvokeRepeating() 未获得到调用方法："+methodName);
+			return;
 		}
 		AddInvokeToDictionary(methodName,StartCoroutine(DoRepeating(deleyTime, repeatRate, func, args)));
 	}

@@ -33,8 +33,9 @@ public class MessageBroadcast  {
             return ;
         }
 
-        // Count is re-read on each pass, so listeners added during dispatch are reached in the
-        // same broadcast.
+        // A copy is walked, so a listener that adds or removes listeners while handling the
+        // message changes neither who gets this message nor its order.
+        msgListener_Arr = new List<Callback2_B_Socket>(msgListener_Arr);
         for (int i = 0; i < msgListener_Arr.Count; i++)
         {
            
@@ -142,6 +143,7 @@ public class MessageBroadcast  {
             return;
         }
 
+        msgListener_Arr = new List<Callback2_B_Inside>(msgListener_Arr);
         for (int i = 0; i < msgListener_Arr.Count; i++)
         {
            

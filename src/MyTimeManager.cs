@@ -217,10 +217,10 @@ public class MyTimeManager : MonoBehaviour
             try
             {
                 //如果超时了，获取未有手动删除这个计数器
-                if (IsTimeOut)
+                if (IsTimeOut || IsDelete)
                 {
                     // A timed-out timer stays in the list and does nothing until RemoveTime marks
-                    // it for removal.
+                    // it for removal; a removed one no longer fires.
                     return;
                 }
 
@@ -460,8 +460,7 @@ public class MyTimeManager : MonoBehaviour
     {
         if (null != myTime)
         {
-            // Only marked here; Update removes it on the next frame, after its last UpdateTime
-            // call.
+            // Only marked here; Update removes it on the next frame without firing it.
             myTime.IsDelete = true;
         }
     }

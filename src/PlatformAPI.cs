@@ -394,9 +394,8 @@ public class PlatformAPI
 
     public static string GetPhoneName()
     {
-        // phoneName starts empty and nothing assigns it before the matching below. Every IndexOf
-        // test therefore fails, and the method returns an empty string.
-        string phoneName = string.Empty;
+        // The engine's device model, e.g. "iPhone6,2"; a model not matched below is returned as is.
+        string phoneName = SystemInfo.deviceModel;
 
         if (CPrint.isPrint)
         {

@@ -197,12 +197,11 @@ public static class ext<T>
     {
         if (inArray == null || inArray.Length <= 0)
             return string.Empty;
-        string outStr = Arr2Str(inArray[0], ',');
+        string outStr = Arr2Str(inArray[0], sep);
         for (int i = 1, max = inArray.Length; i < max; i++)
         {
-            // Inner arrays are always joined with ',' and rows with "\r\n"; the sep argument is
-            // ignored at this level.
-            outStr = outStr + "\r\n" + Arr2Str(inArray[i], ',');
+            // Inner arrays are joined with sep and rows with "\r\n".
+            outStr = outStr + "\r\n" + Arr2Str(inArray[i], sep);
         }
         return outStr;
     }
@@ -225,9 +224,9 @@ public static class ext<T>
         {
             if (arr[i].Length <= subIndex)
                 continue;
-            // Comparer<T>.Default needs T to be comparable. Rows shorter than subIndex+1 are
-            // skipped, and the first matching row's index is returned.
-            if (Comparer<T>.Default.Compare(val, arr[i][subIndex]) == 0)
+            // Rows shorter than subIndex+1 are skipped, and the first matching row's index is
+            // returned.
+            if (EqualityComparer<T>.Default.Equals(val, arr[i][subIndex]))
             {
                 return i;
             }

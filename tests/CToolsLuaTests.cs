@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -16,7 +17,7 @@ public class CToolsLuaTests
 			"C.intArrContain(a, 7), C.splitStr('a||b|', '|'), C.removeOneFromIntArr(C.addToIntArr(nil, 1), 0)");
 		Assert.Equal(new[] { new[] { 1, 2 }, new[] { 3, 31 } }, r[0]);
 		Assert.Equal(new object[] { "5,9", true, new[] { "a", "b" }, null }, r[1..]);
-		Assert.Equal(new object[] { true, false }, Lua("return C.RegexIsMatch2('^\\\\d+$', '123'), C.RegexIsMatch2('^\\\\d+$', '12a')"));
+		Assert.Equal(new object[] { true, false, "中文ok" }, Lua("return C.RegexIsMatch2('^\\\\d+$', '123'), C.RegexIsMatch2('^\\\\d+$', '12a'), C.Base64ToStr(C.StrToBase64('中文ok'))"));
 	}
 
 	[Fact]
@@ -26,6 +27,16 @@ public class CToolsLuaTests
 			"return C.getIntArrProperty(t, 'ids'), C.getFloatProperty(t, 'rate'), C.getIntProperty(t, 'mask'), C.getBooleanProperty(t, 'isOn'), " +
 			"C.getBooleanProperty(t, 'isOff', true), C.getStrArrProperty(t, 'name'), C.getShortProperty(t, 'missing')");
 		Assert.Equal(new object[] { new[] { 3, 4, 5 }, 0.25, 31L, true, true, new[] { "a=b" }, 0L }, r);
+
+		// Settings keep their '.' decimals on a device whose culture writes ',' (ConfFileReader too).
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Assert.Equal(new object[] { 0.25, 2.5, "1.250" }, Lua("local conf = CS.Utilities.ConfFileReader() conf:LoadStr('[s]\\nrate=2.5') conf:SetInt('s', 'w', 1.25) " +
+				"return C.getFloatProperty('rate=0.25', 'rate'), conf:GetFloat('s', 'rate', -1), conf:GetString('s', 'w', '')"));
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	[Fact]
@@ -53,6 +64,15 @@ public class CToolsLuaTests
 		Assert.Equal(new[] { 1f, 128 / 255f, 0f, 1f }, new[] { a.r, a.g, a.b, a.a });
 		Assert.Equal(new[] { 0x33 / 255f, 0x66 / 255f, 0x99 / 255f, 1f }, new[] { b.r, b.g, b.b, b.a });
 		Assert.Equal(new object[] { "336699", Color.white }, r[2..]);
+	}
+
+	// GameTools (by reflection): a circle against a rectangle given by its centre, upper-right and lower-left corners.
+	[Fact]
+	public void CircleAgainstRectangle()
+	{
+		Assert.Equal(new object[] { false, true, false }, TestHost.Lua("local G = CS.GameTools " +
+			"return G.IsCircleIntersectRectangle(1.2, 0, 0.1, 0, 0, 1, 1, -1, -1), G.IsCircleIntersectRectangle(1.05, 0.5, 0.1, 0, 0, 1, 1, -1, -1), " +
+			"G.IsCircleIntersectRectangle(1.1, 1.1, 0.1, 0, 0, 1, 1, -1, -1)"));
 	}
 
 	// A Sortable made from Lua by reflection, sorted by int, string and float value.

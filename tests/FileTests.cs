@@ -16,12 +16,13 @@ public class FileTests
 		CTools.writeFileFromBytes(tex.EncodeToPNG(), dir + "pic.png");
 		object[] r = TestHost.Lua(@"local dir = '" + dir + @"'
 			CS.CTools.WriteFileFromString('123456789', dir .. 'a/b/t.txt')
+			CS.CTools.CreateFile(dir .. 'made.txt') CS.CTools.WriteFileFromString('made', dir .. 'made.txt')
 			local t = dir .. 'a/b/t.txt'
 			return CS.CTools.ReadTxtFile(t), CS.CTools.GetFileCrcString(t), CS.CTools.GetMD5FromFilePath(t),
 				CS.CTools.CheckIsTextFile(t), CS.CTools.CheckIsTextFile(dir .. 'pic.png'),
 				CS.CTools.CheckFileExtension(dir .. 'pic.png') == CS.CTools.FileExtension.PNG,
-				CS.CTools.replaceFileNameSuffix('x/pic.png'), CS.CTools.findFile(t), CS.CTools.readUTFFile(dir .. 'a/b/t.bin')");
-		Assert.Equal(new object[] { "123456789", "CBF43926", "25f9e794323b453885f5181f1b624d0b", true, false, true, "x/pic.gf", true, "123456789" }, r);
+				CS.CTools.replaceFileNameSuffix('x/pic.png'), CS.CTools.findFile(t), CS.CTools.readUTFFile(dir .. 'a/b/t.bin'), CS.CTools.ReadTxtFile(dir .. 'made.txt')");
+		Assert.Equal(new object[] { "123456789", "CBF43926", "25f9e794323b453885f5181f1b624d0b", true, false, true, "x/pic.gf", true, "123456789", "made" }, r);
 
 		Assert.True(CTools.DeleteDirectory(dir, false, true, true));
 		Assert.Empty(Directory.GetFileSystemEntries(dir));

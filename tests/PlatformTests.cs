@@ -77,11 +77,12 @@ public class PlatformTests
 		Application.platform = RuntimePlatform.IPhonePlayer;
 		int w = Screen.width, h = Screen.height;
 		Screen.width = 2048; Screen.height = 1536;
+		SystemInfo.deviceModel = "iPhone6,2";
 		try
 		{
-			Assert.Equal(new object[] { false, 5L, "iPad" }, TestHost.Lua("local P = CS.PlatformAPI return P.CanSendSMS(), P.GetPlatformId():GetHashCode(), P.GetCheckVersionOsTypeName()"));
+			Assert.Equal(new object[] { false, 5L, "iPad", "iPhone5S" }, TestHost.Lua("local P = CS.PlatformAPI return P.CanSendSMS(), P.GetPlatformId():GetHashCode(), P.GetCheckVersionOsTypeName(), P.GetPhoneName()"));
 		}
-		finally { Application.platform = RuntimePlatform.Android; Screen.width = w; Screen.height = h; }
+		finally { Application.platform = RuntimePlatform.Android; Screen.width = w; Screen.height = h; SystemInfo.deviceModel = ""; }
 	}
 
 	// J25, J16: phone features, notifications, APK update and install reach the device with the arguments the code builds.

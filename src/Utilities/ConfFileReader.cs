@@ -214,9 +214,9 @@ namespace Utilities
                 )
             {
                 float f = -1;
-                // AllowTrailingSign accepts forms like "1.5-"; a null provider means the current
-                // culture decides the decimal separator.
-                if (float.TryParse(m_mapLines[section][k], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowTrailingSign, null, out f))
+                // AllowTrailingSign accepts forms like "1.5-"; the decimal separator is always '.',
+                // whatever the device's culture.
+                if (float.TryParse(m_mapLines[section][k], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowTrailingSign, System.Globalization.CultureInfo.InvariantCulture, out f))
                 {
                     return f;
                 }
@@ -231,12 +231,12 @@ namespace Utilities
             }
         }
         /// <summary>
-        /// Stores a float with three decimals, e.g. 2.5 becomes "2.500"; the text uses the current
+        /// Stores a float with three decimals, e.g. 2.5 becomes "2.500", with '.' whatever the
         /// culture.
         /// </summary>
         public void SetInt(string section, string k, float v)
         {
-            SetString(section, k, v.ToString("F3"));
+            SetString(section, k, v.ToString("F3", System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 }

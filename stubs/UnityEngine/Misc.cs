@@ -1,6 +1,11 @@
-// Stand-in for the Unity engine: TextAsset, the navigation agent, the UI canvas scaler (state only).
+// Stand-in for the Unity engine: TextAsset, SystemInfo's device model (a setting of the host), the navigation agent, the UI canvas scaler (state only).
 namespace UnityEngine
 {
+	public static class SystemInfo
+	{
+		public static string deviceModel { get; set; } = string.Empty;
+	}
+
 	public sealed class TextAsset : Object
 	{
 		readonly byte[] data;
