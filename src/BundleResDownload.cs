@@ -321,10 +321,14 @@ public class BundleResDownload : MonoBehaviour
                         FileStream writer = new FileStream(path, FileMode.Create);
                         byte[] buff = new byte[4096];
                         int c = 0;                              //实际读取的字节数
-                        while ((c = reader.Read(buff, 0, buff.Length)) > 0)
+                        try
                         {
-                            writer.Write(buff, 0, c);
+                            while ((c = reader.Read(buff, 0, buff.Length)) > 0)
+                            {
+                                writer.Write(buff, 0, c);
+                            }
                         }
+                        catch (IOException) { }                 //连接中断时文件不完整，下面的大小检查判为失败
                         reader.Close();
                         if (bundleSize == writer.Length)
                         {
@@ -354,6 +358,7 @@ public class BundleResDownload : MonoBehaviour
                 bundles_DownloadFail.Add(bundleStr);                //下载失败
                 if (CPrint.isPrint)
                     Debug.LogError("BundleResDownload 下载的 " + bundleStr + " 失败，statusCode=" + statusCode);
+                bundles_DownloadFail.AddRange(bundles_NeedDownload.GetRange(i + 1, bundles_NeedDownload.Count - i - 1));   //余下的bundle也留待重试
                 break;
             }
 

@@ -198,10 +198,11 @@ public class DownloadPicture : MonoBehaviour
             if (string.IsNullOrEmpty(www.error))
             {
                 // Only responses whose content type begins with "image" are saved and shown; other
-                // successful responses give no callback at all.
-                string sContent = www.responseHeaders["CONTENT-TYPE"];
-                string[] contents = sContent.Split('/');
-                if (contents[0] == "image")
+                // successful responses, and those without a content type, give no callback at all.
+                string sContent;
+                www.responseHeaders.TryGetValue("CONTENT-TYPE", out sContent);
+                string[] contents = (sContent ?? string.Empty).Split('/');
+                if (contents[0] == "image" && contents.Length > 1)
                 {
                     if (CPrint.isPrint)
                     {

@@ -260,7 +260,9 @@ public class NetSender
             if (lastSender != null)
             {
                 senderArr.Enqueue(lastSender);
-                if (senderArr.Peek().Equals(lastSender))
+                // Started here only if the queue was empty; a sender still in flight runs it again
+                // when it finishes.
+                if (senderArr.Count == 1)
                 {
                     lastSender.start();
                 }
@@ -280,10 +282,9 @@ public class NetSender
         // it off the main thread.
         MyTaskRunner.checkAndInit();
 
-        // Assigned outside the lock, while a worker may also write it under the lock.
-        lastSender = new Sender(this,address, act, data, handler, debugTable);
         lock (lockSenderArr)
         {
+            lastSender = new Sender(this,address, act, data, handler, debugTable);
             senderArr.Enqueue(lastSender);//放入队列尾部
             // The request starts at once only if the queue was empty; otherwise the finishing
             // worker starts it.

@@ -112,6 +112,15 @@ public class DownloadTests : IDisposable
 			TestHost.Frames(30, 0.5f);
 			Assert.Equal("start,Code_DownloadBdFileFail,", TestHost.Lua("return Updater.codes")[0]);
 			Assert.Equal(3, server.Requests.Count(r => r == "GET /files/ui%60gone.zz"));
+
+			// a bundle whose download breaks off halfway: three tries, then Code_DownloadBdFileFail
+			Publish(string.Concat(Enumerable.Range(0, 200).Select(i => Guid.NewGuid())));
+			server.CutBodyAt = 1000;
+			while (server.Requests.TryDequeue(out _)) { }
+			update(Url(""));
+			TestHost.Frames(30, 0.5f);
+			Assert.Equal("start,Code_DownloadBdFileFail,", TestHost.Lua("return Updater.codes")[0]);
+			Assert.Equal(3, server.Requests.Count(r => r == "GET /files/ui%60main.zz"));
 		}
 		finally
 		{
@@ -196,5 +205,16 @@ public class DownloadTests : IDisposable
 		Thread.Sleep(500);
 		TestHost.Frames(3);
 		Assert.Equal(new object[] { late + "=nil", p }, TestHost.Lua("return table.unpack(pics, 5)"));
+
+		// A picture answered without a content type is not shown, and the next one still loads.
+		TcpListener bare = new TcpListener(IPAddress.Loopback, 0);
+		bare.Start();
+		bare.AcceptSocketAsync().ContinueWith(t => { using (Socket s = t.Result) { s.Receive(new byte[4096]); s.Send(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + bytes.Length + "\r\n\r\n").Concat(bytes).ToArray()); } });
+		pic("http://127.0.0.1:" + ((IPEndPoint)bare.LocalEndpoint).Port + "/bare.png", saved + "bare.png", null);
+		pic(Url("pic.png"), saved + "a.png", null);
+		Assert.True(TestHost.RunUntil(() => Convert.ToInt64(TestHost.Lua("return #pics")[0]) == 7));
+		bare.Stop();
+		Assert.Equal(p, TestHost.Lua("return pics[7]")[0]);
+		Assert.False(File.Exists(saved + "bare.png"));
 	}
 }

@@ -92,6 +92,19 @@ public class NetworkTests : IDisposable
 		Await(() => Log().Length >= 6, 5);
 		TestHost.Frames(3);
 		Assert.Equal(new[] { "104|1|d4", "105|2|d5", "106|1|d6" }, Log().Skip(3));
+
+		// A resend while the request is in flight sends it once more after it, and the queue goes on.
+		Lua($$"""
+			local function cb(act, result, text, bytes, dbg) log[#log + 1] = act .. '|' .. result .. '|' .. dbg end
+			local ns = CS.NetSender.getInstance()
+			ns:HttpSend('http://127.0.0.1:{{server.HttpPort}}/q7', 107, nil, cb, 'd7')
+			ns:HttpReSend()
+			ns:HttpSend('http://127.0.0.1:{{server.HttpPort}}/q8', 108, nil, cb, 'd8')
+			""");
+		Await(() => Log().Length >= 9, 5);
+		TestHost.Frames(3);
+		Assert.Equal(new[] { "107|1|d7", "107|1|d7", "108|1|d8" }, Log().Skip(6));
+		Assert.Equal(new[] { "GET /q7", "GET /q7", "GET /q8" }, server.Requests.Skip(5));
 	}
 
 	// J7: HTTP message centers: ByBytes/ByObj replies decoded into Callback5_V_Http, a repeated act refused while
@@ -151,7 +164,7 @@ public class NetworkTests : IDisposable
 		Lua($$"""
 			local function listen(key)
 				B.AddListener_Socket(key, function(t, data) log[#log + 1] = key .. '|' .. t .. '|' .. hex(data) return true end)
-				B.AddListener_InsideMsg(key, function(t, info) log[#log + 1] = key .. '|' .. t .. '|' .. info:gsub('|', ';') return true end)
+				B.AddListener_InsideMsg(key, function(t, info) log[#log + 1] = key .. '|' .. t .. '|' .. (type(info) == 'string' and info or info:JointToStr()):gsub('|', ';') return true end)
 			end
 			for _, key in ipairs({'Socket_MainPort', 'Socket_CenterPort', 'Socket_ChildPort'}) do listen(key) end
 			M.CreateMsgCenter_Socket('Socket_MainPort', '127.0.0.1', {{server.TcpPort}}, '', 0, false)
@@ -178,14 +191,44 @@ public class NetworkTests : IDisposable
 		Lua($"M.CreateMsgCenter_Socket('Socket_CenterPort', '127.0.0.1', {closed}, '127.0.0.1', {server.TcpPort}, false)");
 		Await(() => Log().Any(s => s.StartsWith("Socket_CenterPort|socketNotLink|")));
 		Lua($"M.SetProxyServerInfo('Socket_CenterPort', {{'127.0.0.1', '127.0.0.1'}}, {{{closed}, {server.ProxyPort}}}, 1)");
-		// SetProxy's own events carry proxy index 1 and 2; the tunnel's success names the second proxy with index 0.
+		// SetProxy's own socketProxy events carry proxy index 1 and 2; the tunnel's success names the second proxy with index 0.
 		string tunnel = $"Socket_CenterPort|socketLinkSuccess|0x0;127.0.0.1;{server.ProxyPort};";
 		Await(() => Log().Any(s => s.StartsWith(tunnel) && s.EndsWith(";0")));
+		Assert.Equal(new[] { "socketNotLink", "socketProxy", "socketProxy", "socketLinkSuccess" }, Log().Where(s => s.StartsWith("Socket_CenterPort|")).Select(s => s.Split('|')[1]));
 		Lua("M.SendMsg_SocketByBytes('Socket_CenterPort', 0x211, 'via')");
 		Await(() => Logged("Socket_CenterPort|529|1102" + Hex("echo:via")));
 	}
 
-	// J9: the first listener returning true consumes a socket message or a status event; later ones never see it.
+	// J8: a center given an IPv6 address links over IPv6; once the server closes the link, SetProxyServerInfo's reconnect
+// links again through a proxy that answers with an HTTP/1.1 status line.
+[Fact]
+public void SocketCenterLinksOverIPv6AndReconnectsThroughProxyAfterClose()
+{
+	TcpListener v6 = new TcpListener(IPAddress.IPv6Loopback, 0);
+	v6.Start();
+	v6.AcceptSocketAsync().ContinueWith(t => t.Result.Close());
+	server.ProxyStatus = "HTTP/1.1 200 OK";
+	try
+	{
+		Lua($$"""
+			B.AddListener_Socket('Socket_MainPort', function(t, data) log[#log + 1] = t .. '|' .. hex(data) return true end)
+			B.AddListener_InsideMsg('Socket_MainPort', function(t, info) log[#log + 1] = t return true end)
+			M.CreateMsgCenter_Socket('Socket_MainPort', '::1', {{((IPEndPoint)v6.LocalEndpoint).Port}}, '127.0.0.1', {{server.TcpPort}}, false)
+			""");
+		Await(() => Logged("socketClose"));
+		Lua($"M.SetProxyServerInfo('Socket_MainPort', {{'127.0.0.1'}}, {{{server.ProxyPort}}}, 1)");
+		Await(() => Log().Count(s => s == "socketLinkSuccess") == 2);
+		Lua("M.SendMsg_SocketByBytes('Socket_MainPort', 0x201, 'again')");
+		Await(() => Log().Length == 5);
+		Assert.Equal(new[] { "socketLinkSuccess", "socketClose", "socketProxy", "socketLinkSuccess", "513|0102" + Hex("echo:again") }, Log());
+	}
+	finally
+	{
+		v6.Stop();
+	}
+}
+
+// J9: the first listener returning true consumes a socket message or a status event; later ones never see it.
 	[Fact]
 	public void BroadcastStopsAtFirstListenerReturningTrue()
 	{

@@ -33,7 +33,7 @@ namespace GameServer
             byte[] reply = Answer(first[1], body, ref code, ref type);
             await s.WriteAsync(Encoding.ASCII.GetBytes("HTTP/1.1 " + code + (code == 200 ? " OK" : " Not Found") + "\r\nContent-Type: " + type
                 + "\r\nContent-Length: " + reply.Length + "\r\nConnection: close\r\n\r\n"));
-            await s.WriteAsync(reply);
+            await s.WriteAsync(reply.AsMemory(0, Math.Min(reply.Length, CutBodyAt)));
         }
 
         byte[] Answer(string target, byte[] body, ref int code, ref string type)

@@ -21,6 +21,9 @@ namespace GameServer
         public int HttpPort, TcpPort, PushPort, ProxyPort;
         // "METHOD target" of every HTTP request, in arrival order.
         public readonly ConcurrentQueue<string> Requests = new ConcurrentQueue<string>();
+        // The proxy's status line on success; an HTTP body longer than CutBodyAt ends there, the connection closed.
+        public string ProxyStatus = "HTTP/1.0 200 Connection established";
+        public int CutBodyAt = int.MaxValue;
 
         readonly List<TcpListener> listeners = new List<TcpListener>();
         readonly ConcurrentDictionary<Socket, bool> open = new ConcurrentDictionary<Socket, bool>();
@@ -113,7 +116,7 @@ namespace GameServer
             return true;
         }
 
-        // HTTP CONNECT to a loopback address, answered "HTTP/1.0 200 Connection established", then piped both ways.
+        // HTTP CONNECT to a loopback address, answered ProxyStatus, then piped both ways.
         async Task HandleProxy(NetworkStream s)
         {
             string[] req = (await ReadHead(s)).Split(' ');
@@ -131,7 +134,7 @@ namespace GameServer
                     await s.WriteAsync(Encoding.ASCII.GetBytes("HTTP/1.0 502 Bad Gateway\r\n\r\n"));
                     return;
                 }
-                await s.WriteAsync(Encoding.ASCII.GetBytes("HTTP/1.0 200 Connection established\r\n\r\n"));
+                await s.WriteAsync(Encoding.ASCII.GetBytes(ProxyStatus + "\r\n\r\n"));
                 NetworkStream t = target.GetStream();
                 await Task.WhenAny(s.CopyToAsync(t), t.CopyToAsync(s));
             }

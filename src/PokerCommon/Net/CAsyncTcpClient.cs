@@ -22,6 +22,9 @@ namespace PokerCommon.Net
 
         static Exception m_sExceptCatched = null;
 
+        // The client of the Connect in progress; callbacks of earlier, closed clients are ignored.
+        static TcpClient m_sCurClient = null;
+
         public static TcpClient Connect(string host,
                                             int port,
                                             int timeoutMSec)
@@ -37,6 +40,7 @@ namespace PokerCommon.Net
 
             // The client is created for the address family IPv6Support chose for this host.
             TcpClient tcpclient = new TcpClient(netType);
+            m_sCurClient = tcpclient;
 
             tcpclient.BeginConnect(host2,
                                     port,
@@ -53,13 +57,14 @@ namespace PokerCommon.Net
                 else
                 {
                     // The callback's exception is rethrown on the caller's thread.
-                    throw m_sExceptCatched;
+                    tcpclient.Close();
+                    throw m_sExceptCatched ?? new SocketException((int)SocketError.NotConnected);
                 } 
             }
             else
             {
-                // On timeout the client is closed; the callback may still run later and set the
-                // event.
+                // On timeout the client is closed; its callback may still run later and is then
+                // ignored.
                 tcpclient.Close();
                 throw new TimeoutException("Connection TimeOut");
             }
@@ -67,6 +72,10 @@ namespace PokerCommon.Net
 
         private static void ConnectCallback(IAsyncResult asyncresult)
         {
+            if (asyncresult.AsyncState != m_sCurClient)
+            {
+                return;
+            }
             try
             {
                 // Cleared first; the finally always signals, so the waiter wakes on success and on

@@ -142,11 +142,12 @@ namespace PokerCommon.Net
                 if (m_socket.Connected)
                 {
                     byte[] lenBytes = new byte[4096];
-                    m_socket.BeginReceive(lenBytes, 0, lenBytes.Length, SocketFlags.None, new AsyncCallback(ReceiveCallBack), lenBytes);
                     // m_bConnect turns true once TCP connects, even on a proxy link whose
-                    // handshake has not finished yet.
+                    // handshake has not finished yet. It is set before the receive starts, so a
+                    // link the server closes at once still reports socketClose.
                     m_bConnect = true;
                     m_bAlreadyClose = false;
+                    m_socket.BeginReceive(lenBytes, 0, lenBytes.Length, SocketFlags.None, new AsyncCallback(ReceiveCallBack), lenBytes);
                 }
                 else
                 {
@@ -475,6 +476,7 @@ namespace PokerCommon.Net
 
                 if (CPrint.isPrint) UnityEngine.Debug.LogWarning(TAG + "Close()");
                 m_bAlreadyClose = true;
+                m_bConnect = false;
                 m_socket.Close();
             }
             catch (Exception e)
@@ -600,9 +602,10 @@ namespace PokerCommon.Net
         private void ExceptClose(int from, string exceptionInfo)
         {
             // The m_bConnect check means only the first failure reports socketClose. m_bConnect
-            // itself is left true, so SendMsgNew is blocked by m_bAlreadyClose instead.
+            // is cleared, so a later Connect connects again.
             if (m_bConnect)
             {
+                m_bConnect = false;
                 string socketDetailIp = m_strIp + "," + ip_TencentHttpDns;
                 string socketDetailLogInfo = "SocketDispatcher 6 Exception close " + from + "," + exceptionInfo + ",Proxy=" + m_bProxy + ",connect " + socketDetailIp + ":" + m_iPort + ",intranetIp=" + m_proxyAimIp + ":" + m_iProxyAimPort;
                 SocketDetailInfo socketDetailInfo = new SocketDetailInfo(0, socketDetailIp, (int)m_iPort, "netErrorCode=6,from=" + from, socketDetailLogInfo);
@@ -691,9 +694,9 @@ namespace PokerCommon.Net
 
             SocketDetailInfo socketDetailInfo = new SocketDetailInfo(0, socketDetailIp, socketDetailPort, string.Empty, socketDetailLogInfo);
             socketDetailInfo.proxyIndex = index;
-            // Both proxy and direct modes queue the socketLinkSuccess status, and the mode is told
-            // apart by the detail fields.
-            SocketStatusInfo socketInfo = new SocketStatusInfo("socketLinkSuccess", socketDetailInfo);
+            // Proxy mode queues socketProxy and direct mode socketNormal; the link's own success
+            // comes later from the connect.
+            SocketStatusInfo socketInfo = new SocketStatusInfo(socketStat, socketDetailInfo);
             m_queSocketExp.Enqueue(socketInfo);
         }
         #endregion

@@ -74,8 +74,8 @@ namespace PokerCommon.Net.Proxy
                 return 2;
             }
 
-            // Only this exact HTTP/1.0 text matches. An otherwise equal HTTP/1.1 reply returns 0.
-            if (str.Contains("HTTP/1.0 200 Connection established"))
+            // A 200 status line of HTTP/1.0 or HTTP/1.1 matches, whatever its reason text.
+            if (System.Text.RegularExpressions.Regex.IsMatch(str, @"HTTP/1\.[01] 200\b"))
             {
                 m_bSuccess = true;
                 return 1;
