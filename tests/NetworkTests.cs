@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -62,6 +63,40 @@ public class NetworkTests : IDisposable
 		Await(() => Log().Length == 2);
 		Assert.Equal(new[] { "7|1|" + Hex("echo:\u0005\0hello") + "|ok", "8|0|" + Hex("联网异常，请重试") + "|down" }, Log());
 		Assert.Equal(new[] { "POST /rc4" }, server.Requests);
+	}
+
+	// J5: queued callbacks reach Lua in a later Update, each once even when one raises; HttpSend waits for
+	// a slow server off the main thread, so frames go on meanwhile.
+	[Fact]
+	public void LuaBehaviourQueuedCallbacksRunOnceAndSlowHttpDoesNotHoldFrames()
+	{
+		TestHost.Lua("log = {} lb = CS.UnityEngine.GameObject('q'):AddComponent(typeof(CS.LuaBehaviour)) " +
+			"lb:Exit(function() log[#log + 1] = 'bad' error('handler fails') end) lb:Exit(function() log[#log + 1] = 'good' end)");
+		TestHost.Frames(3);
+		Assert.Equal("bad,good", TestHost.Lua("return table.concat(log, ',')")[0]);
+
+		TcpListener slow = new TcpListener(IPAddress.Loopback, 0);
+		slow.Start();
+		try
+		{
+			Stopwatch watch = Stopwatch.StartNew();
+			TestHost.Lua("lb:HttpSend('http://127.0.0.1:" + ((IPEndPoint)slow.LocalEndpoint).Port + "/rc4', 7, nil, " +
+				"function(act, result, text) log[#log + 1] = act .. '|' .. result .. '|' .. text end, nil)");
+			TestHost.Frames(3);
+			Assert.InRange(watch.ElapsedMilliseconds, 0, 2000);
+			using (TcpClient client = slow.AcceptTcpClient())
+			{
+				NetworkStream stream = client.GetStream();
+				StreamReader reader = new StreamReader(stream);
+				while (reader.ReadLine() != "") { }
+				byte[] body = API.RC4(Encoding.UTF8.GetBytes("\u0001ok"));
+				stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
+				stream.Write(body);
+				Assert.True(TestHost.RunUntil(() => (long)TestHost.Lua("return #log")[0] == 3));
+			}
+			Assert.Equal("7|1|ok", TestHost.Lua("return log[3]")[0]);
+		}
+		finally { slow.Stop(); }
 	}
 
 	// J6: NetSender queues requests and answers them one by one, in order, on the main thread.
@@ -200,35 +235,35 @@ public class NetworkTests : IDisposable
 	}
 
 	// J8: a center given an IPv6 address links over IPv6; once the server closes the link, SetProxyServerInfo's reconnect
-// links again through a proxy that answers with an HTTP/1.1 status line.
-[Fact]
-public void SocketCenterLinksOverIPv6AndReconnectsThroughProxyAfterClose()
-{
-	TcpListener v6 = new TcpListener(IPAddress.IPv6Loopback, 0);
-	v6.Start();
-	v6.AcceptSocketAsync().ContinueWith(t => t.Result.Close());
-	server.ProxyStatus = "HTTP/1.1 200 OK";
-	try
+	// links again through a proxy that answers with an HTTP/1.1 status line.
+	[Fact]
+	public void SocketCenterLinksOverIPv6AndReconnectsThroughProxyAfterClose()
 	{
-		Lua($$"""
-			B.AddListener_Socket('Socket_MainPort', function(t, data) log[#log + 1] = t .. '|' .. hex(data) return true end)
-			B.AddListener_InsideMsg('Socket_MainPort', function(t, info) log[#log + 1] = t return true end)
-			M.CreateMsgCenter_Socket('Socket_MainPort', '::1', {{((IPEndPoint)v6.LocalEndpoint).Port}}, '127.0.0.1', {{server.TcpPort}}, false)
-			""");
-		Await(() => Logged("socketClose"));
-		Lua($"M.SetProxyServerInfo('Socket_MainPort', {{'127.0.0.1'}}, {{{server.ProxyPort}}}, 1)");
-		Await(() => Log().Count(s => s == "socketLinkSuccess") == 2);
-		Lua("M.SendMsg_SocketByBytes('Socket_MainPort', 0x201, 'again')");
-		Await(() => Log().Length == 5);
-		Assert.Equal(new[] { "socketLinkSuccess", "socketClose", "socketProxy", "socketLinkSuccess", "513|0102" + Hex("echo:again") }, Log());
+		TcpListener v6 = new TcpListener(IPAddress.IPv6Loopback, 0);
+		v6.Start();
+		v6.AcceptSocketAsync().ContinueWith(t => t.Result.Close());
+		server.ProxyStatus = "HTTP/1.1 200 OK";
+		try
+		{
+			Lua($$"""
+				B.AddListener_Socket('Socket_MainPort', function(t, data) log[#log + 1] = t .. '|' .. hex(data) return true end)
+				B.AddListener_InsideMsg('Socket_MainPort', function(t, info) log[#log + 1] = t return true end)
+				M.CreateMsgCenter_Socket('Socket_MainPort', '::1', {{((IPEndPoint)v6.LocalEndpoint).Port}}, '127.0.0.1', {{server.TcpPort}}, false)
+				""");
+			Await(() => Logged("socketClose"));
+			Lua($"M.SetProxyServerInfo('Socket_MainPort', {{'127.0.0.1'}}, {{{server.ProxyPort}}}, 1)");
+			Await(() => Log().Count(s => s == "socketLinkSuccess") == 2);
+			Lua("M.SendMsg_SocketByBytes('Socket_MainPort', 0x201, 'again')");
+			Await(() => Log().Length == 5);
+			Assert.Equal(new[] { "socketLinkSuccess", "socketClose", "socketProxy", "socketLinkSuccess", "513|0102" + Hex("echo:again") }, Log());
+		}
+		finally
+		{
+			v6.Stop();
+		}
 	}
-	finally
-	{
-		v6.Stop();
-	}
-}
 
-// J9: the first listener returning true consumes a socket message or a status event; later ones never see it.
+	// J9: the first listener returning true consumes a socket message or a status event; later ones never see it.
 	[Fact]
 	public void BroadcastStopsAtFirstListenerReturningTrue()
 	{
@@ -243,6 +278,12 @@ public void SocketCenterLinksOverIPv6AndReconnectsThroughProxyAfterClose()
 		Await(() => Logged("s2|513|\u0001\u0002echo:x") && Logged("i2|socketLinkSuccess"));
 		TestHost.Frames(2);
 		Assert.Equal(new[] { "i1|socketLinkSuccess", "i2|socketLinkSuccess", "s1|513|\u0001\u0002echo:x", "s2|513|\u0001\u0002echo:x" }, Log().OrderBy(s => s));
+		// A socket listener that removes itself while handling a message does not keep the next one from it.
+		TestHost.Lua("got = {} local first " +
+			"first = function(t, data) got[#got + 1] = 'first' B.RemoveListener_Socket('NetworkTests', first) return false end " +
+			"local function second(t, data) got[#got + 1] = 'second' return false end B.AddListener_Socket('NetworkTests', first) B.AddListener_Socket('NetworkTests', second) " +
+			"B.BroadcastMsg_Socket('NetworkTests', 1, 'x') B.BroadcastMsg_Socket('NetworkTests', 2, 'y') B.RemoveListener_Socket('NetworkTests', second)");
+		Assert.Equal("first,second,second", TestHost.Lua("return table.concat(got, ',')")[0]);
 	}
 
 	// J10: SocketClient2 logs in with a session id, pushes reach its listener in push-mark order (repeats and

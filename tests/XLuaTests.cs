@@ -1,13 +1,9 @@
-using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using UnityEngine;
 using XLua;
 using Xunit;
 
-// Lua scripts calling C# through the xLua stand-in: wrappers, reflection, delegates, LuaBehaviour (J2, J5, J9, J22, J34).
+// Lua scripts calling C# through the xLua stand-in: wrappers, reflection, delegates, LuaBehaviour (J2, J22, J34).
 public class XLuaTests
 {
 	public XLuaTests()
@@ -79,47 +75,6 @@ public class XLuaTests
 			"CS.Messenger.RemoveListener('ping', onPing) CS.Messenger.Broadcast('ping')");
 		Assert.Equal(11L, TestHost.Lua("return n")[0]);
 		Messenger.Cleanup();
-
-		// A socket listener that removes itself while handling a message does not keep the next one from it.
-		TestHost.Lua("got = {} local B = CS.MessageBroadcast local first " +
-			"first = function(t, data) got[#got + 1] = 'first' B.RemoveListener_Socket('XLuaTests', first) return false end " +
-			"local function second(t, data) got[#got + 1] = 'second' return false end B.AddListener_Socket('XLuaTests', first) B.AddListener_Socket('XLuaTests', second) " +
-			"B.BroadcastMsg_Socket('XLuaTests', 1, 'x') B.BroadcastMsg_Socket('XLuaTests', 2, 'y') B.RemoveListener_Socket('XLuaTests', second)");
-		Assert.Equal("first,second,second", TestHost.Lua("return table.concat(got, ',')")[0]);
-	}
-
-	// J2, J5: queued callbacks reach Lua in a later Update, each once even when one raises; HttpSend waits for
-	// a slow server off the main thread, so frames go on meanwhile.
-	[Fact]
-	public void LuaBehaviourQueuedCallbacksRunOnceAndSlowHttpDoesNotHoldFrames()
-	{
-		TestHost.Lua("log = {} lb = CS.UnityEngine.GameObject('q'):AddComponent(typeof(CS.LuaBehaviour)) " +
-			"lb:Exit(function() log[#log + 1] = 'bad' error('handler fails') end) lb:Exit(function() log[#log + 1] = 'good' end)");
-		TestHost.Frames(3);
-		Assert.Equal("bad,good", TestHost.Lua("return table.concat(log, ',')")[0]);
-
-		TcpListener slow = new TcpListener(IPAddress.Loopback, 0);
-		slow.Start();
-		try
-		{
-			Stopwatch watch = Stopwatch.StartNew();
-			TestHost.Lua("lb:HttpSend('http://127.0.0.1:" + ((IPEndPoint)slow.LocalEndpoint).Port + "/rc4', 7, nil, " +
-				"function(act, result, text) log[#log + 1] = act .. '|' .. result .. '|' .. text end, nil)");
-			TestHost.Frames(3);
-			Assert.InRange(watch.ElapsedMilliseconds, 0, 2000);
-			using (TcpClient client = slow.AcceptTcpClient())
-			{
-				NetworkStream stream = client.GetStream();
-				StreamReader reader = new StreamReader(stream);
-				while (reader.ReadLine() != "") { }
-				byte[] body = API.RC4(Encoding.UTF8.GetBytes("\u0001ok"));
-				stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
-				stream.Write(body);
-				Assert.True(TestHost.RunUntil(() => (long)TestHost.Lua("return #log")[0] == 3));
-			}
-			Assert.Equal("7|1|ok", TestHost.Lua("return log[3]")[0]);
-		}
-		finally { slow.Stop(); }
 	}
 
 	// J2: a Lua table bound to a GameObject gets Start, Update, LuaInvoke and OnDestroy through the frame loop; a cancelled RunCoroutine never calls.
