@@ -40,8 +40,8 @@ public class GameConfig
 				w_Screen = w;
 				h_Screen = h;
 
-				scaleWidth = w_Screen / 1280f;
-				scaleHeight = h_Screen / 720f;
+				scaleWidth = w_Screen / (float)gameScreenWidth;
+				scaleHeight = h_Screen / (float)gameScreenHeight;
 		}
 
 		//设置开发信息

@@ -7,9 +7,9 @@ public class HideSplash : MonoBehaviour {
 	{
 		// Calls into an Android Java class, so this only works on an Android device build.
 		Debug.Log("HideSplash.cs准备隐藏UnitySplashSDK的自定义logo");
-		AndroidJavaClass jo = new AndroidJavaClass("com.jalbero.UnitySplashSDK");
-		AndroidJavaObject jb = jo.CallStatic<AndroidJavaObject>("getInstance");
-		jb.Call("onHideSplash");
+		AndroidJavaClass jc = new AndroidJavaClass("com.jalbero.UnitySplashSDK");
+		AndroidJavaObject jo = jc.CallStatic<AndroidJavaObject>("getInstance");
+		jo.Call("onHideSplash");
 	}
 	
 }

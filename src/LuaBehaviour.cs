@@ -151,7 +151,7 @@ public class LuaBehaviour : UnityEngine.MonoBehaviour, BundleResInterface
                             {
                                 Task task = new Task();
                                 task.mact = act;
-								task.mresult = (int)CNetResult.FAIL;
+								task.mresult = CNetResult.FAIL;
 								task.mStrData = "返回数据为空";
                                 task.mObject=debugTable;
                                 task.mhandler = handler;
@@ -183,7 +183,7 @@ public class LuaBehaviour : UnityEngine.MonoBehaviour, BundleResInterface
                                 {
                                     Task task = new Task();
                                     task.mact = act;
-								    task.mresult = (int)CNetResult.SUCCESS;
+								    task.mresult = CNetResult.SUCCESS;
 								    task.mStrData = retStr;
                                     task.mObject=debugTable;
                                     task.mhandler = handler;
@@ -195,7 +195,7 @@ public class LuaBehaviour : UnityEngine.MonoBehaviour, BundleResInterface
                                 {
                                     Task task = new Task();
                                     task.mact = act;
-								    task.mresult = (int)CNetResult.FAIL;
+								    task.mresult = CNetResult.FAIL;
 								    task.mStrData = retStr;
                                     task.mObject=debugTable;
                                     task.mhandler = handler;
@@ -212,7 +212,7 @@ public class LuaBehaviour : UnityEngine.MonoBehaviour, BundleResInterface
                     {
                         Task task = new Task();
                         task.mact = act;
-					    task.mresult = (int)CNetResult.FAIL;
+					    task.mresult = CNetResult.FAIL;
 					    task.mStrData = "联网失败，状态码=" + statusCode;
                         task.mObject=debugTable;
                         task.mhandler = handler;
@@ -240,7 +240,7 @@ public class LuaBehaviour : UnityEngine.MonoBehaviour, BundleResInterface
                     {
                         Task task = new Task();
                         task.mact = act;
-					    task.mresult = (int)CNetResult.FAIL;
+					    task.mresult = CNetResult.FAIL;
 					    task.mStrData = "联网异常，请重试";
                         task.mObject=debugTable;
                         task.mhandler = handler;
@@ -331,15 +331,15 @@ public class LuaBehaviour : UnityEngine.MonoBehaviour, BundleResInterface
 							int r = retBytes[0];
 							byte[] tbs = new byte[retBytes.Length - 1];
 							Array.Copy(retBytes, 1, tbs, 0, retBytes.Length - 1);
-							return new ReturnValue(r==1 ? (int)CNetResult.SUCCESS : (int)CNetResult.FAIL, tbs);
+							return new ReturnValue(r==1 ? CNetResult.SUCCESS : CNetResult.FAIL, tbs);
 						}
 						else {
-							return new ReturnValue((int)CNetResult.SUCCESS, retBytes);
+							return new ReturnValue(CNetResult.SUCCESS, retBytes);
 						}
 					}
 				}
 				else {
-					return new ReturnValue((int)CNetResult.NET_FAIL, "联网失败，请重试");
+					return new ReturnValue(CNetResult.NET_FAIL, "联网失败，请重试");
 				}
 			}
 			catch (Exception ex)
@@ -361,7 +361,7 @@ public class LuaBehaviour : UnityEngine.MonoBehaviour, BundleResInterface
 					Thread.Sleep(1500);
 				}
 				else {
-					return new ReturnValue((int)CNetResult.NET_FAIL, "联网失败，请重试");
+					return new ReturnValue(CNetResult.NET_FAIL, "联网失败，请重试");
 				}
 			}
 		}
@@ -557,7 +557,6 @@ public class LuaBehaviour : UnityEngine.MonoBehaviour, BundleResInterface
 	{
 
 		// 动态更新的脚本
-		Transform t = this.transform;
 		if (usingUpdate && luaUpdate != null)
 		{
 			luaUpdate(table);
@@ -574,9 +573,9 @@ public class LuaBehaviour : UnityEngine.MonoBehaviour, BundleResInterface
 			{
 				while (tasks.Count > 0)
 				{
-					Task t2 = tasks[0];
+					Task task = tasks[0];
 					tasks.RemoveAt(0);
-					t2.mhandler(t2.mact, t2.mresult, t2.mStrData, t2.mObject);
+					task.mhandler(task.mact, task.mresult, task.mStrData, task.mObject);
 				}
 			}
 		}
@@ -960,8 +959,7 @@ public class LuaBehaviour : UnityEngine.MonoBehaviour, BundleResInterface
 		}
 
 		// 绑定变量，被委托操作的对象
-		float t = 0;
-		t = fFrom;
+		float t = fFrom;
 
 		// 构造一个对象，不启动
 		Tweener tweener = DOTween.To(()=> {

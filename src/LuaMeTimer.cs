@@ -80,9 +80,9 @@ public class LuaMeTimer : MonoBehaviour
                     }
                 }
             }
-            foreach (MeTimer meTimer2 in list)
+            foreach (MeTimer meTimer in list)
             {
-                TimerList.Remove(meTimer2);
+                TimerList.Remove(meTimer);
             }
             list.Clear();
         }

@@ -89,7 +89,7 @@ namespace XLua.CSObjectWrap
                 string _resPath = LuaDLL.Lua.lua_tostring(L, 2);
                 // A Lua function at index 3 is wrapped as a C# delegate; nil yields no callback.
                 Callback<string, UnityEngine.AssetBundle,object> _completeCallback = translator.GetDelegate<Callback<string, UnityEngine.AssetBundle,object>>(L, 3);
-                object _param = (object)translator.GetObject(L, 4, typeof(object));
+                object _param = translator.GetObject(L, 4, typeof(object));
                 
                 gen_to_be_invoked.LoadBundle( _resPath, _completeCallback, _param );
                 
@@ -110,7 +110,7 @@ namespace XLua.CSObjectWrap
                 MeLoadBundle gen_to_be_invoked = (MeLoadBundle)translator.FastGetCSObj(L, 1);
                 string _resPath = LuaDLL.Lua.lua_tostring(L, 2);
                 Callback<string, UnityEngine.AssetBundle,object> _completeCallback = translator.GetDelegate<Callback<string, UnityEngine.AssetBundle,object>>(L, 3);
-                object _param = (object)translator.GetObject(L, 4, typeof(object));
+                object _param = translator.GetObject(L, 4, typeof(object));
                 
                 // Takes the same arguments as LoadBundle, so Lua callers can switch between the
                 // two without changing the call.

@@ -23,59 +23,58 @@ namespace XLua.CSObjectWrap
             ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
             Type type = typeof(TweenBezierCurve);
             // The counts 0, 9, 14 and 14 are the number of metamethods, methods, getters and
-            // setters registered below. Nine names go to -3, fourteen to -2 and fourteen to -1.
+            // setters registered below.
             // Adding or removing a member means changing the matching count here too.
             Utils.BeginObjectRegister(type, L, translator, 0, 9, 14, 14,
 -1);
-            // While the object tables are open, -3 is the method table, -2 the getter table and -1
-            // the setter table. A field must appear in both -2 and -1 to be both readable and
+            // A field must appear in both GETTER_IDX and SETTER_IDX to be both readable and
             // writable from Lua.
-            Utils.RegisterFunc(L, -3, "getTime", _m_getTime);
-            Utils.RegisterFunc(L, -3, "getPause", _m_getPause);
-            Utils.RegisterFunc(L, -3, "init", _m_init);
-            Utils.RegisterFunc(L, -3, "play", _m_play);
-            Utils.RegisterFunc(L, -3, "reset", _m_reset);
-            Utils.RegisterFunc(L, -3, "togglePause", _m_togglePause);
-            Utils.RegisterFunc(L, -3, "stop", _m_stop);
-            Utils.RegisterFunc(L, -3, "SetUpdateCallback", _m_SetUpdateCallback);
-            Utils.RegisterFunc(L, -3, "SetComplateCallBack", _m_SetComplateCallBack);
-            Utils.RegisterFunc(L, -2, "TAG", _g_get_TAG);
-            Utils.RegisterFunc(L, -2, "iType", _g_get_iType);
-            Utils.RegisterFunc(L, -2, "pBegin", _g_get_pBegin);
-            Utils.RegisterFunc(L, -2, "pC1", _g_get_pC1);
-            Utils.RegisterFunc(L, -2, "pC2", _g_get_pC2);
-            Utils.RegisterFunc(L, -2, "pEnd", _g_get_pEnd);
-            Utils.RegisterFunc(L, -2, "fDuration", _g_get_fDuration);
-            Utils.RegisterFunc(L, -2, "pEase", _g_get_pEase);
-            Utils.RegisterFunc(L, -2, "fBeginScale", _g_get_fBeginScale);
-            Utils.RegisterFunc(L, -2, "fEndScale", _g_get_fEndScale);
-            Utils.RegisterFunc(L, -2, "onUpdate", _g_get_onUpdate);
-            Utils.RegisterFunc(L, -2, "onComplete", _g_get_onComplete);
-            Utils.RegisterFunc(L, -2, "bKillComplete", _g_get_bKillComplete);
-            Utils.RegisterFunc(L, -2, "myTable", _g_get_myTable);
-            Utils.RegisterFunc(L, -1, "TAG", _s_set_TAG);
-            Utils.RegisterFunc(L, -1, "iType", _s_set_iType);
-            Utils.RegisterFunc(L, -1, "pBegin", _s_set_pBegin);
-            Utils.RegisterFunc(L, -1, "pC1", _s_set_pC1);
-            Utils.RegisterFunc(L, -1, "pC2", _s_set_pC2);
-            Utils.RegisterFunc(L, -1, "pEnd", _s_set_pEnd);
-            Utils.RegisterFunc(L, -1, "fDuration", _s_set_fDuration);
-            Utils.RegisterFunc(L, -1, "pEase", _s_set_pEase);
-            Utils.RegisterFunc(L, -1, "fBeginScale", _s_set_fBeginScale);
-            Utils.RegisterFunc(L, -1, "fEndScale", _s_set_fEndScale);
-            Utils.RegisterFunc(L, -1, "onUpdate", _s_set_onUpdate);
-            Utils.RegisterFunc(L, -1, "onComplete", _s_set_onComplete);
-            Utils.RegisterFunc(L, -1, "bKillComplete", _s_set_bKillComplete);
-            Utils.RegisterFunc(L, -1, "myTable", _s_set_myTable);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "getTime", _m_getTime);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "getPause", _m_getPause);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "init", _m_init);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "play", _m_play);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "reset", _m_reset);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "togglePause", _m_togglePause);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "stop", _m_stop);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "SetUpdateCallback", _m_SetUpdateCallback);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "SetComplateCallBack", _m_SetComplateCallBack);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "TAG", _g_get_TAG);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "iType", _g_get_iType);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "pBegin", _g_get_pBegin);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "pC1", _g_get_pC1);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "pC2", _g_get_pC2);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "pEnd", _g_get_pEnd);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "fDuration", _g_get_fDuration);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "pEase", _g_get_pEase);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "fBeginScale", _g_get_fBeginScale);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "fEndScale", _g_get_fEndScale);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "onUpdate", _g_get_onUpdate);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "onComplete", _g_get_onComplete);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "bKillComplete", _g_get_bKillComplete);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "myTable", _g_get_myTable);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "TAG", _s_set_TAG);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "iType", _s_set_iType);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "pBegin", _s_set_pBegin);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "pC1", _s_set_pC1);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "pC2", _s_set_pC2);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "pEnd", _s_set_pEnd);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "fDuration", _s_set_fDuration);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "pEase", _s_set_pEase);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "fBeginScale", _s_set_fBeginScale);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "fEndScale", _s_set_fEndScale);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "onUpdate", _s_set_onUpdate);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "onComplete", _s_set_onComplete);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "bKillComplete", _s_set_bKillComplete);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "myTable", _s_set_myTable);
             Utils.EndObjectRegister(type, L, translator, null, null,
                 null, null, null);
             // Passing __CreateInstance here is what makes the class table callable from Lua as a
-            // constructor. The first count covers the static functions registered at -4 below. The
+            // constructor. The first count covers the static functions registered at CLS_IDX below. The
             // static getter and setter tables receive no entries, hence 0 and 0.
             Utils.BeginClassRegister(type, L, __CreateInstance, 4, 0, 0);
-            Utils.RegisterFunc(L, -4, "calcBezierPoint1", _m_calcBezierPoint1_xlua_st_);
-            Utils.RegisterFunc(L, -4, "calcBezierPoint2", _m_calcBezierPoint2_xlua_st_);
-            Utils.RegisterFunc(L, -4, "calcBezierPoint3", _m_calcBezierPoint3_xlua_st_);
+            Utils.RegisterFunc(L, Utils.CLS_IDX, "calcBezierPoint1", _m_calcBezierPoint1_xlua_st_);
+            Utils.RegisterFunc(L, Utils.CLS_IDX, "calcBezierPoint2", _m_calcBezierPoint2_xlua_st_);
+            Utils.RegisterFunc(L, Utils.CLS_IDX, "calcBezierPoint3", _m_calcBezierPoint3_xlua_st_);
 
             // This call closes the pair opened by BeginClassRegister, just as EndObjectRegister
             // closed the object pair. The negative stack indices above are only meaningful between

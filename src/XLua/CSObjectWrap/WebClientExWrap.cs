@@ -25,15 +25,15 @@ namespace XLua.CSObjectWrap
                 }
                 else
                 {
-                    int num1;
+                    int timeout;
                     // A timeout is accepted only as a Lua number in slot 2; any other count or
                     // type of arguments raises a Lua error instead of building an instance.
                     if ((XLua.LuaDLL.Lua.lua_gettop(L) == 2) && (XLua.LuaDLL.Lua.lua_type(L, 2) == LuaTypes.LUA_TNUMBER))
                     {
                         // xlua_tointeger yields an int, so a fractional Lua number does not reach
                         // the constructor as a fraction.
-                        num1 = XLua.LuaDLL.Lua.xlua_tointeger(L, 2);
-                        translator.Push(L, new WebClientEx(num1));
+                        timeout = XLua.LuaDLL.Lua.xlua_tointeger(L, 2);
+                        translator.Push(L, new WebClientEx(timeout));
                         num = 1;
                     }
                     else
@@ -114,20 +114,18 @@ namespace XLua.CSObjectWrap
             // Close), 3 getters and 3 setters, matching the RegisterFunc calls below; change these
             // counts whenever a member is added or removed.
             Utils.BeginObjectRegister(type, L, translator, 0, 2, 3, 3, -1);
-            // Index -3 targets the method table, -2 the getter table and -1 the setter table, all
-            // left on the Lua stack by BeginObjectRegister.
-            Utils.RegisterFunc(L, -3, "downFile", new XLua.LuaDLL.lua_CSFunction(WebClientExWrap._m_downFile));
-            Utils.RegisterFunc(L, -3, "Close", new XLua.LuaDLL.lua_CSFunction(WebClientExWrap._m_Close));
-            Utils.RegisterFunc(L, -2, "Timeout", new XLua.LuaDLL.lua_CSFunction(WebClientExWrap._g_get_Timeout));
-            Utils.RegisterFunc(L, -2, "progress", new XLua.LuaDLL.lua_CSFunction(WebClientExWrap._g_get_progress));
-            Utils.RegisterFunc(L, -2, "complete", new XLua.LuaDLL.lua_CSFunction(WebClientExWrap._g_get_complete));
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "downFile", _m_downFile);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "Close", _m_Close);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "Timeout", _g_get_Timeout);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "progress", _g_get_progress);
+            Utils.RegisterFunc(L, Utils.GETTER_IDX, "complete", _g_get_complete);
             // The setters reuse the getter names, so a Lua assignment to obj.Timeout reaches the
             // setter and a read of obj.Timeout reaches the getter.
-            Utils.RegisterFunc(L, -1, "Timeout", new XLua.LuaDLL.lua_CSFunction(WebClientExWrap._s_set_Timeout));
-            Utils.RegisterFunc(L, -1, "progress", new XLua.LuaDLL.lua_CSFunction(WebClientExWrap._s_set_progress));
-            Utils.RegisterFunc(L, -1, "complete", new XLua.LuaDLL.lua_CSFunction(WebClientExWrap._s_set_complete));
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "Timeout", _s_set_Timeout);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "progress", _s_set_progress);
+            Utils.RegisterFunc(L, Utils.SETTER_IDX, "complete", _s_set_complete);
             Utils.EndObjectRegister(type, L, translator, null, null, null, null, null);
-            Utils.BeginClassRegister(type, L, new XLua.LuaDLL.lua_CSFunction(WebClientExWrap.__CreateInstance), 1, 0, 0);
+            Utils.BeginClassRegister(type, L, __CreateInstance, 1, 0, 0);
             Utils.EndClassRegister(type, L, translator);
         }
 
