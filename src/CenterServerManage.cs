@@ -147,15 +147,15 @@ public class CenterServerManage
         byte[] block = null;
         // A missing or empty asset yields null. The bytes are copied out before the asset is
         // unloaded.
-        TextAsset block2 = Resources.Load(strFilePath, typeof(TextAsset)) as TextAsset;
-        if (block2 != null)
+        TextAsset textAsset = Resources.Load(strFilePath, typeof(TextAsset)) as TextAsset;
+        if (textAsset != null)
         {
-            if (block2.bytes.Length > 0)
+            if (textAsset.bytes.Length > 0)
             {
-                block = new byte[block2.bytes.Length];
-                Array.Copy(block2.bytes, block, block.Length);
+                block = new byte[textAsset.bytes.Length];
+                Array.Copy(textAsset.bytes, block, block.Length);
             }
-            Resources.UnloadAsset(block2);
+            Resources.UnloadAsset(textAsset);
         }
         if (block == null)
         {

@@ -95,8 +95,7 @@ public class DownloadPicture : MonoBehaviour
         }
         else
         {
-            bool isExist = File.Exists(saveFilePath);
-            if (isExist)
+            if (File.Exists(saveFilePath))
             {
                 // Waits one frame before reading the cached file, so the caller's frame is not
                 // spent on file reading and decoding.

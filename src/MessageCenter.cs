@@ -146,13 +146,13 @@ public class MessageCenter : MonoBehaviour
 
         while (true)
         {
-            SocketStatusInfo row = this.dispatcher_SendMsg.GetSocketStatus();
-            if (row == null)
+            SocketStatusInfo statusInfo = this.dispatcher_SendMsg.GetSocketStatus();
+            if (statusInfo == null)
             {
                 break;
             }
-            string msgType = row.m_strMsgType;
-            object msgContent = row.m_content;
+            string msgType = statusInfo.m_strMsgType;
+            object msgContent = statusInfo.m_content;
             // These three status types carry a SocketDetailInfo, which is flattened to a string
             // before broadcasting.
             if (msgType == "socketLinkSuccess"

@@ -93,12 +93,12 @@ public class MyTaskRunner : MonoBehaviour
         {
             while (tasks.Count > 0)
             {
-                MyTask tkk = tasks[0];
+                MyTask task = tasks[0];
                 // Callbacks run while the lock is held, so a callback that queues a new task on
                 // this thread re-enters the lock and that task is also drained in this pass. The
                 // task is removed first, so a callback that throws is not called again.
                 tasks.RemoveAt(0);
-                tkk.callback(tkk.act, tkk.result, tkk.dataStr, tkk.dataBytes, tkk.objEx_Debug);
+                task.callback(task.act, task.result, task.dataStr, task.dataBytes, task.objEx_Debug);
             }
         }
     }

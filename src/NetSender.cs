@@ -365,7 +365,7 @@ public class NetSender
 
                             // The status byte 1 is taken to mean success here, while the async
                             // path compares it against CNetResult.SUCCESS.
-                            ReturnValue rv = new ReturnValue((int)(returnResultKey == 1 ? CNetResult.SUCCESS : CNetResult.FAIL), strData);
+                            ReturnValue rv = new ReturnValue(returnResultKey == 1 ? CNetResult.SUCCESS : CNetResult.FAIL, strData);
 
                             //返回Return value类型
                             return rv;
@@ -375,7 +375,7 @@ public class NetSender
                         {
 
                             // For GET the whole body is returned with no status byte stripped.
-                            ReturnValue rv = new ReturnValue((int)(CNetResult.SUCCESS), ret);
+                            ReturnValue rv = new ReturnValue(CNetResult.SUCCESS, ret);
 
                             return rv;
 
@@ -387,7 +387,7 @@ public class NetSender
                 }
                 else
                 {
-                    return new ReturnValue((int)CNetResult.NET_FAIL, "联网失败，请重试");
+                    return new ReturnValue(CNetResult.NET_FAIL, "联网失败，请重试");
                 }
             }
             catch (System.Exception e)
@@ -414,7 +414,7 @@ public class NetSender
                 }
                 else
                 {
-                    return new ReturnValue((int)CNetResult.NET_FAIL, "联网失败，请重试");
+                    return new ReturnValue(CNetResult.NET_FAIL, "联网失败，请重试");
                 }
             }
         }

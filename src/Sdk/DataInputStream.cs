@@ -203,7 +203,7 @@ namespace Sdk
             {
                 // Clamped to the bytes left, so asking for too many returns a shorter string
                 // instead of reading past the end.
-                int count = (int)Math.Min((long)len, ms.Length - ms.Position);
+                int count = (int)Math.Min(len, ms.Length - ms.Position);
                 // Count only goes negative when the position is already past the length.
                 if (count < 0)
                 {

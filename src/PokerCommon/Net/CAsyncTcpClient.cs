@@ -34,15 +34,15 @@ namespace PokerCommon.Net
             m_sTimeEvent.Reset();
             m_sExceptCatched = null;
 
-            string host2;
+            string newHost;
             AddressFamily netType;
-            IPv6Support.getIPType(host, string.Empty + port, out host2, out netType);
+            IPv6Support.getIPType(host, string.Empty + port, out newHost, out netType);
 
             // The client is created for the address family IPv6Support chose for this host.
             TcpClient tcpclient = new TcpClient(netType);
             m_sCurClient = tcpclient;
 
-            tcpclient.BeginConnect(host2,
+            tcpclient.BeginConnect(newHost,
                                     port,
                                     new AsyncCallback(ConnectCallback),
                                     tcpclient);

@@ -141,13 +141,13 @@ namespace PokerCommon.Net
 
                 if (m_socket.Connected)
                 {
-                    byte[] lenBytes = new byte[4096];
+                    byte[] bufTmp = new byte[4096];
                     // m_bConnect turns true once TCP connects, even on a proxy link whose
                     // handshake has not finished yet. It is set before the receive starts, so a
                     // link the server closes at once still reports socketClose.
                     m_bConnect = true;
                     m_bAlreadyClose = false;
-                    m_socket.BeginReceive(lenBytes, 0, lenBytes.Length, SocketFlags.None, new AsyncCallback(ReceiveCallBack), lenBytes);
+                    m_socket.BeginReceive(bufTmp, 0, bufTmp.Length, SocketFlags.None, new AsyncCallback(ReceiveCallBack), bufTmp);
                 }
                 else
                 {
@@ -372,8 +372,7 @@ namespace PokerCommon.Net
             // Order matters: logic header, then encryption, then framing. Receiving undoes this in
             // reverse: frame, decrypt, unpack.
             m_logicData.Pack(data, act);
-            byte[] pk = data;
-            pk = m_aesDec.Encrypt(pk);
+            byte[] pk = m_aesDec.Encrypt(data);
 
             try
             {
@@ -521,7 +520,7 @@ namespace PokerCommon.Net
 
                 // PushData returns how many complete frames are buffered; each GetData below takes
                 // one, and partial frames stay inside m_data until later reads complete them.
-                int nCount = m_data.PushData(bufTmp, (int)revLen);
+                int nCount = m_data.PushData(bufTmp, revLen);
                 for (int i = 0; i < nCount; ++i)
                 {
                     byte[] data = m_data.GetData();
@@ -530,7 +529,7 @@ namespace PokerCommon.Net
 
                     GameLog.Log_Flow(TAG, msgType, 2, data.Length);
 
-                    m_queMsg.Enqueue(new Decompression(msgType, data, (int)data.Length));
+                    m_queMsg.Enqueue(new Decompression(msgType, data, data.Length));
                 }
                 // The same buffer is reused for the next read only after PushData has consumed it,
                 // so m_data must copy whatever it keeps across calls.
@@ -709,7 +708,7 @@ namespace PokerCommon.Net
 
         }
 
-        private string pri(byte[] data)
+        private string BytesToStr(byte[] data)
         {
             string tmpStr = string.Empty;
             for (int i = 0; i < data.Length; i++)
