@@ -103,9 +103,9 @@ public class BundleResManage
             icount = _deps.Length;
             for (int i = 0; i < icount; ++i)
             {
-                string arr = _deps[i];
-                int indexOfColon = arr.IndexOf(':');
-                dependencies_Dic[arr.Substring(0, indexOfColon)] = arr.Substring(indexOfColon + 1);
+                string line = _deps[i];
+                int indexOfColon = line.IndexOf(':');
+                dependencies_Dic[line.Substring(0, indexOfColon)] = line.Substring(indexOfColon + 1);
             }
         }
 
@@ -316,9 +316,9 @@ public class BundleResManage
         resPath = resPath.Replace('\\', '/');
         for (int i = 0; null != bundleResList && i < bundleResList.Count; ++i)
         {
-            string arr = bundleResList[i].Substring(0, bundleResList[i].IndexOf("."));
-            arr = arr.Replace('\\', '/');
-            if (resPath.Equals(arr))
+            string listedPath = bundleResList[i].Substring(0, bundleResList[i].IndexOf("."));
+            listedPath = listedPath.Replace('\\', '/');
+            if (resPath.Equals(listedPath))
             {
                 if (CPrint.isPrint)
                     Debug.Log("BundleResManage 是按照bundle方式加载,resPath=" + resPath);

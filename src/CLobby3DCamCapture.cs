@@ -26,14 +26,14 @@ public class CLobby3DCamCapture : MonoBehaviour {
     private MeshRenderer mr;
 
     public static void AddCLobby3DCamCapture(GameObject obj, GameObject showCapture) {
-        CLobby3DCamCapture dCL3DCC = obj.GetComponent<CLobby3DCamCapture>();
-        if (dCL3DCC == null) {
-            dCL3DCC = obj.AddComponent<CLobby3DCamCapture>();
+        CLobby3DCamCapture capture = obj.GetComponent<CLobby3DCamCapture>();
+        if (capture == null) {
+            capture = obj.AddComponent<CLobby3DCamCapture>();
         }
 
-        dCL3DCC.showCapture = showCapture;
+        capture.showCapture = showCapture;
         // Init runs on every call, so each call allocates a new render texture and releases the old.
-        dCL3DCC.Init();
+        capture.Init();
     }
 
     void Awake() {

@@ -367,7 +367,7 @@ public class CMusicLib
 	private static void SaveSet()
 	{
 		PlayerPrefs.SetInt(strKey_OnOff, isAllowPlay ? 1 : 0);
-		PlayerPrefs.SetFloat(strKey_Volume, (float)volume);
+		PlayerPrefs.SetFloat(strKey_Volume, volume);
 		PlayerPrefs.Save();
 	}
 	

@@ -129,7 +129,7 @@ public class LMTools
 		
 		if(mapPfb != null)
 		{
-			GameObject map = UnityEngine.Object.Instantiate(mapPfb) as GameObject;
+			GameObject map = UnityEngine.Object.Instantiate(mapPfb);
 			// Only the root loses the clone suffix; children keep their names for uv.txt matching.
 			map.name = map.name.Replace("(Clone)", string.Empty);			
 			if(map.GetComponent<ShaderFix>() ==null)
@@ -272,8 +272,8 @@ public class LMTools
 			if(key.Equals("uv"))
 			{
 				UVInfo info = new UVInfo();
-				int temp2 = CTools.str2int(temp[2]);
-				if(temp2>=0)
+				int lightmapIndex = CTools.str2int(temp[2]);
+				if(lightmapIndex>=0)
 				{
 					info.nodeName = temp[1];
 					info.lightmapIndex = CTools.str2int(temp[2]);

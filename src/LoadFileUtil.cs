@@ -26,8 +26,7 @@ public class LoadFileUtil : MonoBehaviour
             //先把数据从资源中读取出来
             byte[] dataArr_byte = System.IO.File.ReadAllBytes(filePath);
             //用utf-8解码成字符串，字符串已按utf-8格式获取
-            string json = System.Text.Encoding.UTF8.GetString(dataArr_byte);
-            return json;
+            return System.Text.Encoding.UTF8.GetString(dataArr_byte);
         }
         return null;
     }

@@ -59,7 +59,7 @@ public class PoolManager : MonoBehaviour
 
         if (go == null)
         {
-            go = (GameObject)GameObject.Instantiate(clone);
+            go = GameObject.Instantiate(clone);
             go.name = go.name.Replace("(Clone)", string.Empty);            
         }
 
@@ -194,10 +194,10 @@ public class PoolManager : MonoBehaviour
         Quaternion qua = Quaternion.identity;
         Vector3 scale = Vector3.one;
         string tempName = resource;        
-        int orderidEndIndex = resource.LastIndexOf("/");
-        if (orderidEndIndex > 0)
+        int lastSlashIndex = resource.LastIndexOf("/");
+        if (lastSlashIndex > 0)
         {
-            tempName = resource.Substring(orderidEndIndex + 1, resource.Length - orderidEndIndex - 1);
+            tempName = resource.Substring(lastSlashIndex + 1, resource.Length - lastSlashIndex - 1);
         }
         
         if (poolPrefabs.ContainsKey(tempName))
@@ -233,7 +233,7 @@ public class PoolManager : MonoBehaviour
             }
             qua = prefab.transform.localRotation;
             scale = prefab.transform.localScale;
-            go = (GameObject)GameObject.Instantiate(prefab);
+            go = GameObject.Instantiate(prefab);
             go.name = go.name.Replace("(Clone)", string.Empty);
             
             // A new object made with isCaches is also kept in the pool, giving the shared copy
@@ -280,10 +280,10 @@ public class PoolManager : MonoBehaviour
     public static UnityEngine.Object loadOject(string resource, Type objType)
     {
         string tempName = resource;
-        int orderidEndIndex = resource.LastIndexOf("/");
-        if (orderidEndIndex > 0)
+        int lastSlashIndex = resource.LastIndexOf("/");
+        if (lastSlashIndex > 0)
         {
-            tempName = resource.Substring(orderidEndIndex + 1, resource.Length - orderidEndIndex - 1);
+            tempName = resource.Substring(lastSlashIndex + 1, resource.Length - lastSlashIndex - 1);
         }
 
         UnityEngine.Object objClass = null;
@@ -326,7 +326,7 @@ public class PoolManager : MonoBehaviour
 
         if (go == null)
         {
-            go = (GameObject)GameObject.Instantiate(obj);
+            go = GameObject.Instantiate(obj);
             
             go.name = obj.name.Replace("(Clone)", string.Empty);
             go.transform.parent = obj.transform.parent;
@@ -344,10 +344,10 @@ public class PoolManager : MonoBehaviour
             List<GameObject> prefabPools = poolPrefabs[resourceName];
             if (prefabPools.Count > 0)
             {
-                GameObject ta = prefabPools[0];
+                GameObject go = prefabPools[0];
                 prefabPools.RemoveAt(0);
                 poolPrefabs[resourceName] = prefabPools;
-                return ta;
+                return go;
             }
         }
         return null;

@@ -90,14 +90,14 @@ public class PrefabLightmapData : MonoBehaviour
             		data.Add(temp);
             		++lightmapOffsetIndex;
         	}
-   		LightmapData[] data2 = new LightmapData[lightmapOffsetIndex];
-  		data.CopyTo(data2, 0);
+   		LightmapData[] lightmapArray = new LightmapData[lightmapOffsetIndex];
+  		data.CopyTo(lightmapArray, 0);
         	// Every info.lightmapIndex must be below lightmaps.Length and every renderer must be
         	// assigned.
         	ApplyRendererInfo(rendererInfo, arrayOffsetIndex);
 
 		// Replaces the whole slot list, dropping lightmaps set by anything else in the scene.
-		LightmapSettings.lightmaps = data2;
+		LightmapSettings.lightmaps = lightmapArray;
 		
 		// RenderSettings
 		RenderSettings.fog = fogData.useFog;

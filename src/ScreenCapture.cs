@@ -251,8 +251,8 @@ public class ScreenCapture
     private static Texture2D ScaleTexture(Texture2D source, int targetWidth, int targetHeight)
     {
         Texture2D result = new Texture2D(targetWidth, targetHeight, source.format, false);
-        float incX = 1.0f / (float)targetWidth;
-        float incY = 1.0f / (float)targetHeight;
+        float incX = 1.0f / targetWidth;
+        float incY = 1.0f / targetHeight;
 
         for (int i = 0; i < result.height; ++i)
         {
