@@ -3,7 +3,7 @@ using System.Collections;
 
 public class Delay : MonoBehaviour
 {
-    bool m_bFlag = false;
+    bool m_bShown = false;
     public float delayTime = 1.0f;
     void Start()
     {
@@ -15,10 +15,10 @@ public class Delay : MonoBehaviour
     {
         // Set once the object is shown, so a later re-enable hides it again and restarts the
         // delay.
-        if (m_bFlag)
+        if (m_bShown)
         {
             Invoke("InvokeDelayFunc1", 0);
-            m_bFlag = false;
+            m_bShown = false;
         }
     }
     void InvokeDelayFunc1()
@@ -35,6 +35,6 @@ public class Delay : MonoBehaviour
     void DelayFunc()
     {
         gameObject.SetActive(true);
-        m_bFlag = true;
+        m_bShown = true;
     }
 }

@@ -10,7 +10,7 @@ public class ScaleCanvas : MonoBehaviour
     {
         CanvasScaler scal = this.gameObject.GetComponent<CanvasScaler>();
         // Applied once at Start; it requires a CanvasScaler on this object, otherwise it throws.
-        scal.referenceResolution = new Vector2(1280, 720);
+        scal.referenceResolution = new Vector2(GameConfig.gameScreenWidth, GameConfig.gameScreenHeight);
     }
 
 }

@@ -100,9 +100,9 @@ public class Slot_Main : MonoBehaviour
         GameObject go = child != null ? child.gameObject : null;
         if (null != go)
         {
-            Slot_Roller rla = go.AddComponent<Slot_Roller>();
-            rla.init(index, this, defaultNum[index], rollBounceSpeed[index], slotMatType);
-            list_Rollers.Add(rla);
+            Slot_Roller roller = go.AddComponent<Slot_Roller>();
+            roller.init(index, this, defaultNum[index], rollBounceSpeed[index], slotMatType);
+            list_Rollers.Add(roller);
         }
     }
     public void SlotStart(int prize)
@@ -331,7 +331,7 @@ public class Slot_Roller : MonoBehaviour
                     // tenth, not to where the digit was first seen. Example: first seen at 3.43,
                     // overshot 0.05 to 3.48, floor(34.3) / 10 = 3.4, so it rolls back 0.08 and
                     // rests exactly on the digit.
-                    float tmp = (float)Math.Floor((double)(m_fSrcPos * 10));
+                    float tmp = (float)Math.Floor(m_fSrcPos * 10);
                     m_fOutDistance = _yOffset - (tmp / 10f); //出界距离
 
                     rollerState = RollerState.REBOUND;                    
@@ -555,9 +555,9 @@ public class TweenToTargetEffect : MonoBehaviour
         {
             Vector3 _center = (from + reallyTo)*0.5f;
             _center -= slerpCenter;
-            Vector3 _dest = from - _center;
-            Vector3 _src = reallyTo - _center;
-            mTrans.position = Vector3.Slerp(_dest, _src, factor) + _center;
+            Vector3 _from = from - _center;
+            Vector3 _to = reallyTo - _center;
+            mTrans.position = Vector3.Slerp(_from, _to, factor) + _center;
         }
         else
         {

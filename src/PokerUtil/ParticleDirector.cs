@@ -60,10 +60,10 @@ namespace PokerUtil
                 if (parts[i] == null)
                     continue;
                 parts[i].active = false;
-                ParticleEmitter component = parts[i].GetComponent<ParticleEmitter>();
-                if (null != component)
+                ParticleEmitter emitter = parts[i].GetComponent<ParticleEmitter>();
+                if (null != emitter)
                 {
-                    component.emit = false;
+                    emitter.emit = false;
                 }
                 // Each part moves through states 0 waiting, 1 emitting and 2 finished, and never
                 // goes back.
@@ -82,10 +82,10 @@ namespace PokerUtil
                     if (parts[i] != null)
                     {
                         parts[i].active = true;
-                        ParticleEmitter component = parts[i].GetComponent<ParticleEmitter>();
-                        if (null != component)
+                        ParticleEmitter emitter = parts[i].GetComponent<ParticleEmitter>();
+                        if (null != emitter)
                         {
-                            component.emit = true;
+                            emitter.emit = true;
                         }
                     }
                     states[i] = 1;
@@ -94,10 +94,10 @@ namespace PokerUtil
                 {
                     if (parts[i] != null)
                     {
-                        ParticleEmitter emitter2 = parts[i].GetComponent<ParticleEmitter>();
-                        if (null != emitter2)
+                        ParticleEmitter emitter = parts[i].GetComponent<ParticleEmitter>();
+                        if (null != emitter)
                         {
-                            emitter2.emit = false;
+                            emitter.emit = false;
                         }
                     }
                     states[i] = 2;

@@ -20,8 +20,6 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static bool quitSent;
 
-		// Run at the end of Reset, for other parts of the engine that keep state.
-
 		sealed class Invocation
 		{
 			public MonoBehaviour owner;
