@@ -863,8 +863,7 @@ public class CPrint {
         if (isPrint)
         {
             // Output looks like "dir=0,1,0".
-            string str2 = string.Format("{0}={1},{2},{3}", name, vc3.x, vc3.y, vc3.z);
-            Debug.Log(str2);
+            Debug.Log(string.Format("{0}={1},{2},{3}", name, vc3.x, vc3.y, vc3.z));
         }
     }
 

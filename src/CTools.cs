@@ -37,7 +37,7 @@ public class CTools
     }
     public static void SetZMotion(UnityEngine.ConfigurableJoint n, ConfigurableJointMotion cjm)
     {
-        n.zMotion = (ConfigurableJointMotion)cjm;
+        n.zMotion = cjm;
     }
     #endregion
 
@@ -106,12 +106,12 @@ public class CTools
     /// <summary>
     /// 添加一个标量到字节数组里
     /// </summary>
-    /// <param name="intArr"></param>
-    /// <param name="addInt"></param>
+    /// <param name="byteArr"></param>
+    /// <param name="addByte"></param>
     /// <returns></returns>
-    public static byte[] addToByteArr(byte[] intArr, int addByte)
+    public static byte[] addToByteArr(byte[] byteArr, int addByte)
     {
-        return ext<byte>.AddOrMake(intArr, (byte)addByte);
+        return ext<byte>.AddOrMake(byteArr, (byte)addByte);
     }
 
     /// <summary>
@@ -128,12 +128,12 @@ public class CTools
     /// <summary>
     /// 添加一个标量到整数数组里
     /// </summary>
-    /// <param name="strArr"></param>
+    /// <param name="intArr"></param>
     /// <param name="addInt"></param>
     /// <returns></returns>
-    public static int[] addToIntArr(int[] strArr, int addInt)
+    public static int[] addToIntArr(int[] intArr, int addInt)
     {
-        return ext<int>.AddOrMake(strArr, addInt);
+        return ext<int>.AddOrMake(intArr, addInt);
     }
     public static int[][] addToIntArr2(int[][] intArr, int[] addIntArray)
     {
@@ -162,12 +162,12 @@ public class CTools
     /// <summary>
     /// 添加一个标量到短整数数组里
     /// </summary>
-    /// <param name="strArr"></param>
-    /// <param name="addInt"></param>
+    /// <param name="shortArr"></param>
+    /// <param name="addShort"></param>
     /// <returns></returns>
-    public static short[] addToShortArr(short[] strArr, short addInt)
+    public static short[] addToShortArr(short[] shortArr, short addShort)
     {
-        return ext<short>.AddOrMake(strArr,addInt);
+        return ext<short>.AddOrMake(shortArr,addShort);
     }
 
     /// <summary>
@@ -650,8 +650,7 @@ public class CTools
             return innerRootPath;
         }
 
-        string sdPath = Application.dataPath;
-        innerRootPath = sdPath;
+        innerRootPath = Application.dataPath;
         Debug.LogWarning(TAG + "innerRootPath=" + innerRootPath);
         return innerRootPath;
     }
@@ -1177,13 +1176,13 @@ public class CTools
         {
             return null;
         }
-        short[] byteArr = null;
+        short[] shortArr = null;
         string[] strArr = splitStr(str, ",");
         for (int i = 0; i < strArr.Length; i++)
         {
-            byteArr = addToShortArr(byteArr, str2short(strArr[i]));
+            shortArr = addToShortArr(shortArr, str2short(strArr[i]));
         }
-        return byteArr;
+        return shortArr;
     }
     /// <summary>
     /// 将一个字符串转成整数型
@@ -1775,8 +1774,8 @@ public class CTools
     public static int split_string(string s, List<string> ls, params Char[] seps)
     {
         ls.Clear();
-        string[] a = s.Split(seps, StringSplitOptions.RemoveEmptyEntries);
-        foreach (string ws in a)
+        string[] splits = s.Split(seps, StringSplitOptions.RemoveEmptyEntries);
+        foreach (string ws in splits)
         {
             if (ws.Length <= 0)
             {
@@ -4203,8 +4202,8 @@ public class CTools
     {
         Char[] seps = charsStr.ToCharArray();
         List<string> ls = new List<string>();
-        string[] a = s.Split(seps, StringSplitOptions.RemoveEmptyEntries);
-        foreach (string ws in a)
+        string[] splits = s.Split(seps, StringSplitOptions.RemoveEmptyEntries);
+        foreach (string ws in splits)
         {
             if (ws.Length <= 0)
             {
@@ -4227,7 +4226,7 @@ public class CTools
         int g = (CTools.HexToDecimal(text[offset + 2]) << 4) | CTools.HexToDecimal(text[offset + 3]);
         int b = (CTools.HexToDecimal(text[offset + 4]) << 4) | CTools.HexToDecimal(text[offset + 5]);
         float f = 1 / 255f;
-        return new Color(f * (float)r, f * (float)g, f * (float)b, 1f);
+        return new Color(f * r, f * g, f * b, 1f);
     }
     #endregion
 
@@ -4376,7 +4375,7 @@ public class CTools
         object obj = ab.LoadAsset(path);
         if (obj != null)
         {
-            return (object)obj;
+            return obj;
         }
 
         Debug.LogError(TAG + path + "文件不存在");
@@ -5132,8 +5131,8 @@ public class CTools
     {
         Vector3 screenPos = camera.WorldToScreenPoint(pos);
 
-        screenPos.x = screenPos.x * 1280f / GameConfig.w_Screen - 640f;
-        screenPos.y = screenPos.y * 720f / GameConfig.h_Screen - 360f;
+        screenPos.x = screenPos.x * GameConfig.gameScreenWidth / GameConfig.w_Screen - 640f;
+        screenPos.y = screenPos.y * GameConfig.gameScreenHeight / GameConfig.h_Screen - 360f;
         screenPos.z = 0;
 
         return screenPos;
@@ -5275,13 +5274,11 @@ public class CTools
     {
         if (idNumber.Length == 18)
         {
-            bool check = CheckIDCard18(idNumber);
-            return check;
+            return CheckIDCard18(idNumber);
         }
         if (idNumber.Length == 15)
         {
-            bool check = IsIDCard15(idNumber);
-            return check;
+            return IsIDCard15(idNumber);
         }
         return false;
     }
@@ -6007,9 +6004,9 @@ public class CTools
     {
         if (!isNull(bdName))
         {
-            AssetBundle end = LoadBundleSync(bdName);
-            if (end != null)
-                return (GameObject)end.LoadAsset("Assets/" + path + ".prefab");
+            AssetBundle ab = LoadBundleSync(bdName);
+            if (ab != null)
+                return (GameObject)ab.LoadAsset("Assets/" + path + ".prefab");
         }
         return null;
     }
@@ -6018,17 +6015,16 @@ public class CTools
     {
         if (!isNull(bdName))
         {
-            AssetBundle end = LoadBundleSync(bdName);
-            if (end != null)
-                return end.LoadAsset("Assets/" + path) as object;
+            AssetBundle ab = LoadBundleSync(bdName);
+            if (ab != null)
+                return ab.LoadAsset("Assets/" + path);
         }
         return null;
     }
 
     public static bool IsInEditorMode()
     {
-        bool result = false;
-        return result;
+        return false;
     }
     #endregion === ui end ===
 

@@ -33,7 +33,7 @@ public class GameLog
 						DateTime dt_Past = CTools.getDateTimeByStr(time_Record);
 						long timeMillisecond_Past = CTools.GetTime_TodaySomeTime(dt_Past, 0, 0, 0);
 						long timeMillisecond_Today = CTools.GetTime_TodaySomeTime(DateTime.Now, 0, 0, 0);
-						if (timeMillisecond_Today >= timeMillisecond_Past + 3 * 86400000L) {
+						if (timeMillisecond_Today >= timeMillisecond_Past + 3 * CTools.MillionSecondsOneDay) {
 								is3DayPast = true;
 						}
 				} else {

@@ -340,15 +340,13 @@ public class PlatformAPI
 
     public static int GetFreeMemory()
     {
-        int iSize =  PlatformAPI_Android.getFreeMemory();
-        return iSize;
+        return PlatformAPI_Android.getFreeMemory();
 
     }
 
     public static int GetTotalMemory()
     {
-        int iSize = PlatformAPI_Android.getTotalMemory();
-        return iSize;
+        return PlatformAPI_Android.getTotalMemory();
     }
 
     /// <summary>

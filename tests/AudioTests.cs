@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// J20: Lua plays sounds and music from tables in a bundle text; on/off and volume are kept in PlayerPrefs.
+// Lua plays sounds and music from tables in a bundle text; on/off and volume are kept in PlayerPrefs.
 public class AudioTests
 {
 	[Fact]

@@ -5,7 +5,7 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
-// J14: encrypted bundles with dependencies and groups, loaded from Lua through CToolsWrap and MeLoadBundle.
+// Encrypted bundles with dependencies and groups, loaded from Lua through CToolsWrap and MeLoadBundle.
 public class BundleTests
 {
 	// A bundle as the engine stand-in reads it (a zip of assets, named by its comment), encrypted by API.Encrypt unless plain.
@@ -69,13 +69,13 @@ public class BundleTests
 		}
 	}
 
-	// J15's downloaded bundles (plain <id>.dat): a resource whose dependency or own bundle failed to load still unloads, with the rest.
+	// Downloaded bundles (plain <id>.dat): a resource whose dependency or own bundle failed to load still unloads, with the rest.
 	[Fact]
 	public void DownloadedBundlesUnloadWhenOneFailedToLoad()
 	{
 		TestHost.Reset();
 		API.CleanLuaEnv();
-		string dir = TestHost.SdCard + "bdResFiles26/";
+		string dir = TestHost.SdCard + "bdResFilesUnload/";
 		Directory.CreateDirectory(dir);
 		WriteBundle(dir, "shaders.dat", "Unlit.shader", "Shader \"Game/Unlit\" {}", true);
 		WriteBundle(dir, "ui`main.dat", "ui`main.txt", "main", true);

@@ -2,7 +2,7 @@ using System.Globalization;
 using UnityEngine;
 using Xunit;
 
-// J38: the CTools library as Lua reaches it through CToolsWrap, one test per family.
+// The CTools library as Lua reaches it through CToolsWrap, one test per family.
 public class CToolsLuaTests
 {
 	public CToolsLuaTests() { TestHost.Reset(); }

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Screen capture to a file (J29) and the camera capture effect (J30), called from Lua.
+// Screen capture to a file and the camera capture effect, called from Lua.
 public class CaptureTests
 {
 	public CaptureTests()
@@ -14,7 +14,7 @@ public class CaptureTests
 		SdkHelper.GetInstance();
 	}
 
-	// J29: a 200x100 rect saved as a 50x50 PNG under ScreenCapture/, its bytes handed to Lua and the texture to a UITexture.
+	// A 200x100 rect saved as a 50x50 PNG under ScreenCapture/, its bytes handed to Lua and the texture to a UITexture.
 	// Another save type encodes and writes nothing but still calls back; no texture is left but the one shown.
 	[Fact]
 	public void CaptureByRectWritesPng()
@@ -37,7 +37,7 @@ public class CaptureTests
 		Assert.Equal(new[] { 50, 50, 50, 50 }, new[] { png.width, png.height, tex.mainTexture.width, tex.mainTexture.height });
 	}
 
-	// J29 by camera: the rect is read where it lies on the screen, and no texture is left behind.
+	// Capture by camera: the rect is read where it lies on the screen, and no texture is left behind.
 	[Fact]
 	public void CaptureByCameraReadsTheRectOnTheScreen()
 	{
@@ -51,7 +51,7 @@ public class CaptureTests
 		Assert.Equal((64, 32, Color.red, Color.red), (png.width, png.height, png.GetPixel(0, 0), png.GetPixel(63, 31)));
 	}
 
-	// J30: the snapshot goes onto showCapture, hiddenUI hides, the copy twists for half a second, shrinks, and the callback gets hiddenUI.
+	// The snapshot goes onto showCapture, hiddenUI hides, the copy twists for half a second, shrinks, and the callback gets hiddenUI.
 	[Fact]
 	public void CamCaptureRunsEffectAndCallsBack()
 	{
@@ -78,7 +78,7 @@ public class CaptureTests
 		Assert.Null(mr.sharedMaterial.mainTexture);
 	}
 
-	// J30's live captures: CamCapture2 destroys each snapshot it replaces; CLobby3DCamCapture added again releases the render texture it replaces.
+	// Live captures: CamCapture2 destroys each snapshot it replaces; CLobby3DCamCapture added again releases the render texture it replaces.
 	[Fact]
 	public void LiveCapturesFreeWhatTheyReplace()
 	{

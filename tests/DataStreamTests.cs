@@ -1,6 +1,6 @@
 using Xunit;
 
-// J11: packets written by DataOutputStream and read back by both readers.
+// Packets written by DataOutputStream and read back by both readers.
 public class DataStreamTests
 {
 	[Fact]

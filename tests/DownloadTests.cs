@@ -9,7 +9,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Downloads from the stand-in server: bundle updates (J15), Lua's file download (WebClientEx), pictures (J19).
+// Downloads from the stand-in server: bundle updates, Lua's file download (WebClientEx), pictures.
 public class DownloadTests : IDisposable
 {
 	readonly string dir = Path.Combine(Path.GetTempPath(), "download-tests-" + Guid.NewGuid().ToString("N")) + "/";
@@ -57,7 +57,7 @@ public class DownloadTests : IDisposable
 			"<files>\r\nshaders:0:" + shaders.Length + "\r\nui`main:0:" + main.Length + "\r\n</files>\r\nui`main:\r\n"));
 	}
 
-	// J15: a Lua table on a LuaBehaviour runs the update; a second update fetches only the changed bundle.
+	// A Lua table on a LuaBehaviour runs the update; a second update fetches only the changed bundle.
 	[Fact]
 	public void BundleUpdateFromLua()
 	{
@@ -158,7 +158,7 @@ public class DownloadTests : IDisposable
 		Assert.Contains("URI", (string)r[3]);
 	}
 
-	// J19: a PNG and a GIF reach their UITextures and Lua's callback; a non-image reply is refused; a second request comes from the cache.
+	// A PNG and a GIF reach their UITextures and Lua's callback; a non-image reply is refused; a second request comes from the cache.
 	[Fact]
 	public void PicturesDownloadAndCache()
 	{

@@ -3,7 +3,7 @@ using UnityEngine;
 using Utilities;
 using Xunit;
 
-// J36: particle, lifetime and rendering components at work over the frame loop.
+// Particle, lifetime and rendering components at work over the frame loop.
 public class EffectTests
 {
 	static T Add<T>(string name, Transform parent = null) where T : Component

@@ -3,7 +3,7 @@ using System.IO.Compression;
 using UnityEngine;
 using Xunit;
 
-// J28: files, checksums and unzipping from the package, as Lua reaches them through CToolsWrap.
+// Files, checksums and unzipping from the package, as Lua reaches them through CToolsWrap.
 public class FileTests
 {
 	[Fact]

@@ -5,10 +5,10 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Lobby scenes: picking buildings (J32) and lightmaps and fog for a map prefab (J31).
+// Lobby scenes: picking buildings, and lightmaps and fog for a map prefab.
 public class LobbyTests
 {
-	// J32: Lua loads the pickables of a lobby scene, clicks the building under the pointer and switches its states.
+	// Lua loads the pickables of a lobby scene, clicks the building under the pointer and switches its states.
 	[Fact]
 	public void PickingInTheLobbyFromLua()
 	{
@@ -47,7 +47,7 @@ public class LobbyTests
 		Assert.Equal(new object[] { null, null }, TestHost.Lua("local lobby = CS.CLobby() lobby.camera_LobbyMap = cam return lobby:ClickBuilding(), CS.CLobby3D.ClickGameObject(cam)"));
 	}
 
-	// J31: Lua loads a map with its lightmaps, fog and lightmap UVs from a bundle; a prefab's own lightmap data is shown again.
+	// Lua loads a map with its lightmaps, fog and lightmap UVs from a bundle; a prefab's own lightmap data is shown again.
 	[Fact]
 	public void LightmapsAndFogForMapPrefabs()
 	{
@@ -87,7 +87,7 @@ public class LobbyTests
 			(LightmapSettings.lightmaps.Length, RenderSettings.fogMode, RenderSettings.fogDensity, towerRenderer.lightmapIndex, towerRenderer.lightmapScaleOffset));
 	}
 
-	// J31 in the editor preview: lightmap.txt, its lightmaps and uv.txt beside a scene under Resources/; the fog numbers keep
+	// Lightmaps in the editor preview: lightmap.txt, its lightmaps and uv.txt beside a scene under Resources/; the fog numbers keep
 	// their decimal points under a comma locale.
 	[Fact]
 	public void LightmapsForTheEditorPreviewUnderACommaLocale()

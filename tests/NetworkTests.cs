@@ -8,7 +8,7 @@ using System.Net.Sockets;
 using System.Text;
 using Xunit;
 
-// HTTP and TCP networking from Lua against the stand-in game server (J5-J10, J12, J13).
+// HTTP and TCP networking from Lua against the stand-in game server.
 public class NetworkTests : IDisposable
 {
 	// Vector3(1, 2, 3) as the struct's bytes, without the first 2 (the act goes there).
@@ -46,7 +46,7 @@ public class NetworkTests : IDisposable
 		return port;
 	}
 
-	// J5: LuaBehaviour.HttpSend with an RC4 body; the reply reaches the Lua handler in a later Update; a refused
+	// LuaBehaviour.HttpSend with an RC4 body; the reply reaches the Lua handler in a later Update; a refused
 	// connection is retried once and then reported as FAIL through the same handler.
 	[Fact]
 	public void LuaBehaviourHttpSendCallsBackOnLaterFrame()
@@ -65,7 +65,7 @@ public class NetworkTests : IDisposable
 		Assert.Equal(new[] { "POST /rc4" }, server.Requests);
 	}
 
-	// J5: queued callbacks reach Lua in a later Update, each once even when one raises; HttpSend waits for
+	// Queued callbacks reach Lua in a later Update, each once even when one raises; HttpSend waits for
 	// a slow server off the main thread, so frames go on meanwhile.
 	[Fact]
 	public void LuaBehaviourQueuedCallbacksRunOnceAndSlowHttpDoesNotHoldFrames()
@@ -99,7 +99,7 @@ public class NetworkTests : IDisposable
 		finally { slow.Stop(); }
 	}
 
-	// J6: NetSender queues requests and answers them one by one, in order, on the main thread.
+	// NetSender queues requests and answers them one by one, in order, on the main thread.
 	[Fact]
 	public void NetSenderAnswersQueuedRequestsInOrder()
 	{
@@ -142,7 +142,7 @@ public class NetworkTests : IDisposable
 		Assert.Equal(new[] { "GET /q7", "GET /q7", "GET /q8" }, server.Requests.Skip(5));
 	}
 
-	// J7: HTTP message centers: ByBytes/ByObj replies decoded into Callback5_V_Http, a repeated act refused while
+	// HTTP message centers: ByBytes/ByObj replies decoded into Callback5_V_Http, a repeated act refused while
 	// in flight, the backup address used when the first is down, and the result filter dropping a result.
 	[Fact]
 	public void HttpMessageCenterDecodesGuardsFallsBackAndFilters()
@@ -170,7 +170,7 @@ public class NetworkTests : IDisposable
 		Assert.False((bool)Lua("return M.IsSending_Http('HttpA')")[0]);
 	}
 
-	// J13: CGameRecord.SendData sends a GET; CheckIsHaveSend is false while it is pending, true once it is answered.
+	// CGameRecord.SendData sends a GET; CheckIsHaveSend is false while it is pending, true once it is answered.
 	[Fact]
 	public void GameRecordSendsStatistics()
 	{
@@ -191,7 +191,7 @@ public class NetworkTests : IDisposable
 		}
 	}
 
-	// J8: socket centers: send ByBytes/ByObj and get the decoded echo, keep-alive once per interval, close; a
+	// Socket centers: send ByBytes/ByObj and get the decoded echo, keep-alive once per interval, close; a
 	// closed port gives socketNotLink, then the proxy list reaches the intranet server; the child-port codecs.
 	[Fact]
 	public void SocketCenterSendsReceivesKeepsAliveAndFallsBackToProxies()
@@ -234,7 +234,7 @@ public class NetworkTests : IDisposable
 		Await(() => Logged("Socket_CenterPort|529|1102" + Hex("echo:via")));
 	}
 
-	// J8: a center given an IPv6 address links over IPv6; once the server closes the link, SetProxyServerInfo's reconnect
+	// A center given an IPv6 address links over IPv6; once the server closes the link, SetProxyServerInfo's reconnect
 	// links again through a proxy that answers with an HTTP/1.1 status line.
 	[Fact]
 	public void SocketCenterLinksOverIPv6AndReconnectsThroughProxyAfterClose()
@@ -263,7 +263,7 @@ public class NetworkTests : IDisposable
 		}
 	}
 
-	// J9: the first listener returning true consumes a socket message or a status event; later ones never see it.
+	// The first listener returning true consumes a socket message or a status event; later ones never see it.
 	[Fact]
 	public void BroadcastStopsAtFirstListenerReturningTrue()
 	{
@@ -286,7 +286,7 @@ public class NetworkTests : IDisposable
 		Assert.Equal("first,second,second", TestHost.Lua("return table.concat(got, ',')")[0]);
 	}
 
-	// J10: SocketClient2 logs in with a session id, pushes reach its listener in push-mark order (repeats and
+	// SocketClient2 logs in with a session id, pushes reach its listener in push-mark order (repeats and
 	// out-of-order marks dropped, -100 unordered), and Disconnect ends the link without a disconnect message.
 	[Fact]
 	public void PushChannelDeliversInPushMarkOrder()
@@ -322,7 +322,7 @@ public class NetworkTests : IDisposable
 		}
 	}
 
-	// J12: with logging on, each socket message sent and received is a line of Flow_<date>.txt, and EndFlow sums them.
+	// With logging on, each socket message sent and received is a line of Flow_<date>.txt, and EndFlow sums them.
 	[Fact]
 	public void FlowLogRecordsEachSocketMessage()
 	{

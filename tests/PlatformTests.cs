@@ -6,7 +6,7 @@ using PokerUtil;
 using UnityEngine;
 using Xunit;
 
-// Platform and device jobs as Lua calls them, against the device stand-in (J12, J16, J23, J24, J25, J26).
+// Platform and device calls as Lua makes them, against the device stand-in.
 public class PlatformTests
 {
 	// What the device answers to getUserOtherInfo: manufacturer, model, SDK, ... by PlatformAPI.infoIndex_*.
@@ -28,7 +28,7 @@ public class PlatformTests
 
 	static string[] CallsFrom(int start) { lock (AndroidJavaObject.Calls) return AndroidJavaObject.Calls.Skip(start).Where(c => !c.Contains("GetSDResPath")).ToArray(); }
 
-	// J23, J16: SdkHelper loads its Lua, sends login, pay, share and patch to the device; native replies reach the Lua table.
+	// SdkHelper loads its Lua, sends login, pay, share and patch to the device; native replies reach the Lua table.
 	[Fact]
 	public void SdkCallsReachDeviceAndRepliesReachLua()
 	{
@@ -64,7 +64,7 @@ public class PlatformTests
 		}
 	}
 
-	// J24: device facts computed from what the device answers.
+	// Device facts computed from what the device answers.
 	[Fact]
 	public void DeviceInfoIsComputedFromDeviceAnswers()
 	{
@@ -85,7 +85,7 @@ public class PlatformTests
 		finally { Application.platform = RuntimePlatform.Android; Screen.width = w; Screen.height = h; SystemInfo.deviceModel = ""; }
 	}
 
-	// J25, J16: phone features, notifications, APK update and install reach the device with the arguments the code builds.
+	// Phone features, notifications, APK update and install reach the device with the arguments the code builds.
 	[Fact]
 	public void PhoneFeatureCallsReachDevice()
 	{
@@ -107,7 +107,7 @@ public class PlatformTests
 			"com.jalbero.UnitySplashSDK.getInstance()", "com.jalbero.UnitySplashSDK.getInstance.onHideSplash()", "com.base.AndroidApi.RegistNetWorkListener()" }, CallsFrom(n));
 	}
 
-	// J12: the game ping is built for the device only for a plain host and when pinging is on; the device's answer is parsed into its 7 fields.
+	// The game ping is built for the device only for a plain host and when pinging is on; the device's answer is parsed into its 7 fields.
 	[Fact]
 	public void PingReachesDeviceAndItsAnswerIsParsed()
 	{
@@ -132,7 +132,7 @@ public class PlatformTests
 		Assert.Null(r[1]);
 	}
 
-	// J26: the borderless-window hook needs user32 (absent here): off the Windows player it does nothing; on it, it reaches user32.
+	// The borderless-window hook needs user32 (absent here): off the Windows player it does nothing; on it, it reaches user32.
 	// Frame messages it swallows are handled without the OS; the others (a press on the border too) go to user32.
 	[Fact]
 	public void WindowHookIsGuardedAndRoutesMessages()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J39: a Lua behaviour frees memory and quits; the host's frame loop (as in example/) ends.
+// A Lua behaviour frees memory and quits; the host's frame loop (as in example/) ends.
 public class QuitTests
 {
 	[Fact]

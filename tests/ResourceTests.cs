@@ -5,7 +5,7 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
-// J17: Lua loads prefabs from Resources/ and from a bundle and places instances.
+// Lua loads prefabs from Resources/ and from a bundle and places instances.
 public class ResourceTests
 {
 	[Fact]

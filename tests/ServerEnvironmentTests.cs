@@ -1,6 +1,6 @@
 using Xunit;
 
-// J4: server environment, URLs and test account from Resources/Profiles/centerManager.
+// Server environment, URLs and test account from Resources/Profiles/centerManager.
 public class ServerEnvironmentTests
 {
 	[Fact]

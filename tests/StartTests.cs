@@ -4,7 +4,7 @@ using UnityEngine;
 using XLua;
 using Xunit;
 
-// J1 start and restart, J3 runtime switches, J27 logging: as the boot scene and Lua run them.
+// Start and restart, runtime switches and logging, as the boot scene and Lua run them.
 public class StartTests
 {
 	[Fact]

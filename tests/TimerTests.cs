@@ -5,7 +5,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// J21: timers run by the frame loop.
+// Timers run by the frame loop.
 public class TimerTests
 {
 	[Fact]

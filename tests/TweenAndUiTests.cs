@@ -3,7 +3,7 @@ using MeltaRa.Effects.Trails;
 using UnityEngine;
 using Xunit;
 
-// J33 tweens, J34 number reels, J35 NGUI widgets, J18 pool, delayed Lua calls and scene loads, J21/J22 time listener and net-wait call, J36 movement: all run by the frame loop.
+// Tweens, number reels, NGUI widgets, the pool, delayed Lua calls and scene loads, the time listener and net-wait call, movement: all run by the frame loop.
 public class TweenAndUiTests
 {
 	class RecordingTrail : TrailRenderer_Base

@@ -1,6 +1,6 @@
 using Xunit;
 
-// J37: input validation (GB11643-1999 ID numbers, phone numbers).
+// Input validation (GB11643-1999 ID numbers, phone numbers).
 public class ValidationTests
 {
 	[Theory]

@@ -3,7 +3,7 @@ using UnityEngine;
 using XLua;
 using Xunit;
 
-// Lua scripts calling C# through the xLua stand-in: wrappers, reflection, delegates, LuaBehaviour (J2, J22, J34).
+// Lua scripts calling C# through the xLua stand-in: wrappers, reflection, delegates, LuaBehaviour.
 public class XLuaTests
 {
 	public XLuaTests()
@@ -64,7 +64,7 @@ public class XLuaTests
 			"local f = function(sender) n = n + 1 end d:ParticleFinish('+', f) d:OnParticleFinish() d:ParticleFinish('-', f) d:OnParticleFinish() return n")[0]);
 	}
 
-	// J22: Lua listeners on the event bus, through the Messenger wrapper and LuaBehaviour.
+	// Lua listeners on the event bus, through the Messenger wrapper and LuaBehaviour.
 	[Fact]
 	public void EventBusCallsLuaListeners()
 	{
@@ -77,7 +77,7 @@ public class XLuaTests
 		Messenger.Cleanup();
 	}
 
-	// J2: a Lua table bound to a GameObject gets Start, Update, LuaInvoke and OnDestroy through the frame loop; a cancelled RunCoroutine never calls.
+	// A Lua table bound to a GameObject gets Start, Update, LuaInvoke and OnDestroy through the frame loop; a cancelled RunCoroutine never calls.
 	[Fact]
 	public void LuaBehaviourDrivesLuaTable()
 	{
@@ -104,7 +104,7 @@ public class XLuaTests
 		Assert.Equal(new object[] { 1L, 7L, 1L, 1L }, TestHost.Lua("return M.starts, M.updates, M.later, M.destroyed"));
 	}
 
-	// J34: number reels driven from Lua through Slot_MainWrap.
+	// Number reels driven from Lua through Slot_MainWrap.
 	[Fact]
 	public void SlotReelsRunFromLua()
 	{
